@@ -1,0 +1,276 @@
+// Stand-in for NGUI, the UI toolkit the scenes are built with: widgets keep what is set on them
+// (there is no renderer), buttons, toggles, sliders and inputs hold their state and fire their
+// onClick/onChange/onSubmit lists, grids line up their children, and tweens play over their
+// duration while enabled and call their onFinished list when they end.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+
+public class EventDelegate
+{
+    readonly Action callback;
+    public bool oneShot;
+    public EventDelegate(Action callback) { this.callback = callback; }
+    public EventDelegate(MonoBehaviour target, string methodName)
+    {
+        callback = () => target.SendMessage(methodName, SendMessageOptions.DontRequireReceiver);
+    }
+    public delegate void Callback();
+    public void Execute() => callback?.Invoke();
+
+    public static void Execute(List<EventDelegate> list)
+    {
+        if (list == null) return;
+        foreach (EventDelegate d in list.ToArray())
+        {
+            d.Execute();
+            if (d.oneShot) list.Remove(d);
+        }
+    }
+    public static EventDelegate Add(List<EventDelegate> list, Callback callback) => Add(list, new EventDelegate(() => callback()));
+    public static EventDelegate Add(List<EventDelegate> list, EventDelegate d) { list.Add(d); return d; }
+    public static void Set(List<EventDelegate> list, Callback callback) { list.Clear(); Add(list, callback); }
+}
+
+public class UIWidget : MonoBehaviour
+{
+    public int depth;
+    public Color color = Color.white;
+    public int width = 100, height = 100;
+    public float alpha { get => color.a; set => color.a = value; }
+}
+
+public class UILabel : UIWidget
+{
+    [SerializeField] string mText = "";
+    public int fontSize = 20;
+    public Color effectColor = Color.black;
+    public string text { get => mText; set => mText = value ?? ""; }
+}
+
+public class UISprite : UIWidget
+{
+    public string spriteName;
+    public float fillAmount = 1f;
+}
+
+public class UITexture : UIWidget
+{
+    public Texture mainTexture;
+}
+
+public class UIButton : MonoBehaviour
+{
+    public bool isEnabled = true;
+    public Color defaultColor = Color.white;
+    public Color disabledColor = Color.gray;
+    public List<EventDelegate> onClick = new List<EventDelegate>();
+}
+
+public class UIToggle : MonoBehaviour
+{
+    [SerializeField] bool mValue;
+    public int group;
+    public List<EventDelegate> onChange = new List<EventDelegate>();
+    public static UIToggle current;
+    /// <summary>Setting the value fires onChange; turning on a toggle of a group turns its group's others off.</summary>
+    public bool value
+    {
+        get => mValue;
+        set
+        {
+            if (mValue == value) return;
+            mValue = value;
+            if (value && group != 0)
+                foreach (UIToggle t in FindObjectsOfType<UIToggle>())
+                    if (t != this && t.group == group) t.value = false;
+            UIToggle previous = current;
+            current = this;
+            EventDelegate.Execute(onChange);
+            current = previous;
+        }
+    }
+}
+
+public class UISlider : MonoBehaviour
+{
+    [SerializeField] float mValue;
+    public List<EventDelegate> onChange = new List<EventDelegate>();
+    public static UISlider current;
+    public float value
+    {
+        get => mValue;
+        set
+        {
+            float v = Mathf.Clamp01(value);
+            if (mValue == v) return;
+            mValue = v;
+            UISlider previous = current;
+            current = this;
+            EventDelegate.Execute(onChange);
+            current = previous;
+        }
+    }
+}
+
+public class UIInput : MonoBehaviour
+{
+    [SerializeField] string mValue = "";
+    public UILabel label;
+    public int characterLimit;
+    public List<EventDelegate> onSubmit = new List<EventDelegate>();
+    public List<EventDelegate> onChange = new List<EventDelegate>();
+    public string value
+    {
+        get => mValue;
+        set
+        {
+            mValue = value ?? "";
+            if (label != null) label.text = mValue;
+            EventDelegate.Execute(onChange);
+        }
+    }
+    public void Submit() => EventDelegate.Execute(onSubmit);
+}
+
+/// <summary>Lines up its active children in rows of cellHeight (or columns of cellWidth).</summary>
+public class UIGrid : MonoBehaviour
+{
+    public enum Arrangement { Horizontal, Vertical }
+    public Arrangement arrangement = Arrangement.Vertical;
+    public float cellWidth = 200f, cellHeight = 200f;
+    public bool hideInactive = true;
+    public bool sorting;
+
+    public List<Transform> GetChildList()
+    {
+        IEnumerable<Transform> list = Enumerable.Range(0, transform.childCount).Select(transform.GetChild);
+        if (hideInactive) list = list.Where(t => t.gameObject.activeSelf);
+        if (sorting) list = list.OrderBy(t => t.name, StringComparer.Ordinal);
+        return list.ToList();
+    }
+
+    public void Reposition()
+    {
+        List<Transform> list = GetChildList();
+        for (int i = 0; i < list.Count; i++)
+            list[i].localPosition = arrangement == Arrangement.Horizontal ? new Vector3(i * cellWidth, 0, 0) : new Vector3(0, -i * cellHeight, 0);
+    }
+    public void repositionNow() => Reposition();
+}
+
+/// <summary>The base of NGUI's tweens: while enabled the factor runs from 0 to 1 over duration
+/// (unscaled time) after delay; at the end a one-shot tween disables itself and calls onFinished.</summary>
+public abstract class UITweener : MonoBehaviour
+{
+    public enum Style { Once, Loop, PingPong }
+    public Style style = Style.Once;
+    public float duration = 1f;
+    public float delay;
+    public bool ignoreTimeScale = true;
+    public int tweenGroup;
+    public List<EventDelegate> onFinished = new List<EventDelegate>();
+    public static UITweener current;
+    float factor;
+    float started = -1f;
+    int direction = 1;
+
+    public float tweenFactor { get => factor; set => Sample(factor = Mathf.Clamp01(value)); }
+    public int amountPerDelta => direction;
+
+    void OnEnable() { started = -1f; }
+
+    void Update()
+    {
+        float now = ignoreTimeScale ? Time.unscaledTime : Time.time;
+        if (started < 0) started = now;
+        if (now < started + delay) return;
+        float dt = ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime;
+        factor += (duration > 0 ? dt / duration : 1f) * direction;
+        if (style == Style.Loop && factor > 1f) factor -= Mathf.Floor(factor);
+        else if (style == Style.PingPong && factor > 1f) { factor = 2f - factor; direction = -1; }
+        else if (style == Style.PingPong && factor < 0f) { factor = -factor; direction = 1; }
+        bool finished = style == Style.Once && (direction > 0 ? factor >= 1f : factor <= 0f);
+        factor = Mathf.Clamp01(factor);
+        Sample(factor);
+        if (finished)
+        {
+            enabled = false;
+            UITweener previous = current;
+            current = this;
+            EventDelegate.Execute(onFinished);
+            current = previous;
+        }
+    }
+
+    public void ResetToBeginning()
+    {
+        factor = direction < 0 ? 1f : 0f;
+        started = -1f;
+        Sample(factor);
+    }
+    public void PlayForward() => Play(true);
+    public void PlayReverse() => Play(false);
+    public void Play(bool forward)
+    {
+        direction = forward ? 1 : -1;
+        enabled = true;
+        Update();
+    }
+    public void Sample(float f) => OnUpdate(f);
+    protected abstract void OnUpdate(float f);
+    public void SetOnFinished(EventDelegate.Callback callback) => EventDelegate.Set(onFinished, callback);
+    public void AddOnFinished(EventDelegate.Callback callback) => EventDelegate.Add(onFinished, callback);
+}
+
+public class TweenScale : UITweener
+{
+    public Vector3 from = Vector3.one, to = Vector3.one;
+    public Vector3 value { get => transform.localScale; set => transform.localScale = value; }
+    protected override void OnUpdate(float f) => value = Vector3.Lerp(from, to, f);
+}
+
+public class TweenPosition : UITweener
+{
+    public Vector3 from, to;
+    public Vector3 value { get => transform.localPosition; set => transform.localPosition = value; }
+    protected override void OnUpdate(float f) => value = Vector3.Lerp(from, to, f);
+}
+
+public class TweenAlpha : UITweener
+{
+    public float from = 1f, to = 1f;
+    public float value
+    {
+        get { UIWidget w = GetComponent<UIWidget>(); return w != null ? w.alpha : 1f; }
+        set { UIWidget w = GetComponent<UIWidget>(); if (w != null) w.alpha = value; }
+    }
+    protected override void OnUpdate(float f) => value = Mathf.Lerp(from, to, f);
+}
+
+public class TweenRotation : UITweener
+{
+    public Vector3 from, to;
+    protected override void OnUpdate(float f) => transform.localRotation = Quaternion.Euler(Vector3.Lerp(from, to, f));
+}
+
+public static class NGUITools
+{
+    public static void DestroyChildren(Transform t)
+    {
+        for (int i = t.childCount - 1; i >= 0; i--)
+        {
+            Transform child = t.GetChild(i);
+            child.SetParent(null);
+            UnityEngine.Object.Destroy(child.gameObject);
+        }
+    }
+    public static void SetActive(GameObject go, bool state) { if (go != null) go.SetActive(state); }
+    public static GameObject AddChild(GameObject parent, GameObject prefab)
+    {
+        GameObject go = UnityEngine.Object.Instantiate(prefab, parent.transform);
+        go.layer = parent.layer;
+        return go;
+    }
+}

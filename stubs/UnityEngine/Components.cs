@@ -1,0 +1,187 @@
+// Stand-in for the Unity engine's audio, rendering and animation components. There is no sound
+// card or renderer: AudioSource records what it plays (into the host's log) and stays "playing"
+// for the clip's length; Renderer, Material, Animator and ParticleSystem keep what is set on them.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+
+namespace UnityEngine
+{
+    /// <summary>A blank placeholder clip: a name and a length (UNITY_CLIP_LENGTH seconds by default).</summary>
+    public class AudioClip : Object
+    {
+        public float length;
+        public AudioClip(string name) : this(name, DefaultLength) { }
+        public AudioClip(string name, float length) { this.name = name; this.length = length; }
+        static float DefaultLength => float.TryParse(Environment.GetEnvironmentVariable("UNITY_CLIP_LENGTH"),
+            NumberStyles.Float, CultureInfo.InvariantCulture, out float l) ? l : 1f;
+    }
+
+    public class AudioSource : Behaviour
+    {
+        public AudioClip clip;
+        public float volume = 1f;
+        public float pitch = 1f;
+        public bool loop;
+        public bool mute;
+        public bool playOnAwake = true;
+        [SerializeField] float playingUntil = -1f;
+
+        public bool isPlaying => enabled && gameObject.activeInHierarchy && (Time.time < playingUntil || (loop && playingUntil >= 0));
+        public void Play()
+        {
+            if (clip == null) return;
+            Record(clip);
+            playingUntil = Time.time + clip.length;
+        }
+        public void PlayOneShot(AudioClip c) => PlayOneShot(c, 1f);
+        public void PlayOneShot(AudioClip c, float volumeScale)
+        {
+            if (c == null) return;
+            Record(c);
+            playingUntil = Math.Max(playingUntil, Time.time + c.length);
+        }
+        public void Stop() { playingUntil = -1f; }
+        public void Pause() { playingUntil = -1f; }
+        public static void PlayClipAtPoint(AudioClip c, Vector3 position) { if (c != null) Engine.Log.Add("[sound] " + c.name); }
+        void Record(AudioClip c) => Engine.Log.Add("[sound] " + name + ": " + c.name + " (volume " + volume.ToString("0.##", CultureInfo.InvariantCulture) + ")");
+    }
+
+    public class AudioListener : Behaviour
+    {
+        public static float volume = 1f;
+        public static bool pause;
+    }
+
+    public class Texture : Object { public int width, height; }
+    public class Texture2D : Texture
+    {
+        public Texture2D(int width, int height) { this.width = width; this.height = height; }
+        public Texture2D(int width, int height, TextureFormat format, bool mipmap) : this(width, height) { }
+        public void ReadPixels(Rect source, int destX, int destY) { }
+        public void Apply() { }
+        public byte[] EncodeToPNG() => new byte[0];
+        public bool LoadImage(byte[] data) => true;
+    }
+    public enum TextureFormat { RGB24, RGBA32, ARGB32 }
+    public class Sprite : Object
+    {
+        public Texture2D texture;
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite { texture = texture };
+    }
+    public class Shader : Object { public static Shader Find(string name) => new Shader { name = name }; }
+
+    public class Material : Object
+    {
+        readonly Dictionary<string, object> props = new Dictionary<string, object>();
+        public Shader shader;
+        public Material() { }
+        public Material(Material source) { foreach (var kv in source.props) props[kv.Key] = kv.Value; shader = source.shader; name = source.name; }
+        public Material(Shader shader) { this.shader = shader; }
+        public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
+        public Texture mainTexture { get => GetTexture("_MainTex"); set => SetTexture("_MainTex", value); }
+        public void SetColor(string name, Color value) => props[name] = value;
+        public Color GetColor(string name) => props.TryGetValue(name, out object v) && v is Color c ? c : Color.white;
+        public void SetFloat(string name, float value) => props[name] = value;
+        public float GetFloat(string name) => props.TryGetValue(name, out object v) && v is float f ? f : 0f;
+        public void SetTexture(string name, Texture value) => props[name] = value;
+        public Texture GetTexture(string name) => props.TryGetValue(name, out object v) ? v as Texture : null;
+        public void SetTextureOffset(string name, Vector2 value) => props[name + "_ST"] = value;
+        public Vector2 GetTextureOffset(string name) => props.TryGetValue(name + "_ST", out object v) && v is Vector2 o ? o : Vector2.zero;
+        public bool HasProperty(string name) => props.ContainsKey(name);
+        /// <summary>The properties set on it, for the host's show command.</summary>
+        public string Describe() => string.Join(", ", props.Select(kv => kv.Key + "=" + kv.Value));
+    }
+
+    public class Renderer : Component
+    {
+        [SerializeField] bool m_Enabled = true;
+        public bool enabled { get => m_Enabled; set => m_Enabled = value; }
+        public Material sharedMaterial;
+        public Material[] sharedMaterials;
+        public Material material { get => sharedMaterial ?? (sharedMaterial = new Material()); set => sharedMaterial = value; }
+        public Material[] materials { get => sharedMaterials ?? new[] { material }; set => sharedMaterials = value; }
+    }
+    public class MeshRenderer : Renderer { }
+    public class SkinnedMeshRenderer : Renderer { }
+
+    public class Camera : Behaviour
+    {
+        public float fieldOfView = 60f;
+        public float depth;
+        public int cullingMask = -1;
+        /// <summary>The first enabled camera tagged "MainCamera".</summary>
+        public static Camera main
+        {
+            get
+            {
+                foreach (GameObject go in GameObject.FindGameObjectsWithTag("MainCamera"))
+                {
+                    Camera c = go.GetComponent<Camera>();
+                    if (c != null && c.enabled) return c;
+                }
+                return null;
+            }
+        }
+    }
+    public class Light : Behaviour { public float intensity = 1f; public Color color = Color.white; }
+
+    public class Animator : Behaviour
+    {
+        readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
+        public float speed = 1f;
+        public bool applyRootMotion;
+        public string lastPlayed;
+        public void SetFloat(string name, float value) => parameters[name] = value;
+        public float GetFloat(string name) => parameters.TryGetValue(name, out object v) && v is float f ? f : 0f;
+        public void SetBool(string name, bool value) => parameters[name] = value;
+        public bool GetBool(string name) => parameters.TryGetValue(name, out object v) && v is bool b && b;
+        public void SetInteger(string name, int value) => parameters[name] = value;
+        public int GetInteger(string name) => parameters.TryGetValue(name, out object v) && v is int i ? i : 0;
+        public void SetTrigger(string name) => parameters[name] = true;
+        public void ResetTrigger(string name) => parameters.Remove(name);
+        public bool GetTrigger(string name) => parameters.ContainsKey(name) && parameters[name] is bool b && b;
+        public void Play(string state) => lastPlayed = state;
+        public void Play(string state, int layer) => lastPlayed = state;
+        public void CrossFade(string state, float duration) => lastPlayed = state;
+        public void Rebind() => parameters.Clear();
+    }
+
+    public class Animation : Behaviour
+    {
+        public string lastPlayed;
+        public bool isPlaying => lastPlayed != null;
+        public bool Play() { lastPlayed = ""; return true; }
+        public bool Play(string name) { lastPlayed = name; return true; }
+        public void Stop() { lastPlayed = null; }
+    }
+
+    public class ParticleSystem : Component
+    {
+        public struct MainModule
+        {
+            readonly ParticleSystem owner;
+            internal MainModule(ParticleSystem p) { owner = p; }
+            public Color startColor { get => owner.startColor; set => owner.startColor = value; }
+            public float startSize { get => owner.startSize; set => owner.startSize = value; }
+            public bool loop { get => owner.loop; set => owner.loop = value; }
+        }
+        public Color startColor = Color.white;
+        public float startSize = 1f;
+        public bool loop;
+        public bool playOnAwake = true;
+        [SerializeField] bool playing;
+        public int timesPlayed;
+        public MainModule main => new MainModule(this);
+        public bool isPlaying => playing;
+        public bool isStopped => !playing;
+        public void Play() { playing = true; timesPlayed++; }
+        public void Play(bool withChildren) => Play();
+        public void Stop() { playing = false; }
+        public void Stop(bool withChildren) => Stop();
+        public void Pause() { playing = false; }
+        public void Clear() { }
+        public void Emit(int count) { timesPlayed++; }
+    }
+}

@@ -1,0 +1,63 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+public class MenuBasicsTests
+{
+    [Fact]
+    public void J01_SplashSavesResolutionResetsFromSingleAndLoadsTheMenu()
+    {
+        Game.Start(("FromSingle", 1));
+        Assert.Equal("Splash", SceneManager.GetActiveScene().name);
+        Engine.Run(1.04f);
+        Assert.Equal(0, PlayerPrefs.GetInt("FromSingle"));
+        Assert.Equal(1920, PlayerPrefs.GetInt("NativeResolutionX"));
+        Assert.Equal(1080, PlayerPrefs.GetInt("NativeResolutionY"));
+        float first = float.Parse(Game.Do("show SplashScene.sliderDegeri"), System.Globalization.CultureInfo.InvariantCulture);
+        Engine.Run(0.04f);
+        float later = float.Parse(Game.Do("show SplashScene.sliderDegeri"), System.Globalization.CultureInfo.InvariantCulture);
+        Assert.True(later > first, first + " -> " + later);
+        Engine.Run(0.1f);
+        Assert.Equal(1, SceneManager.GetActiveScene().buildIndex);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void J04_SavedVolumeIsLoadedSetAndButtonsAlternateSources()
+    {
+        Game.Menu(("Ses", 0.5f));
+        SoundController sc = Game.Find<SoundController>();
+        Assert.All(sc.ayarlanacakKaynaklar, s => Assert.Equal(0.5f, s.volume));
+        Game.Do("tap SoundController.SesAyarlari 0.3");
+        Assert.All(sc.ayarlanacakKaynaklar, s => Assert.Equal(0.3f, s.volume));
+        Engine.Log.Clear();
+        Game.Do("tap SoundController.PlayClickSound");
+        Game.Do("tap SoundController.PlayEquip");
+        Engine.Run(1.1f);
+        Game.Do("tap SoundController.PlayEquip");
+        Assert.Equal(new[] { "[sound] Source0: clickSound (volume 0.3)", "[sound] Source1: equip (volume 0.3)", "[sound] Source0: equip (volume 0.3)" }, Game.Sounds());
+    }
+
+    [Fact]
+    public void J18_XpBarLevelsUpAndCarriesTheRestIntoTheNextLevel()
+    {
+        Game.Menu();
+        Engine.Run(4f);
+        Assert.Equal(2, PlayerPrefs.GetInt("PlayerLVL"));
+        Assert.Equal(5f, PlayerPrefs.GetFloat("PlayerXP"));
+        Assert.Equal("5/50", Game.Do("show TestScript.expLevel"));
+        Assert.Contains("LVL [00CAFFFF]2[-]", Game.Do("show TestScript.lvlUpLabel"));
+    }
+
+    [Fact]
+    public void J18_XpBarBelowTheCapFillsWithoutLevelUp()
+    {
+        Game.Menu(("PlayerLVL", 3));
+        Engine.Run(4f);
+        Assert.Equal(3, PlayerPrefs.GetInt("PlayerLVL"));
+        Assert.False(PlayerPrefs.HasKey("PlayerXP"));
+        Assert.Equal("30/75", Game.Do("show TestScript.expLevel"));
+        Assert.Equal("0.4", Game.Do("show TestScript.levelSlider"));
+    }
+}
