@@ -381,6 +381,7 @@ namespace UnityEngine
                     mb.started = true;
                     Send(mb, "Start", null, false);
                 }
+            foreach (AI.NavMeshAgent agent in LiveObjects().SelectMany(g => g.GetComponents<AI.NavMeshAgent>())) agent.Move(Time.deltaTime);
             Physics.Simulate();
             RunInvokes();
             Broadcast("Update");
@@ -392,6 +393,14 @@ namespace UnityEngine
             foreach (var entry in destroyQueue.ToArray())
                 if (entry.time <= Time.time + 1e-5f) { destroyQueue.Remove(entry); DestroyNow(entry.obj); }
             PlayerPrefs.Flush();
+        }
+
+        /// <summary>Sends a message to every live, active and enabled script, as a library's callbacks
+        /// reach every MonoBehaviour that has the method.</summary>
+        public static void SendToAll(string message, object arg = null)
+        {
+            foreach (MonoBehaviour mb in behaviours.ToArray())
+                if (!mb.destroyed && mb.awoken && mb.isActiveAndEnabled) Send(mb, message, arg, true);
         }
 
         internal static void Broadcast(string message)

@@ -1,0 +1,74 @@
+// Stand-in for the Unity engine's navigation (UnityEngine.AI): no baked mesh; a NavMeshAgent walks
+// straight to its destination at its speed each frame, and NavMesh.SamplePosition gives the point.
+namespace UnityEngine.AI
+{
+    public struct NavMeshHit
+    {
+        public Vector3 position;
+        public float distance;
+        public bool hit;
+    }
+
+    public static class NavMesh
+    {
+        public const int AllAreas = -1;
+        public static bool SamplePosition(Vector3 sourcePosition, out NavMeshHit hit, float maxDistance, int areaMask)
+        {
+            hit = new NavMeshHit { position = sourcePosition, distance = 0, hit = true };
+            return true;
+        }
+    }
+
+    public class NavMeshAgent : Behaviour
+    {
+        public float speed = 3.5f;
+        public float angularSpeed = 120f;
+        public float acceleration = 8f;
+        public float stoppingDistance;
+        public bool updateRotation = true;
+        public bool autoBraking = true;
+        public bool isStopped;
+        public bool pathPending => false;
+        public bool isOnNavMesh => enabled && gameObject.activeInHierarchy;
+        Vector3? target;
+        public Vector3 velocity { get; private set; }
+
+        public Vector3 destination
+        {
+            get => target ?? transform.position;
+            set => SetDestination(value);
+        }
+        public bool hasPath => target.HasValue;
+        public float remainingDistance => target.HasValue ? Vector3.Distance(transform.position, target.Value) : 0f;
+
+        public bool SetDestination(Vector3 point)
+        {
+            target = point;
+            return true;
+        }
+        public void ResetPath() { target = null; velocity = Vector3.zero; }
+        public bool Warp(Vector3 position)
+        {
+            transform.position = position;
+            target = null;
+            velocity = Vector3.zero;
+            return true;
+        }
+        public void Stop() { isStopped = true; }
+        public void Resume() { isStopped = false; }
+
+        /// <summary>Moved by the engine each frame, before the scripts' Update.</summary>
+        internal void Move(float dt)
+        {
+            velocity = Vector3.zero;
+            if (!target.HasValue || isStopped || !enabled || !gameObject.activeInHierarchy) return;
+            Vector3 to = target.Value - transform.position;
+            if (to.magnitude <= stoppingDistance) return;
+            Vector3 next = Vector3.MoveTowards(transform.position, target.Value, speed * dt);
+            if (dt > 0) velocity = (next - transform.position) / dt;
+            if (updateRotation && new Vector3(to.x, 0, to.z).sqrMagnitude > 1e-6f)
+                transform.rotation = Quaternion.LookRotation(new Vector3(to.x, 0, to.z));
+            transform.position = next;
+        }
+    }
+}
