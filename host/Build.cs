@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 
@@ -59,6 +60,82 @@ public static class Build
                 f.SetValue(c, clips);
             }
         }
+    }
+
+    /// <summary>Fills the scripts' unset serialized fields as the scene's inspector would: a
+    /// GameObject field gets a child of that name (inactive unless named in <paramref name="active"/>,
+    /// carrying the TweenScale the menus rewind, and a UIButton when it is a button), a widget, tween, audio source, particle system or
+    /// transform field a child with that component, a clip or texture a blank placeholder, a field
+    /// of a script type the script of that type in the scene. Arrays are made with the length
+    /// <paramref name="sizes"/> gives ("Type.field" or "field"); their empty slots are filled too.
+    /// Fields of the same name and type in several scripts share one object, as one screen is
+    /// dragged into every script that opens it.</summary>
+    public static void Fill(System.Collections.Generic.IDictionary<string, int> sizes = null, string[] active = null, string[] skip = null) =>
+        Fill(Engine.Objects().ToArray(), sizes, active, skip);
+
+    /// <summary>The same for a prefab's tree (call it inside the prefab's builder).</summary>
+    public static void Fill(GameObject root, System.Collections.Generic.IDictionary<string, int> sizes = null, string[] active = null, string[] skip = null) =>
+        Fill(root.GetComponentsInChildren<Transform>(true).Select(t => t.gameObject).ToArray(), sizes, active, skip);
+
+    /// <summary>Fields named in <paramref name="skip"/> ("Type.field" or "field") stay unset, as
+    /// those the scripts fill themselves at run time.</summary>
+    static void Fill(GameObject[] objects, System.Collections.Generic.IDictionary<string, int> sizes, string[] active, string[] skip)
+    {
+        active = active ?? new string[0];
+        var made = new System.Collections.Generic.Dictionary<(Type, string), object>();
+        skip = skip ?? new string[0];
+        var scripts = new System.Collections.Generic.List<Component>();
+        foreach (GameObject go in objects)
+            foreach (Component c in go.GetComponents<Component>())
+                if (c.GetType().Assembly == typeof(SoundController).Assembly) scripts.Add(c);
+        foreach (Component c in scripts)
+            foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
+            {
+                if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute)) || f.IsDefined(typeof(HideInInspector))
+                    || skip.Contains(f.Name) || skip.Contains(c.GetType().Name + "." + f.Name)) continue;
+                Type type = f.FieldType;
+                if (type.IsArray && f.GetValue(c) == null && Size(sizes, c, f) is int n)
+                    f.SetValue(c, Array.CreateInstance(type.GetElementType(), n));
+                if (type.IsArray && f.GetValue(c) is Array array)
+                {
+                    for (int i = 0; i < array.Length; i++)
+                        if (IsUnset(array.GetValue(i)))
+                            array.SetValue(Make(type.GetElementType(), f.Name + i, c, Array.IndexOf(active, f.Name) >= 0, scripts), i);
+                }
+                else if (IsUnset(f.GetValue(c)))
+                {
+                    if (!made.TryGetValue((type, f.Name), out object value))
+                        made[(type, f.Name)] = value = Make(type, f.Name, c, Array.IndexOf(active, f.Name) >= 0, scripts);
+                    if (value != null) f.SetValue(c, value);
+                }
+            }
+    }
+
+    static bool IsUnset(object v) => v == null || (v is UnityEngine.Object o && !o);
+
+    static int? Size(System.Collections.Generic.IDictionary<string, int> sizes, Component c, FieldInfo f) =>
+        sizes != null && (sizes.TryGetValue(c.GetType().Name + "." + f.Name, out int n) || sizes.TryGetValue(f.Name, out n)) ? n : (int?)null;
+
+    static object Make(Type type, string name, Component owner, bool active, System.Collections.Generic.List<Component> scripts)
+    {
+        if (type == typeof(AudioClip)) return new AudioClip(name);
+        if (type == typeof(Texture) || type == typeof(Texture2D)) return new Texture2D(1, 1) { name = name };
+        if (type == typeof(Material)) return new Material { name = name };
+        if (type == typeof(GameObject))
+        {
+            GameObject go = Make(name, owner.transform);
+            Add<TweenScale>(go, t => { t.from = Vector3.zero; t.to = Vector3.one; t.duration = 0.3f; t.enabled = false; });
+            if (name.IndexOf("button", StringComparison.OrdinalIgnoreCase) >= 0) Add<UIButton>(go);
+            go.SetActive(active);
+            return go;
+        }
+        if (type == typeof(Transform)) return Make(name, owner.transform).transform;
+        if (!typeof(Component).IsAssignableFrom(type) || type.IsAbstract) return null;
+        if (type.Assembly == typeof(SoundController).Assembly)
+            return scripts.FirstOrDefault(type.IsInstanceOfType);
+        Component made = Make(name, owner.transform).AddComponent(type);
+        if (made is Behaviour b && made is UITweener) b.enabled = false;
+        return made;
     }
 
     public static AudioSource Source(Transform parent, string name, AudioClip clip = null) =>

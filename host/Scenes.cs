@@ -3,12 +3,15 @@ using UnityEngine.UI;
 using static Build;
 
 /// <summary>The scenes the game loads, built in code as their scene files would lay them out.</summary>
-public static class Scenes
+public static partial class Scenes
 {
     public static void Register()
     {
         Engine.RegisterScene(0, "Splash", Splash);
         Engine.RegisterScene(1, "Menu", Menu);
+        RegisterMaps();
+        Engine.RegisterPrefab("RoomRow", RoomRow);
+        Prefabs();
     }
 
     /// <summary>Registers the scenes and starts the player at scene 0.</summary>
@@ -68,6 +71,7 @@ public static class Scenes
 
         Showroom();
         SpinWheel(ui);
+        MenuScripts(ui);
     }
 
     static void SoundControllerObject(Transform ui)

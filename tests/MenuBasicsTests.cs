@@ -31,6 +31,7 @@ public class MenuBasicsTests
         Assert.All(sc.ayarlanacakKaynaklar, s => Assert.Equal(0.5f, s.volume));
         Game.Do("tap SoundController.SesAyarlari 0.3");
         Assert.All(sc.ayarlanacakKaynaklar, s => Assert.Equal(0.3f, s.volume));
+        Engine.Run(1.1f);
         Engine.Log.Clear();
         Game.Do("tap SoundController.PlayClickSound");
         Game.Do("tap SoundController.PlayEquip");
@@ -59,5 +60,23 @@ public class MenuBasicsTests
         Assert.False(PlayerPrefs.HasKey("PlayerXP"));
         Assert.Equal("30/75", Game.Do("show TestScript.expLevel"));
         Assert.Equal("0.4", Game.Do("show TestScript.levelSlider"));
+    }
+}
+
+public class ScenesRunTests
+{
+    [Fact]
+    public void EveryScriptOfTheMenuAndTheTutorialRunsWithoutAnException()
+    {
+        Game.Menu();
+        Engine.Run(5f);
+        Assert.Empty(Engine.Exceptions);
+
+        Game.Start();
+        Engine.Run(8f);
+        Assert.Equal("Tutor", SceneManager.GetActiveScene().name);
+        Assert.NotNull(GameObject.FindGameObjectWithTag("Player"));
+        Assert.NotNull(GameObject.Find("_RoomController(Clone)"));
+        Assert.Empty(Engine.Exceptions);
     }
 }

@@ -19,10 +19,10 @@ static class Game
         Scenes.Start();
     }
 
-    /// <summary>Starts and waits past the splash into the menu.</summary>
+    /// <summary>Starts, past the first-start tutorial, and waits past the splash into the menu.</summary>
     public static void Menu(params (string key, object value)[] prefs)
     {
-        Start(prefs);
+        Start(prefs.Prepend(("Tutor", (object)1)).ToArray());
         Engine.Run(1.2f);
         Assert.Equal(1, UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex);
     }

@@ -131,7 +131,9 @@ public class UIInput : MonoBehaviour
             EventDelegate.Execute(onChange);
         }
     }
+    public bool isSelected;
     public void Submit() => EventDelegate.Execute(onSubmit);
+    public void RemoveFocus() { isSelected = false; }
 }
 
 /// <summary>Lines up its active children in rows of cellHeight (or columns of cellWidth).</summary>

@@ -44,7 +44,7 @@ namespace UnityEngine
             objects.Clear(); behaviours.Clear(); pendingAwake.Clear(); coroutines.Clear(); invokes.Clear();
             destroyQueue.Clear(); scenes.Clear(); prefabs.Clear(); Log.Clear(); Exceptions.Clear();
             pendingLoad = null; activeScene = null; templateDepth = suspendAwake = building = 0;
-            Time.Reset(); Input.Reset(); PlayerPrefs.Reload(); Physics.Reset();
+            Time.Reset(); Input.Reset(); PlayerPrefs.Reload(); Physics.Reset(); PhotonNetwork.Reset();
         }
 
         // ---- scenes and prefabs ----------------------------------------------------------------

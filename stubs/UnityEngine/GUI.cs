@@ -64,6 +64,19 @@ namespace UnityEngine
         public static void DrawTexture(Rect r, Texture image) { }
         public static void DrawTexture(Rect r, Texture image, ScaleMode mode) { }
     }
+    public static class GUILayoutUtility
+    {
+        public static Rect GetLastRect() => new Rect(0, 0, 0, 0);
+    }
+
+    public enum EventType { MouseDown, MouseUp, Repaint, Layout }
+    public class Event
+    {
+        public static Event current = new Event();
+        public Vector2 mousePosition;
+        public EventType type = EventType.Repaint;
+    }
+
     public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
 
     public static class GUILayout
@@ -88,14 +101,17 @@ namespace UnityEngine
         public static void FlexibleSpace() { }
         public static void BeginHorizontal(params GUILayoutOption[] o) { }
         public static void BeginHorizontal(GUIStyle style, params GUILayoutOption[] o) { }
+        public static void BeginHorizontal(string style, params GUILayoutOption[] o) { }
         public static void EndHorizontal() { }
         public static void BeginVertical(params GUILayoutOption[] o) { }
         public static void BeginVertical(GUIStyle style, params GUILayoutOption[] o) { }
+        public static void BeginVertical(string style, params GUILayoutOption[] o) { }
         public static void EndVertical() { }
         public static void BeginArea(Rect r) { }
         public static void EndArea() { }
         public static Vector2 BeginScrollView(Vector2 pos, params GUILayoutOption[] o) => pos;
         public static Vector2 BeginScrollView(Vector2 pos, GUIStyle style, params GUILayoutOption[] o) => pos;
+        public static Vector2 BeginScrollView(Vector2 pos, bool alwaysHorizontal, bool alwaysVertical, params GUILayoutOption[] o) => pos;
         public static void EndScrollView() { }
     }
 }

@@ -99,7 +99,10 @@ namespace UnityEngine
         }
         public void MovePosition(Vector3 p) => transform.position = p;
         public void MoveRotation(Quaternion r) => transform.rotation = r;
-        public void Sleep() { velocity = Vector3.zero; }
+        bool sleeping;
+        public void Sleep() { velocity = Vector3.zero; sleeping = true; }
+        public void WakeUp() { sleeping = false; }
+        public bool IsSleeping() => sleeping;
     }
 
     public struct Ray

@@ -1,0 +1,184 @@
+using System.Collections.Generic;
+using System.Linq;
+using DranoVel;
+using UnityEngine;
+using static Build;
+
+/// <summary>The maps: the multiplayer maps, "Ice Town" among them, the single maps "Single0" on
+/// and the tutorial "Tutor", each with its spawn points, the "GameManager" tree and its HUD.</summary>
+public static partial class Scenes
+{
+    public const int SingleMaps = 5;
+
+    static void RegisterMaps()
+    {
+        int index = 2;
+        for (int i = 0; i < SingleMaps; i++)
+        {
+            int map = i;
+            Engine.RegisterScene(index++, "Single" + i, () => Map(true, map));
+        }
+        Engine.RegisterScene(index++, "Tutor", () => Map(true, -1));
+        foreach (string name in GameData.Maps()) Engine.RegisterScene(index++, name, () => Map(false, 0));
+    }
+
+    static void Map(bool single, int singleMap)
+    {
+        Add<Camera>(Make("Main Camera", null, "MainCamera"));
+        SoundControllerObject(null);
+
+        Transform points = Make("SpawnManager").transform;
+        Add<SpawnManager>(points.gameObject, s =>
+        {
+            s.WelcomeCamera = Make("WelcomeCamera", points, new Vector3(0, 10, -20)).transform;
+            s.SpawnPointsA = Points(points, "SpawnPointA", new Vector3(-20, 0, 0));
+            s.SpawnPointsB = Points(points, "SpawnPointB", new Vector3(20, 0, 0));
+            s.Ladders = new Transform[0];
+            s.BuySpots = new Transform[0];
+        });
+
+        Transform manager = Make("GameManager").transform;
+        Transform ui = Make("UI Root", manager).transform;
+        Add<NGUI_Control>(ui.gameObject, n =>
+        {
+            n.weaopanStats = GameData.Weapons();
+            n.ulkeInfo = GameData.Countries();
+        });
+        Add<RewardSystem>(ui.gameObject);
+        Add<QuestController>(ui.gameObject);
+        Add<GraphicManager>(ui.gameObject);
+        Add<RankCounter>(ui.gameObject);
+        Transform tdm = Make("TDM", ui).transform;
+        Transform board = Make("Scoreboard", tdm).transform;
+        Table(Make("PolicePanel", board).transform);
+        Table(Make("RebelPanel", board).transform);
+        Label(Make("TeamA", board).transform, "PoliceScore", "0");
+        Label(Make("TeamB", board).transform, "RebelScore", "0");
+        Table(Make("FFAPanel", Make("FFA", ui).transform).transform);
+
+        Transform bots = Make("BotSystem", manager).transform;
+        Add<Spawner>(Make("Spawner", bots), s =>
+        {
+            s.teamApos = Points(bots, "GhostPointA", new Vector3(-20, 0, 5));
+            s.teamBpos = Points(bots, "GhostPointB", new Vector3(20, 0, 5));
+        });
+        Add<Networked_Spawner>(Make("NetworkedSpawner", bots));
+        Add<ParticleManager>(Make("ParticleManager", manager));
+        Add<ProbsPoolManager>(Make("ProbsPool", manager));
+
+        if (single) SinglePlayerLevel(manager, singleMap);
+
+        Fill(new Dictionary<string, int>
+        {
+            ["weaponIconsForRent"] = 21, ["kaliteToggles"] = 3, ["rankStars"] = 5, ["rankStarsParticles"] = 5, ["rankIconlari"] = 7,
+            ["crosshairs"] = 4, ["playerFlags_A"] = 10, ["playerFlags_B"] = 10, ["toDo"] = 6, ["singleStarParticles"] = 3,
+            ["chatMessages"] = 5, ["killCamGuns"] = 21, ["hudTexts"] = 5, ["hudTextTweenPos"] = 5,
+            ["hudTextTweenAlpha"] = 5, ["hudTextTweenScale"] = 5, ["actionReportsNGUI"] = 3, ["vuranNGUI"] = 3,
+            ["vurulanNGUI"] = 3, ["kullanilanSilahNGUI0"] = 21, ["kullanilanSilahNGUI1"] = 21,
+            ["kullanilanSilahNGUI2"] = 21, ["kullanilanSilahNGUI3"] = 21, ["kullanilanSilahNGUI4"] = 21,
+            ["reportBG"] = 3, ["teamAplayers"] = 4, ["teamBplayers"] = 4, ["bloodParticles"] = 3,
+            ["ammoBoxs"] = 3, ["healtBoxs"] = 3, ["armorBoxs"] = 3, ["moneyBoxs"] = 3, ["checkpoints"] = 0,
+        }, new[] { "inGamePanel" }, RunTime.Concat(new[] { "playerTransform", "nextToActive" }).ToArray());
+    }
+
+    static Transform[] Points(Transform parent, string name, Vector3 at)
+    {
+        var list = new Transform[4];
+        for (int i = 0; i < list.Length; i++) list[i] = Make(name + i, parent, at + new Vector3(0, 0, i * 3)).transform;
+        return list;
+    }
+
+    /// <summary>A scoreboard table: "Tablo" with a row of PlayerInfo for each player.</summary>
+    static void Table(Transform panel)
+    {
+        Transform table = Make("Tablo", panel).transform;
+        for (int i = 0; i < 10; i++)
+            Add<PlayerInfo>(Make("Row" + i, table), p =>
+            {
+                p.name = Label(p.transform, "Name");
+                p.kill = Label(p.transform, "Kill");
+                p.deaths = Label(p.transform, "Deaths");
+                p.flag = Child<UISprite>(p.transform, "Flag");
+            });
+    }
+
+    /// <summary>The single-player level: pooled enemies, a proximity spawner for each checkpoint.</summary>
+    static void SinglePlayerLevel(Transform manager, int map)
+    {
+        Add<Enemy_Pooling>(Make("EnemyPooling", manager), pool =>
+        {
+            foreach (var f in typeof(Enemy_Pooling).GetFields())
+                if (f.FieldType == typeof(GameObject[])) f.SetValue(pool, new GameObject[0]);
+            var skeletons = new GameObject[3];
+            for (int i = 0; i < skeletons.Length; i++)
+            {
+                skeletons[i] = Object.Instantiate(Engine.Prefab("Skeleton"));
+                skeletons[i].SetActive(false);
+            }
+            pool.skeleton0 = skeletons;
+        });
+        const int areas = 3;
+        MonsterSpawnerManager spawners = Add<MonsterSpawnerManager>(Make("MonsterSpawnerManager", manager), m => m.spawners = new GameObject[areas]);
+        CheckpointManager checkpoints = Add<CheckpointManager>(Make("CheckpointManager", manager), c => c.checkpoints = new Transform[areas + 1]);
+        Transform level = Make("Level").transform;
+        for (int i = 0; i <= areas; i++)
+        {
+            int id = i;
+            GameObject point = Make("Checkpoint" + i, level, new Vector3(0, 0, i * 40));
+            Add<BoxCollider>(point, b => { b.isTrigger = true; b.size = new Vector3(6, 4, 2); });
+            Add<Checkpoint>(point, c => { c.checkpointID = id; c.endGamePoint = id == areas; });
+            Make("Marker", point.transform);
+            checkpoints.checkpoints[i] = point.transform;
+            if (i == areas) break;
+
+            GameObject doorway = Make("Door" + i, level, new Vector3(0, 0, i * 40 + 30));
+            DoorManager door = Add<DoorManager>(doorway, d =>
+            {
+                d.collider = Add<BoxCollider>(doorway, b => { b.isTrigger = true; b.size = new Vector3(6, 4, 4); b.enabled = false; });
+                d.door = Make("Panel", doorway.transform).transform;
+                Add<BoxCollider>(d.door.gameObject, b => b.size = new Vector3(6, 4, 0.5f));
+                d._audioSource = Add<AudioSource>(doorway);
+                d.openSound = new AudioClip("doorOpen");
+                d.enabled = false;
+            });
+            GameObject spawner = Make("Spawner" + i, spawners.transform, new Vector3(0, 0, i * 40 + 15));
+            Add<SpawnerProximity>(spawner, sp =>
+            {
+                sp.enemy = new[] { SpawnerProximity.EnemyType.Skeleton_0, SpawnerProximity.EnemyType.Skeleton_0 };
+                sp.numberToSpawn = 2;
+                sp.repeatTime = 2;
+                sp.proximity = 12;
+                sp.minDelay = 0.5f;
+                sp.maxDelay = 1f;
+                sp.nextActiveDelay = 2f;
+                sp.spawnPoints = Points(spawner.transform, "EnemyPoint", new Vector3(-4, 0, 4));
+                sp.isDoor = true;
+                sp.doorScript = door;
+            });
+            spawner.SetActive(false);
+            spawners.spawners[i] = spawner;
+
+            Pickup(level, "Health" + i, new Vector3(3, 0, i * 40 + 5), c => { c.health = true; c.count = 200; });
+            Pickup(level, "Ammo" + i, new Vector3(-3, 0, i * 40 + 5), c => c.ammo = true);
+        }
+        if (map < 0)
+        {
+            Add<TutorBox>(Make("TutorBox", level, new Vector3(0, 0, 10)), t => t.boxColider = Add<BoxCollider>(t.gameObject, b => { b.isTrigger = true; b.size = new Vector3(6, 4, 2); }));
+            GameObject trap = Make("Trap", level, new Vector3(0, 0, 20));
+            Add<BoxCollider>(trap, b => { b.isTrigger = true; b.size = new Vector3(2, 1, 2); });
+            Add<TrapSound>(trap, t => t.audioSource = Source(trap.transform, "TrapAudio", new AudioClip("trapClip")));
+            Add<Trap>(trap);
+            GameObject water = Make("Water", level, new Vector3(10, 0, 20));
+            Add<BoxCollider>(water, b => { b.isTrigger = true; b.size = new Vector3(6, 2, 6); });
+            Add<Water>(water);
+        }
+    }
+
+    static void Pickup(Transform parent, string name, Vector3 at, System.Action<CollectAmmo> kind)
+    {
+        GameObject box = Make(name, parent, at);
+        GameObject trigger = Make("Trigger", box.transform);
+        Add<BoxCollider>(trigger, b => { b.isTrigger = true; b.size = new Vector3(1.5f, 2, 1.5f); });
+        Add<CollectAmmo>(trigger, c => { c.parent = box; kind(c); });
+    }
+}
