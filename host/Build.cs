@@ -64,10 +64,10 @@ public static class Build
 
     /// <summary>Fills the scripts' unset serialized fields as the scene's inspector would: a
     /// GameObject field gets a child of that name (inactive unless named in <paramref name="active"/>,
-    /// carrying the TweenScale the menus rewind, and a UIButton when it is a button), a widget, tween, audio source, particle system or
+    /// carrying the TweenScale the menus rewind, and a UIButton or UISprite when its name says so), a widget, tween, audio source, particle system or
     /// transform field a child with that component, a clip or texture a blank placeholder, a field
     /// of a script type the script of that type in the scene. Arrays are made with the length
-    /// <paramref name="sizes"/> gives ("Type.field" or "field"); their empty slots are filled too.
+    /// <paramref name="sizes"/> gives ("Type.field" or "field"), else empty; their empty slots are filled too.
     /// Fields of the same name and type in several scripts share one object, as one screen is
     /// dragged into every script that opens it.</summary>
     public static void Fill(System.Collections.Generic.IDictionary<string, int> sizes = null, string[] active = null, string[] skip = null) =>
@@ -94,8 +94,12 @@ public static class Build
                 if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute)) || f.IsDefined(typeof(HideInInspector))
                     || skip.Contains(f.Name) || skip.Contains(c.GetType().Name + "." + f.Name)) continue;
                 Type type = f.FieldType;
-                if (type.IsArray && f.GetValue(c) == null && Size(sizes, c, f) is int n)
-                    f.SetValue(c, Array.CreateInstance(type.GetElementType(), n));
+                // Unity never leaves a serialized array, list or string null: unsized ones are empty.
+                if (type.IsArray && f.GetValue(c) == null)
+                    f.SetValue(c, Array.CreateInstance(type.GetElementType(), Size(sizes, c, f) ?? 0));
+                if (type == typeof(string) && f.GetValue(c) == null) f.SetValue(c, "");
+                if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(System.Collections.Generic.List<>) && f.GetValue(c) == null)
+                    f.SetValue(c, Activator.CreateInstance(type));
                 if (type.IsArray && f.GetValue(c) is Array array)
                 {
                     for (int i = 0; i < array.Length; i++)
@@ -126,6 +130,7 @@ public static class Build
             GameObject go = Make(name, owner.transform);
             Add<TweenScale>(go, t => { t.from = Vector3.zero; t.to = Vector3.one; t.duration = 0.3f; t.enabled = false; });
             if (name.IndexOf("button", StringComparison.OrdinalIgnoreCase) >= 0) Add<UIButton>(go);
+            if (name.IndexOf("sprite", StringComparison.OrdinalIgnoreCase) >= 0) Add<UISprite>(go);
             go.SetActive(active);
             return go;
         }

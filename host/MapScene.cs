@@ -61,6 +61,10 @@ public static partial class Scenes
         {
             s.teamApos = Points(bots, "GhostPointA", new Vector3(-20, 0, 5));
             s.teamBpos = Points(bots, "GhostPointB", new Vector3(20, 0, 5));
+            s.teamAplayers = new[] { Engine.Prefab("GhostA"), Engine.Prefab("GhostA") };
+            s.teamBplayers = new[] { Engine.Prefab("GhostB"), Engine.Prefab("GhostB") };
+            s.teamAplayersCurrent = new GameObject[2];
+            s.teamBplayersCurrent = new GameObject[2];
         });
         Add<Networked_Spawner>(Make("NetworkedSpawner", bots));
         Add<ParticleManager>(Make("ParticleManager", manager));
@@ -76,7 +80,7 @@ public static partial class Scenes
             ["hudTextTweenAlpha"] = 5, ["hudTextTweenScale"] = 5, ["actionReportsNGUI"] = 3, ["vuranNGUI"] = 3,
             ["vurulanNGUI"] = 3, ["kullanilanSilahNGUI0"] = 21, ["kullanilanSilahNGUI1"] = 21,
             ["kullanilanSilahNGUI2"] = 21, ["kullanilanSilahNGUI3"] = 21, ["kullanilanSilahNGUI4"] = 21,
-            ["reportBG"] = 3, ["teamAplayers"] = 4, ["teamBplayers"] = 4, ["bloodParticles"] = 3,
+            ["reportBG"] = 3, ["bloodParticles"] = 3,
             ["ammoBoxs"] = 3, ["healtBoxs"] = 3, ["armorBoxs"] = 3, ["moneyBoxs"] = 3, ["checkpoints"] = 0,
         }, new[] { "inGamePanel" }, RunTime.Concat(new[] { "playerTransform", "nextToActive" }).ToArray());
     }

@@ -76,6 +76,14 @@ public static partial class Scenes
             ["gun0upgrade0power"] = 30, ["gun0upgrade1power"] = 30, ["gun0upgrade2power"] = 30,
         }, new[] { "girisEkrani", "gold_money_buttons", "playButton", "maskot" });
         GameObject.Find("UI Root/Shop").GetComponent<SilahSecim>().yetersizGunLvl.AddComponent<UILabel>();
+        ConnectMenu connect = menu.GetComponent<ConnectMenu>();
+        int group = 1;
+        foreach (UIToggle[] toggles in new[] { connect.quickMapsDM, connect.quickMapsTM, connect.quickMapsVS, connect.quickMapsNation, connect.customMaps })
+        {
+            foreach (UIToggle t in toggles) t.group = group;
+            toggles[0].value = true;
+            group++;
+        }
     }
 
     /// <summary>A row of the custom lobby's room list.</summary>

@@ -29,6 +29,13 @@ public static partial class Scenes
         Engine.RegisterPrefab("SoldierA", () => Soldier("SoldierA", 1, true));
         Engine.RegisterPrefab("SoldierB", () => Soldier("SoldierB", 2, true));
         Engine.RegisterPrefab("Skeleton", () => Soldier("Skeleton", 2, false));
+        foreach (var (name, team) in new[] { ("GhostA", 1), ("GhostB", 2) })
+            Engine.RegisterPrefab(name, () =>
+            {
+                GameObject go = Soldier(name, team, false);
+                Add<RakipIsimB>(go, r => r.nameText = Child<UnityEngine.UI.Text>(go.transform, "NameTag"));
+                return go;
+            });
     }
 
     /// <summary>The player: tagged and named "Player", moved by a CharacterController, with a gun

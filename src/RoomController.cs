@@ -44,7 +44,7 @@ public class RoomController : Photon.MonoBehaviour
 
     //Oyuncu
     public PlayerNetwork ourPlayer;
-    public float waitBeforeRespawn = 3;
+    public float waitBeforeRespawn = 2;
     public float currentRespawnTime = -1;
     public int currentHP;
     public int currentArmor;
