@@ -1,0 +1,28 @@
+using UnityEngine;
+using static Build;
+
+/// <summary>The menu's hub (ConnectMenu), profile, statistics, settings, version check and shop
+/// exchange (J02, J03, J13, J16).</summary>
+public static partial class Scenes
+{
+    static void MenuProfile(Transform ui, MenuSetup setup)
+    {
+        GameObject menu = Make("ConnectMenu");
+        Add<OptionsSettings>(menu, o => o.enabled = false);
+        string[] maps = GameData.Maps();
+        Add<ConnectMenu>(menu, c =>
+        {
+            c.mapsNames = maps;
+            c.availableMaps = System.Array.ConvertAll(maps, m => new ConnectMenu.AvailableMaps { mapName = m });
+            c.dostRakipUlkeIsimleri = GameData.BotNames();
+        });
+        Add<StatisticManager>(Make("Stats", ui));
+        Add<VersionControl>(Make("Version", ui));
+        Add<Purchaser>(Make("Purchaser", ui));
+        Add<GPS_AKI>(Make("Leaderboards", ui));
+        Add<GraphicManager>(Make("Graphics", ui));
+        Add<RankCounter>(Make("Rank", ui));
+        foreach (var (field, size) in new[] { ("kaliteToggles", 3), ("rankIconlari", 7) }) setup.sizes[field] = size;
+        setup.active.AddRange(new[] { "girisEkrani", "gold_money_buttons", "playButton", "maskot" });
+    }
+}
