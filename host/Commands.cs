@@ -14,7 +14,7 @@ public static class Commands
     const BindingFlags Members = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 
     public const string Usage = "commands: tap Type.Method [args] | set Type.field[i] value | show Type.field[i] | " +
-        "wait seconds | walk x y z | look x y z | prefs [key] | log | quit";
+        "wait seconds | walk x y z | look x y z | prefs [key] | log | scene | quit";
 
     /// <summary>Runs one command line and returns what it prints (empty when nothing).</summary>
     public static string Execute(string line)
@@ -34,6 +34,7 @@ public static class Commands
                 case "look" when words.Count == 4: return Walk(Vector(words), true);
                 case "prefs": return Prefs(words.Count > 1 ? words[1] : null);
                 case "log": return NewLog();
+                case "scene": return UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex + " " + UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
                 default: return Usage;
             }
         }
@@ -63,10 +64,16 @@ public static class Commands
     /// <summary>The live component of that type: an active one first.</summary>
     static Component Find(string typeName)
     {
+        // "Type[i]": the i-th live one of that type, in the order the scene made them; "Type[Name]": the one on the object so named.
+        int open = typeName.IndexOf('['), nth = -1;
+        string which = open > 0 ? typeName.Substring(open + 1).TrimEnd(']') : null;
+        if (open > 0) typeName = typeName.Substring(0, open);
         Component[] all = Engine.Objects().SelectMany(g => g.GetComponents<Component>())
             .Where(c => c.GetType().Name == typeName || c.GetType().FullName == typeName).ToArray();
+        if (which != null && int.TryParse(which, out nth)) return nth >= 0 && nth < all.Length ? all[nth] : throw new CommandError("no " + typeName + "[" + nth + "] in this scene");
+        if (which != null) all = all.Where(c => c.gameObject.name == which).ToArray();
         return all.FirstOrDefault(c => c.gameObject.activeInHierarchy) ?? all.FirstOrDefault()
-            ?? throw new CommandError("no " + typeName + " in this scene");
+            ?? throw new CommandError("no " + typeName + (which != null ? "[" + which + "]" : "") + " in this scene");
     }
 
     static (Component, string, int?) Target(string path)
@@ -128,14 +135,18 @@ public static class Commands
 
     static string Set(string path, string text)
     {
+        if (path.StartsWith("PlayerPrefs.")) return SetPref(path.Substring("PlayerPrefs.".Length), text);
         var (c, name, index) = Target(path);
         object current = Get(c, name, index);
         switch (current)
         {
             case UIInput input: input.value = text; return "";
+            case UIToggle off when !off.enabled: return "that toggle is disabled";
             case UIToggle toggle: toggle.value = (bool)Convert(text, typeof(bool)); return "";
             case UISlider slider: slider.value = Number(text); return "";
             case UILabel label: label.text = text; return "";
+            // A list row (an object carrying a UIToggle) is selected as a tap on it would.
+            case GameObject row when row && row.GetComponent<UIToggle>() != null: row.GetComponent<UIToggle>().value = (bool)Convert(text, typeof(bool)); return "";
             case GameObject go: go.SetActive((bool)Convert(text, typeof(bool))); return "";
         }
         MemberInfo m = Member(c, name);
@@ -147,6 +158,18 @@ public static class Commands
         }
         else if (m is FieldInfo field) field.SetValue(c, Convert(text, type));
         else ((PropertyInfo)m).SetValue(c, Convert(text, type));
+        return "";
+    }
+
+    /// <summary>"set PlayerPrefs.key value": a save keeps its kind; a new one is an int, a float or a string as the value reads.</summary>
+    static string SetPref(string key, string text)
+    {
+        object saved = PlayerPrefs.All.FirstOrDefault(kv => kv.Key == key).Value;
+        bool isInt = int.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out int i);
+        bool isFloat = float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out float f);
+        if (saved is string || (saved == null && !isInt && !isFloat)) PlayerPrefs.SetString(key, text);
+        else if (saved is int || (saved == null && isInt)) PlayerPrefs.SetInt(key, isInt ? i : throw new CommandError("not a whole number: " + text));
+        else PlayerPrefs.SetFloat(key, isFloat ? f : throw new CommandError("not a number: " + text));
         return "";
     }
 
@@ -166,7 +189,10 @@ public static class Commands
             case UIToggle toggle: return toggle.value.ToString();
             case UIInput input: return input.value;
             case UISprite sprite: return sprite.spriteName;
+            case UITexture texture: return texture.mainTexture ? texture.mainTexture.name : "no texture";
             case UIButton button: return "isEnabled " + button.isEnabled;
+            case GameObject row when row && row.GetComponent<UIToggle>() != null:
+                return (row.GetComponent<UIToggle>().value ? "selected: " : "") + string.Join(" | ", row.GetComponentsInChildren<UILabel>().Select(l => l.text));
             case GameObject go: return go ? (go.activeSelf ? "active" : "inactive") : "destroyed";
             case Component comp: return comp ? (comp.gameObject.activeInHierarchy ? "active" : "inactive") : "destroyed";
             case Material mat: return mat.name + ": " + mat.Describe();

@@ -7,23 +7,63 @@ public static partial class Scenes
     static void MenuCoins(Transform ui, MenuSetup setup)
     {
         Add<CoinController>(Make("Coins", ui));
+        Add<VideoAdsController>(Make("VideoAds", ui));
+
+        // The spin: its timers, the spin button, the notice on the menu, and the wheel: a strip of 29
+        // prize slots that the TweenPosition slides under the pointer (each slot ticks SpinSound) until
+        // the last slot, the one SpinReward awards, stops there; its end pays the prize.
         GameObject spin = Make("Spin", ui);
         Add<IntegrationTimedRewards>(spin);
         Add<NiobiumStudios.TimedRewardsInterface>(spin);
-        Add<SpinReward>(spin, r => r.internetDurum = true);
+        Transform wheel = ui.Find("SpinWheel");
+        Vector3 pointer = ui.Find("Pointer").localPosition;
+        Add<SpinReward>(spin, r =>
+        {
+            r.internetDurum = true;
+            r.bildirimGO = Make("SpinBildirim", ui);
+            r.spinButtonGO = Make("SpinButton", spin.transform);
+            Add<UIButton>(r.spinButtonGO, b => b.onClick.Add(new EventDelegate(r, "Spin")));
+            r.odulTexts = new UILabel[29];
+            for (int i = 0; i < r.odulTexts.Length; i++)
+            {
+                UILabel slot = r.odulTexts[i] = Label(wheel, "Odul" + i);
+                slot.transform.localPosition = new Vector3(pointer.x + 1f + i, pointer.y, 0);
+                slot.tag = "Spin";
+                Add<BoxCollider>(slot.gameObject, c => c.size = new Vector3(0.2f, 0.2f, 0.2f));
+                Add<Rigidbody>(slot.gameObject, body => body.isKinematic = true);
+            }
+            r.tweenPositionSpin = Add<TweenPosition>(wheel.gameObject, t =>
+            {
+                t.from = wheel.localPosition;
+                t.to = wheel.localPosition - new Vector3(r.odulTexts.Length, 0, 0);
+                t.duration = 4f;
+                t.enabled = false;
+                t.onFinished.Add(new EventDelegate(r, "OduluVer"));
+            });
+        });
+
         GameObject quests = Make("Quests", ui);
         Add<QuestController>(quests);
-        Add<QuestManager>(quests, q => q.questObjeleri = GameData.Quests());
-
-        Transform free = Make("FreeMoney", ui).transform;
-        TimedVideo next = null;
-        for (int i = 3; i >= 0; i--)
+        QuestManager manager = Add<QuestManager>(quests, q => { q.questObjeleri = GameData.Quests(); q.bildirimGO = Make("QuestBildirim", ui); });
+        setup.after.Add(() =>
         {
-            TimedVideo video = Child<TimedVideo>(free, "TimedVideo" + i, v => { v.id = i; v.siradaki = i == 0; });
-            video.sonrakiTimedVideo = next;
-            next = video;
-        }
-        Add<VideoAdsController>(free.gameObject);
-        setup.sizes["odulTexts"] = 29;
+            foreach (var (button, method) in new[] { (manager.getButton0, "GetReward0"), (manager.getButton1, "GetReward1"), (manager.getButton2, "GetReward2") })
+                button.GetComponent<UIButton>().onClick.Add(new EventDelegate(manager, method));
+        });
+
+        // The free-money panel ConnectMenu opens: four video buttons, each passing the turn to the next.
+        GameObject free = Build.Screen("FreeMoneyPanel", ui);
+        GameObject.Find("ConnectMenu").GetComponent<ConnectMenu>().freeMoneyPanel = free;
+        var videos = new TimedVideo[4];
+        for (int i = 0; i < videos.Length; i++)
+            videos[i] = Child<TimedVideo>(free.transform, "TimedVideo" + i, v =>
+            {
+                v.id = i;
+                v.siradaki = i == 0;
+                v.msToWait = 3600000;
+                v.videoTimer = Label(v.transform, "VideoTimer");
+                v.videoButton = Add<UIButton>(v.gameObject, b => b.onClick.Add(new EventDelegate(v, "WatchVideo")));
+            });
+        for (int i = 0; i + 1 < videos.Length; i++) videos[i].sonrakiTimedVideo = videos[i + 1];
     }
 }

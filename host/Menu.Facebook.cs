@@ -9,6 +9,7 @@ public static partial class Scenes
         Add<FB_Manager>(Make("FB_Manager"));
         Add<FacebookManager>(Make("FacebookManager"));
         Add<FBscript>(Make("Facebook", ui));
-        foreach (var (field, size) in new[] { ("arkadasCompletedIcons", 5), ("arkadasProgressIcons", 5) }) setup.sizes[field] = size;
+        // Three referral icons: FriendCheckIconsDuzenle marks 3 - (target - friends) of them.
+        foreach (var (field, size) in new[] { ("arkadasCompletedIcons", 3), ("arkadasProgressIcons", 3) }) setup.sizes[field] = size;
     }
 }

@@ -13,10 +13,11 @@ public static partial class Scenes
         connect.roomObjeParent = Make("RoomGrid", ui);
         Add<UIGrid>(connect.roomObjeParent, g => g.cellHeight = 60);
         Add<LigSistemi>(Make("Lig", ui));
-        Add<SinglePlayer>(Make("SinglePlayer", ui));
+        // The prize of the single campaign: the AK-47.
+        SinglePlayer single = Add<SinglePlayer>(Make("SinglePlayer", ui), p => p.gunIndex = 12);
         int maps = connect.mapsNames.Length;
         foreach (var (field, size) in new[] { ("quickMapsDM", maps), ("quickMapsTM", maps + 1), ("quickMapsVS", maps),
-            ("quickMapsNation", maps), ("customMaps", maps), ("SecilenMap", maps + 1), ("singleMaps", SingleMaps) })
+            ("quickMapsNation", 11), ("customMaps", maps), ("SecilenMap", maps + 1), ("singleMaps", SingleMaps) })
             setup.sizes[field] = size;
         setup.after.Add(() =>
         {
@@ -27,6 +28,8 @@ public static partial class Scenes
                 toggles[0].value = true;
                 group++;
             }
+            foreach (UIToggle t in single.singleMaps) t.group = group;
+            connect.roomNameLabel.text = "Press here to type";
         });
     }
 }

@@ -20,9 +20,11 @@ public static partial class Scenes
         Add<VersionControl>(Make("Version", ui));
         Add<Purchaser>(Make("Purchaser", ui));
         Add<GPS_AKI>(Make("Leaderboards", ui));
-        Add<GraphicManager>(Make("Graphics", ui));
+        GraphicManager graphics = Add<GraphicManager>(Make("Graphics", ui));
         Add<RankCounter>(Make("Rank", ui));
-        foreach (var (field, size) in new[] { ("kaliteToggles", 3), ("rankIconlari", 7) }) setup.sizes[field] = size;
+        foreach (var (field, size) in new[] { ("kaliteToggles", 3), ("rankIconlari", 6) }) setup.sizes[field] = size;
+        // The quality toggles are one radio group, as the settings screen lays them out.
+        setup.after.Add(() => { foreach (UIToggle t in graphics.kaliteToggles) t.group = 9; });
         setup.active.AddRange(new[] { "girisEkrani", "gold_money_buttons", "playButton", "maskot" });
     }
 }

@@ -28,10 +28,11 @@ public class FacebookManager : MonoBehaviour {
         }
     }
 
+    // Null until the Graph API answers: FBscript waits for them (a serialized field would start as "").
     public bool IsLoggedIn;
-    public string ProfileName;
-    public Texture ProfilePic;
-    public string friendNames;
+    public string ProfileName { get; private set; }
+    public Texture ProfilePic { get; private set; }
+    public string friendNames { get; private set; }
 
     // Paylaşılacak datalar.
     public string shareLink = "https://play.google.com/store/apps/details?id=com.evtenix.fps";

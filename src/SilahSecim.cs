@@ -963,7 +963,7 @@ public class SilahSecim : MonoBehaviour
             if (weaopanStats[gunIndex].level <= playerLvl)
             {
                 rentCountLabel.text = "FOR " + "[7AE52CFF]" + weaopanStats[gunIndex].rentCount + "[-]" + " TIMES";
-                rentButtonGO.SetActive(true);
+                rentButtonGO.SetActive(gunIndex >= 5);
                 buyButtonGO.SetActive(true);
                 buyButtonGO.GetComponent<UIButton>().isEnabled = true;
                 upgradeButtonGO.SetActive(false);
@@ -978,7 +978,7 @@ public class SilahSecim : MonoBehaviour
             else
             {
                 rentCountLabel.text = "FOR " + "[7AE52CFF]" + weaopanStats[gunIndex].rentCount + "[-]" + " TIMES";
-                rentButtonGO.SetActive(true);
+                rentButtonGO.SetActive(gunIndex >= 5);
                 buyButtonGO.SetActive(true);
                 buyButtonGO.GetComponent<UIButton>().isEnabled = false;
 
@@ -1187,7 +1187,10 @@ public class SilahSecim : MonoBehaviour
             silahEkrani.SetActive(false);
             Debug.Log("Upgrade Basarisiz");
 
-            SilahUpgradeBuyControl();
+            if (gunUpdate == true)
+                SilahUpgradeBuyControl();
+            else
+                ArmorUpgradeCheck();
         }
     }
 

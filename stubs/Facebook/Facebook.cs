@@ -75,6 +75,9 @@ namespace Facebook.Unity
         public static readonly List<string> Calls = new List<string>();
         static int posts;
 
+        /// <summary>A fresh start of the player: not initialized, nobody signed in, nothing recorded.</summary>
+        internal static void Reset() { IsInitialized = false; AccessToken.CurrentAccessToken = null; Calls.Clear(); posts = 0; }
+
         public static bool IsInitialized { get; private set; }
         public static bool IsLoggedIn => AccessToken.CurrentAccessToken != null;
 

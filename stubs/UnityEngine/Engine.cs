@@ -40,11 +40,11 @@ namespace UnityEngine
         /// <summary>Forgets every object, scene, prefab and timer: a fresh start of the player.</summary>
         public static void Reset()
         {
-            foreach (GameObject go in objects.ToArray()) go.destroyed = true;
+            foreach (GameObject go in objects.ToArray()) { go.destroyed = true; foreach (Component c in go.components) c.destroyed = true; }
             objects.Clear(); behaviours.Clear(); pendingAwake.Clear(); coroutines.Clear(); invokes.Clear();
             destroyQueue.Clear(); scenes.Clear(); prefabs.Clear(); Log.Clear(); Exceptions.Clear();
             pendingLoad = null; activeScene = null; templateDepth = suspendAwake = building = 0;
-            Time.Reset(); Input.Reset(); PlayerPrefs.Reload(); Physics.Reset(); PhotonNetwork.Reset();
+            Time.Reset(); Input.Reset(); PlayerPrefs.Reload(); Physics.Reset(); PhotonNetwork.Reset(); Facebook.Unity.FB.Reset();
         }
 
         // ---- scenes and prefabs ----------------------------------------------------------------
