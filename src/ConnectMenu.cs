@@ -1272,6 +1272,7 @@ public class ConnectMenu : Photon.MonoBehaviour {
         gameSelectBackButtonGO.SetActive(true);
         loobyButtonsGO.SetActive(true);
         mapKontrol = true;
+        quickPlayOdaBuldu = false;
         LigSistemi.Static.Reset();
     }
     // Fast Join (Join first available room from others)
@@ -1324,7 +1325,7 @@ public class ConnectMenu : Photon.MonoBehaviour {
                             StartCoroutine(JoinCreateRoom(availableRooms[a].Name, (string)availableRooms[a].CustomProperties["MapName"], availableRooms[a].MaxPlayers, (string)availableRooms[a].CustomProperties["GameMode"], (float)availableRooms[a].CustomProperties["RoundDuration"], availableRooms[a].CustomProperties["KillLimit"] != null ? (int)availableRooms[a].CustomProperties["KillLimit"] : -1));
                         }
                     }
-                    else
+                    else if (a == availableRooms.Length - 1 && !quickPlayOdaBuldu)
                     {
                         StartCoroutine(JoinCreateRoom(null, mapsNames[selectedMap], playerLimits[selectedPlayerLimit], "FFA", roundDurations[0], gameModes[selectedGameMode] == "FFA" ? 50 : -1));
                     }

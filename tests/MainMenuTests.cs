@@ -30,7 +30,8 @@ public class MainMenuTests
         Game.Do("set ConnectMenu.inputLabel \"\"");
         Game.Do("tap ConnectMenu.EnterName");
         Assert.Matches("^Player \\d{5}$", PlayerPrefs.GetString("PlayerName"));
-        Assert.Equal(PlayerPrefs.GetString("PlayerName"), Game.Do("show StatisticManager.playerNameUIStats"));
+        string name = PlayerPrefs.GetString("PlayerName");
+        Assert.Equal(name + "," + name, Game.Do("show StatisticManager.playerNameUI") + "," + Game.Do("show StatisticManager.playerNameUIStats"));
     }
 
     /// <summary>Taps a button and returns the ConnectMenu objects it switched on (+) and off (-).</summary>
@@ -181,6 +182,7 @@ public class MainMenuTests
             c.Response.Close(Encoding.UTF8.GetBytes(page ?? ""), false);
             asked = c.Request.Url.PathAndQuery;
         });
+        string before = Environment.GetEnvironmentVariable("UNITY_WWW_REDIRECT");
         Environment.SetEnvironmentVariable("UNITY_WWW_REDIRECT", "https://play.google.com=" + address);
         try
         {
@@ -191,7 +193,7 @@ public class MainMenuTests
             Assert.Equal("/store/apps/details?id=" + Application.identifier, asked);
             return Game.Do("show VersionControl.updatePopUp") == "active";
         }
-        finally { Environment.SetEnvironmentVariable("UNITY_WWW_REDIRECT", null); server.Close(); }
+        finally { Environment.SetEnvironmentVariable("UNITY_WWW_REDIRECT", before); server.Close(); }
     }
 
     [Fact]

@@ -27,7 +27,7 @@ public static class PhotonNetwork
     static List<Room> serverRooms;
     static PhotonHandler handler;
     static ConnectionState state;
-    static bool offline, lobby;
+    static bool offline, lobby, joining;
     static int epoch, viewCounter;
 
     public static ServerSettings PhotonServerSettings;
@@ -42,6 +42,7 @@ public static class PhotonNetwork
     public static void Reset()
     {
         epoch++;
+        joining = false;
         pending.Clear();
         serverRooms = null;
         if (handler != null) UnityEngine.Object.DestroyImmediate(handler.gameObject);
@@ -85,6 +86,7 @@ public static class PhotonNetwork
             if (value == offline) return;
             if (value && state == ConnectionState.Connected) { Debug.LogError("Can't start OFFLINE mode while connected!"); return; }
             epoch++;
+            joining = false;
             offline = value;
             room = null;
             player.ID = -1;
@@ -135,6 +137,7 @@ public static class PhotonNetwork
         bool wasInRoom = room != null;
         if (wasInRoom) LeaveServerRoom();
         epoch++;
+        joining = false;
         state = ConnectionState.Disconnected;
         lobby = false;
         Later(0, () =>
@@ -163,10 +166,10 @@ public static class PhotonNetwork
         if (string.IsNullOrEmpty(roomName)) roomName = Guid.NewGuid().ToString();
         if (FindServerRoom(roomName) != null)
         {
-            Later(1, () => CreateFailed(32766, "A game with the specified id already exist."));
+            Queue(() => CreateFailed(32766, "A game with the specified id already exist."));
             return true;
         }
-        Later(1, () => Enter(AddServerRoom(roomName, roomOptions), true));
+        Queue(() => Enter(AddServerRoom(roomName, roomOptions), true));
         return true;
     }
 
@@ -177,7 +180,7 @@ public static class PhotonNetwork
         if (string.IsNullOrEmpty(roomName)) { Debug.LogError("JoinOrCreateRoom failed. A roomname is required. If you don't know one, how will you join?"); return false; }
         Room existing = FindServerRoom(roomName);
         if (existing != null) return JoinRoom(roomName);
-        Later(1, () => Enter(AddServerRoom(roomName, roomOptions), true));
+        Queue(() => Enter(AddServerRoom(roomName, roomOptions), true));
         return true;
     }
 
@@ -186,7 +189,7 @@ public static class PhotonNetwork
         if (!ReadyFor("JoinRoom")) return false;
         if (offline) { EnterOfflineRoom(roomName, null); return true; }
         if (string.IsNullOrEmpty(roomName)) { Debug.LogError("JoinRoom failed. A roomname is required. If you don't know one, how will you join?"); return false; }
-        Later(1, () =>
+        Queue(() =>
         {
             Room target = FindServerRoom(roomName);
             if (target == null) JoinFailed(32758, "Game does not exist");
@@ -223,13 +226,22 @@ public static class PhotonNetwork
     static bool ReadyFor(string operation)
     {
         if (room != null) { Debug.LogError(operation + " failed. Client is already in a room: " + room.Name); return false; }
+        if (joining) { Debug.LogError(operation + " failed. Client is not on Master Server or not yet ready to call operations. Wait for callback: OnJoinedRoom or OnPhotonJoinRoomFailed."); return false; }
         if (offline || (state == ConnectionState.Connected && lobby)) return true;
         Debug.LogError(operation + " failed. Client is not on Master Server or not yet ready to call operations. Wait for callback: OnJoinedLobby or OnConnectedToMaster.");
         return false;
     }
 
+    /// <summary>Sends a room operation: the server answers on the next frame; until then the client
+    /// is joining and takes no other room operation.</summary>
+    static void Queue(Action answer)
+    {
+        joining = true;
+        Later(1, () => { joining = false; answer(); });
+    }
+
     static void EnterOfflineRoom(string roomName, RoomOptions roomOptions) =>
-        Later(1, () => Enter(new Room(string.IsNullOrEmpty(roomName) ? "offline room" : roomName, roomOptions, true), true));
+        Queue(() => Enter(new Room(string.IsNullOrEmpty(roomName) ? "offline room" : roomName, roomOptions, true), true));
 
     static void Enter(Room target, bool created)
     {

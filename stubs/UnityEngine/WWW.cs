@@ -1,6 +1,6 @@
 // Stand-in for the engine's WWW: a real HTTP GET (System.Net.Http) that starts when it is built;
 // `yield return www` waits until it is done. UNITY_WWW_REDIRECT points the code's fixed addresses
-// elsewhere: comma-separated "prefix=replacement" pairs, e.g.
+// at this machine (an address it does not cover is not fetched and ends in an error): comma-separated "prefix=replacement" pairs, e.g.
 // "https://play.google.com=http://127.0.0.1:8080,http://www.timeapi.org=http://127.0.0.1:8080".
 // Also WWWForm, the fields and files a form post carries.
 using System;
@@ -19,7 +19,10 @@ namespace UnityEngine
         public WWW(string url)
         {
             this.url = url;
-            request = Get(Redirect(url));
+            string local = Redirect(url);
+            request = local == null
+                ? Task.FromResult((new byte[0], "not fetched: " + url + " is not pointed at this machine (UNITY_WWW_REDIRECT)"))
+                : Get(local);
         }
 
         public string url { get; }
@@ -38,11 +41,12 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>The address after the first UNITY_WWW_REDIRECT prefix that matches it.</summary>
+        /// <summary>The address after the first UNITY_WWW_REDIRECT prefix that matches it; null when
+        /// none does, as no outside address is fetched.</summary>
         internal static string Redirect(string url)
         {
             string setting = Environment.GetEnvironmentVariable("UNITY_WWW_REDIRECT");
-            if (string.IsNullOrEmpty(setting)) return url;
+            if (string.IsNullOrEmpty(setting)) return null;
             foreach (string pair in setting.Split(','))
             {
                 int eq = pair.IndexOf("=http", StringComparison.Ordinal);
@@ -51,7 +55,7 @@ namespace UnityEngine
                 if (prefix.Length > 0 && url.StartsWith(prefix, StringComparison.OrdinalIgnoreCase))
                     return pair.Substring(eq + 1).Trim() + url.Substring(prefix.Length);
             }
-            return url;
+            return null;
         }
 
         static async Task<(byte[], string)> Get(string url)
