@@ -13,7 +13,7 @@ public static class Commands
     static int logRead;
     const BindingFlags Members = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 
-    public const string Usage = "commands: tap Type.Method [args] | set Type.field[i] value | show Type.field[i] | " +
+    public const string Usage = "commands: tap Type[i].Method [args] | set Type.field[i] value | set PlayerPrefs.key value | show Type.field[i] | " +
         "wait seconds | walk x y z | look x y z | prefs [key] | log | scene | quit";
 
     /// <summary>Runs one command line and returns what it prints (empty when nothing).</summary>

@@ -513,7 +513,7 @@ public class ConnectMenu : Photon.MonoBehaviour {
         yield return new WaitForEndOfFrame();
         PhotonNetwork.offlineMode = true;
         string odaAdi = "Oda" + UnityEngine.Random.Range(0, 1000000);
-        PhotonNetwork.CreateRoom(odaAdi);
+        PhotonNetwork.CreateRoom(odaAdi, ro, TypedLobby.Default);
     }
 
     public void YoutubeVideoAc() {
