@@ -1,0 +1,51 @@
+using System.Collections.Generic;
+using System.Linq;
+using DranoVel;
+using UnityEngine;
+using UnityEngine.AI;
+using static Build;
+
+/// <summary>The player prefab.</summary>
+public static partial class Scenes
+{
+    /// <summary>The player: tagged and named "Player", moved by a CharacterController, with a gun
+    /// for every weapon of the data (primaries 5-20, secondaries 0-4) and body and head hit boxes.</summary>
+    static GameObject Player()
+    {
+        GameObject go = Make("Player", null, "Player");
+        go.layer = LayerMask.NameToLayer("Ignore Raycast");
+        Add<PhotonView>(go);
+        Add<CharacterController>(go, c => c.center = new Vector3(0, 1, 0));
+        Add<PlayerNetworkInfo>(go);
+        Add<PlayerForAI>(go);
+        Add<PlayerNetwork>(go, p => p.recoveryParticle = Child<ParticleSystem>(go.transform, "Recovery"));
+        Transform guns = Make("Guns", go.transform).transform;
+        WeaponStats[] stats = GameData.Weapons();
+        WeaponSet Gun(int index) => new WeaponSet
+        {
+            firstPersonWeapon = Child<WeaponScript>(guns, stats[index].name, w =>
+            {
+                Add<AudioSource>(w.gameObject, a => a.clip = new AudioClip("shot"));
+                Add<SilahSes>(w.gameObject, Clips);
+                w.gameObject.SetActive(false);
+            })
+        };
+        Add<PlayerWeapons>(go, w =>
+        {
+            w.weaponStats = stats;
+            w.primaryWeapons = Enumerable.Range(5, 16).Select(Gun).ToArray();
+            w.secondaryWeapons = Enumerable.Range(0, 5).Select(Gun).ToArray();
+            w.hitLayers = LayerMask.GetMask("Default", "Enemy", "HitBox");
+        });
+        foreach (var (part, y, multiplier) in new[] { ("Body", 1f, 1), ("Head", 1.7f, 2) })
+        {
+            GameObject box = Make(part, go.transform, new Vector3(0, y, 0));
+            box.tag = "Body";
+            box.layer = LayerMask.NameToLayer("HitBox");
+            Add<BoxCollider>(box, b => b.size = new Vector3(0.6f, part == "Head" ? 0.3f : 1.4f, 0.6f));
+            Add<HitBox>(box, h => h.damageMultiplier = multiplier);
+        }
+        Fill(go, null, null, RunTime);
+        return go;
+    }
+}
