@@ -43,6 +43,9 @@ public static partial class Scenes
         {
             n.weaopanStats = GameData.Weapons();
             n.ulkeInfo = GameData.Countries();
+            // The ranks by "RankType" 0-25: tiers of 3, 4, 4, 5, 5 and 5 ranks, as RankCounter counts them.
+            n.rankNames = new[] { (3, "Recruit"), (4, "Bronze"), (4, "Silver"), (5, "Gold"), (5, "Platinum"), (5, "Diamond") }
+                .SelectMany(r => Enumerable.Range(1, r.Item1).Select(i => r.Item2 + " " + i)).ToArray();
         });
         Add<RewardSystem>(ui.gameObject);
         Add<QuestController>(ui.gameObject);
@@ -82,7 +85,14 @@ public static partial class Scenes
             ["kullanilanSilahNGUI2"] = 21, ["kullanilanSilahNGUI3"] = 21, ["kullanilanSilahNGUI4"] = 21,
             ["reportBG"] = 3, ["bloodParticles"] = 3,
             ["ammoBoxs"] = 3, ["healtBoxs"] = 3, ["armorBoxs"] = 3, ["moneyBoxs"] = 3, ["checkpoints"] = 0,
-        }, new[] { "inGamePanel" }, RunTime.Concat(new[] { "playerTransform", "nextToActive" }).ToArray());
+        }, new[] { "inGamePanel" }, RunTime.Concat(new[] { "playerTransform", "nextToActive", "Monster.player", "playersCurrent", "teamAplayersCurrent", "teamBplayersCurrent" }).ToArray());
+        CombatHud(ui.GetComponent<NGUI_Control>());
+
+        // The rank panel's flying star and up/down badges move by a TweenPosition; the quality
+        // toggles are one radio group, as the settings screen lays them out.
+        NGUI_Control hud = ui.GetComponent<NGUI_Control>();
+        foreach (GameObject go in new[] { hud.gidenStar, hud.rankUP, hud.rankDOWN }) Add<TweenPosition>(go, t => t.enabled = false);
+        foreach (UIToggle t in ui.GetComponent<GraphicManager>().kaliteToggles) t.group = 9;
     }
 
     static Transform[] Points(Transform parent, string name, Vector3 at)

@@ -48,4 +48,19 @@ public static partial class Scenes
         Fill(go, null, null, RunTime);
         return go;
     }
+
+    /// <summary>The combat parts of a map's HUD as the scene sets them: the combo and headshot
+    /// banners fade out (the combo banner's fade ends in ComboLabelKapa), the kill cam names the
+    /// killer's gun by its weapon id, the fight buttons and the health kits.</summary>
+    static void CombatHud(NGUI_Control hud)
+    {
+        foreach (GameObject banner in new[] { hud.comboKillGO, hud.comboKill_Headshot })
+            Add<TweenAlpha>(banner, t => { t.from = 1f; t.to = 0f; t.duration = 1.5f; t.enabled = false; });
+        hud.comboKillGO.GetComponent<TweenAlpha>().onFinished.Add(new EventDelegate(hud, "ComboLabelKapa"));
+        hud.gunNames = GameData.Weapons().Select(w => w.name).ToArray();
+        // The fight buttons show (the tutorial hides them at its start); two health kits a match.
+        foreach (GameObject button in new[] { hud.fireButtonGO, hud.reloadButtonGO, hud.aimButtonGO, hud.changeButtonGO, hud.healthButtonGO })
+            button.SetActive(true);
+        hud.toplamCanKutusu = 2;
+    }
 }

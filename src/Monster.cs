@@ -69,6 +69,11 @@ public class Monster : MonoBehaviour {
 
   // Update is called once per frame
   void Update () {
+    // The player is spawned at run time (and again after each death): find him by his tag.
+    if (player == null) {
+      player = GameObject.FindGameObjectWithTag("Player");
+      if (player == null) return;
+    }
     Debug.DrawLine(eyes.position, player.transform.position, Color.green);
     Vector3 randPos;
     NavMeshHit navHit = new NavMeshHit();

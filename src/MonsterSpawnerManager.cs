@@ -2,9 +2,9 @@ using UnityEngine;
 using DranoVel;
 
 /// <summary>
-/// The level's wave spawners. spawners[i] is the spawner that checkpoint i starts; every spawner,
-/// including those a spawner switches on through nextToActive, sits under this object so that a
-/// reset reaches it. All spawners start inactive in the scene.
+/// The level's wave spawners. spawners[i] is the spawner of the area that starts at checkpoint i;
+/// every spawner, including those a spawner switches on through nextToActive, sits under this
+/// object so that a reset reaches it. All spawners start inactive in the scene.
 /// </summary>
 public class MonsterSpawnerManager : MonoBehaviour
 {
@@ -19,14 +19,16 @@ public class MonsterSpawnerManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Enabling a SpawnerProximity starts it fresh: it waits for the player and runs all its waves.
-    /// A checkpoint past the end of the array (such as the end point) starts nothing.
+    /// The areas from the checkpoint on: after a reset switched every spawner off, the player plays
+    /// on from his checkpoint to the end. Enabling a SpawnerProximity starts it fresh: it waits for
+    /// the player and runs all its waves.
     /// </summary>
     public void ActivateSpawner(int checkpointID)
     {
-        if (checkpointID < spawners.Length && spawners[checkpointID] != null)
+        for (int i = checkpointID; i < spawners.Length; i++)
         {
-            spawners[checkpointID].SetActive(true);
+            if (spawners[i] != null)
+                spawners[i].SetActive(true);
         }
     }
 

@@ -2502,7 +2502,7 @@ public class NGUI_Control : MonoBehaviour {
         if (HP < 1000 & HP > 0) {
             canDoldurEffect.SetActive(true);
             yield return new WaitForSeconds(0.15f);
-            HP = HP + 50;
+            HP = Mathf.Min(HP + 50, 1000);
             ExitGames.Client.Photon.Hashtable setPlayerPropertiesSon = new ExitGames.Client.Photon.Hashtable();
             setPlayerPropertiesSon.Add("PlayerHP", HP);
             PhotonNetwork.player.SetCustomProperties(setPlayerPropertiesSon);
@@ -2527,7 +2527,7 @@ public class NGUI_Control : MonoBehaviour {
         if (ARMOR < maxArmor) {
             armorRegeneretionEffect.SetActive(true);
             yield return new WaitForSeconds(0.15f);
-            ARMOR = ARMOR + 50;
+            ARMOR = Mathf.Min(ARMOR + 50, maxArmor);
             ExitGames.Client.Photon.Hashtable setPlayerPropertiesSon = new ExitGames.Client.Photon.Hashtable();
             setPlayerPropertiesSon.Add("PlayerArmor", ARMOR);
             PhotonNetwork.player.SetCustomProperties(setPlayerPropertiesSon);

@@ -213,19 +213,19 @@ public class Spawner : MonoBehaviour {
     }
 
     /// <summary>
-    /// Both teams read the same "rakip" + i keys, so slot i on A and B get the same stored name
-    /// when that key exists. The fallback is "Player " plus 0 to 99999, because the int Range
+    /// Both teams read the same "rakipName" + i keys ConnectMenu saves, so slot i on A and B get
+    /// the same stored name when that key exists. The fallback is "Player " plus 0 to 99999, because the int Range
     /// excludes its maximum.
     /// </summary>
     void IsimVer()
     {
         for (int i = 0; i < olusanNamesA.Length; i++)
         {
-            olusanNamesA[i] = string.Empty + PlayerPrefs.GetString("rakip" + i, "Player " + Random.Range(0, 100000));
+            olusanNamesA[i] = string.Empty + PlayerPrefs.GetString("rakipName" + i, "Player " + Random.Range(0, 100000));
         }
         for (int i = 0; i < olusanNamesB.Length; i++)
         {
-            olusanNamesB[i] = string.Empty + PlayerPrefs.GetString("rakip" + i, "Player " + Random.Range(0, 100000));
+            olusanNamesB[i] = string.Empty + PlayerPrefs.GetString("rakipName" + i, "Player " + Random.Range(0, 100000));
         }
     }
 

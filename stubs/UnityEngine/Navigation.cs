@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine's navigation (UnityEngine.AI): no baked mesh; a NavMeshAgent walks
-// straight to its destination at its speed each frame, and NavMesh.SamplePosition gives the point.
+// straight to its destination at its speed each frame, and NavMesh.SamplePosition gives the point on
+// the host's flat ground (the plane y = 0) straight below or above it.
 namespace UnityEngine.AI
 {
     public struct NavMeshHit
@@ -14,8 +15,9 @@ namespace UnityEngine.AI
         public const int AllAreas = -1;
         public static bool SamplePosition(Vector3 sourcePosition, out NavMeshHit hit, float maxDistance, int areaMask)
         {
-            hit = new NavMeshHit { position = sourcePosition, distance = 0, hit = true };
-            return true;
+            float distance = System.Math.Abs(sourcePosition.y);
+            hit = new NavMeshHit { position = new Vector3(sourcePosition.x, 0, sourcePosition.z), distance = distance, hit = distance <= maxDistance };
+            return hit.hit;
         }
     }
 
