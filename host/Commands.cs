@@ -207,7 +207,8 @@ public static class Commands
 
     static string Walk(Vector3 point, bool look)
     {
-        GameObject player = GameObject.FindGameObjectWithTag("Player");
+        // Our own player: the room controller's, as the bots carry the "Player" tag too.
+        GameObject player = GameSettings.rc && GameSettings.rc.ourPlayer ? GameSettings.rc.ourPlayer.gameObject : null;
         if (player == null) return "no player in this scene";
         if (look) player.transform.LookAt(new Vector3(point.x, player.transform.position.y, point.z));
         else player.transform.position = point;

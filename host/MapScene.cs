@@ -85,7 +85,7 @@ public static partial class Scenes
             ["kullanilanSilahNGUI2"] = 21, ["kullanilanSilahNGUI3"] = 21, ["kullanilanSilahNGUI4"] = 21,
             ["reportBG"] = 3, ["bloodParticles"] = 3,
             ["ammoBoxs"] = 3, ["healtBoxs"] = 3, ["armorBoxs"] = 3, ["moneyBoxs"] = 3, ["checkpoints"] = 0,
-        }, new[] { "inGamePanel" }, RunTime.Concat(new[] { "playerTransform", "nextToActive", "Monster.player", "playersCurrent", "teamAplayersCurrent", "teamBplayersCurrent" }).ToArray());
+        }, new[] { "inGamePanel", "canvasObje" }, RunTime.Concat(new[] { "playerTransform", "nextToActive", "Monster.player", "playersCurrent", "teamAplayersCurrent", "teamBplayersCurrent" }).ToArray());
         CombatHud(ui.GetComponent<NGUI_Control>());
 
         // The rank panel's flying star and up/down badges move by a TweenPosition; the quality

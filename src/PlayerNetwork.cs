@@ -187,7 +187,7 @@ public class PlayerNetwork : Photon.MonoBehaviour
         PhotonNetwork.player.SetCustomProperties(setPlayerProperties);
         PlayerPrefs.SetInt("Deaths_Stat", PlayerPrefs.GetInt("Deaths_Stat", 0) + 1);
         if (Spawner.Static != null && Spawner.Static.ghostMode)
-            Spawner.Static.ghostDeath++;
+            Spawner.Static.ghostKill++;
         if (killerID != 0)
         {
             KillCam(killerID, damage);

@@ -2,7 +2,6 @@ using System.Linq;
 using DranoVel;
 using UnityEngine;
 using Xunit;
-using static System.FormattableString;
 
 /// <summary>Issue 11: team-match bots (J29), ghost-mode bots (J30), single-player enemies (J36), the AI's rules.</summary>
 public class BotsTests
@@ -19,18 +18,24 @@ public class BotsTests
         Random.InitState(seed);
         Game.Do("tap ConnectMenu.GameSelectEkraniAc");
         Game.Do("tap " + mode);
-        if (mode.EndsWith("TDM")) for (int i = 0; i < 60 && Bots().Length < 4; i++) Engine.Run(1);
+        if (!mode.EndsWith("TDM")) return;
+        for (int i = 0; i < 60 && Bots().Length < 4; i++) Engine.Run(1);
+        Assert.Equal(4, Bots().Length);
     }
 
-    /// <summary>The player steps up to the target and fires until it is dead.</summary>
+    /// <summary>The player steps up to the target and fires until it is dead (moved as `walk`/`look` do; those
+    /// take the first object tagged "Player", which is a bot once the player has respawned in a team match).</summary>
     static void ShootDown(Component target)
     {
         Enemy_Health health = target.GetComponent<Enemy_Health>();
         for (int i = 0; i < 200 && health.enemyHealth > 0; i++)
         {
-            Vector3 p = target.transform.position;
-            Game.Do(Invariant($"walk {p.x - 3} 0 {p.z}"));
-            Game.Do(Invariant($"look {p.x} 0 {p.z}"));
+            PlayerNetwork player = GameSettings.rc.ourPlayer;
+            if (player)
+            {
+                player.transform.position = target.transform.position - new Vector3(3, 0, 0);
+                player.transform.LookAt(target.transform.position);
+            }
             Game.Do("tap NGUI_Control.AteseBasla");
             Engine.Run(0.1f);
         }

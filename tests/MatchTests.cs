@@ -51,7 +51,7 @@ public class MatchTests : IDisposable
         Assert.Equal("", Hud("hpText"));
         Engine.Run(2.2f);
         AssertSpawnedOn(team);
-        Assert.Equal("1000 200 30 / 120", string.Join(" ", Hud("hpText"), Hud("armorText"), Hud("WeaponAndAmmoText")));
+        Assert.Equal("1000 200 30 / 120 active", string.Join(" ", Hud("hpText"), Hud("armorText"), Hud("WeaponAndAmmoText"), Hud("canvasObje")));
         Assert.Matches("^0:5[0-9]$", Hud("timeLabel"));
 
         Game.Do("tap NGUI_Control.Team" + (team == 1 ? "B" : "A"));

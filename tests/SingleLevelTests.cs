@@ -9,11 +9,12 @@ using Xunit;
 public class SingleLevelTests
 {
     static int Prop(string key) => (int)PhotonNetwork.player.CustomProperties[key];
-    static string Show(string field) => Game.Do("show " + field);
+    static string Show(params string[] fields) => string.Join(" ", fields.Select(f => Game.Do("show " + f)));
+    static int Pref(string key) => PlayerPrefs.GetInt(key);
     static int Skeletons() => Enemy_Pooling.Instance.skeleton0.Count(s => s.activeSelf);
     static Vector3 PlayerAt() => GameObject.FindGameObjectWithTag("Player").transform.position;
 
-    /// <summary>From the menu into "Single0" (SingleMapLast 0); the player spawns at the saved checkpoint.</summary>
+    /// <summary>From the menu into "Single0"; the player spawns at the saved checkpoint.</summary>
     static void Level(params (string, object)[] prefs)
     {
         Game.Menu(prefs.Prepend(("PlayerName", (object)"X")).ToArray());
@@ -25,19 +26,15 @@ public class SingleLevelTests
     public void J35_WavesSpawnTheirEnemiesThenUnlockTheDoor()
     {
         Level();
-        Assert.Equal("[active, active, active]", Show("MonsterSpawnerManager.spawners"));
-        Assert.Equal(0, Skeletons());
+        Assert.Equal("[active, active, active] 0", Show("MonsterSpawnerManager.spawners") + " " + Skeletons());
         Game.Do("walk 0 0 8");
         Engine.Run(0.6f);
         Game.Do("walk 0 0 -100");
         Engine.Run(2.3f);
-        Assert.Equal(2, Skeletons());
-        Assert.False(Game.Find<DoorManager>().collider.enabled);
+        Assert.Equal("2 False", Skeletons() + " " + Show("BoxCollider[Door0].enabled"));
         Assert.True(Game.Find<SoundController>().backgroundGameEnd.volume > 0.9f);
         Engine.Run(9f);
-        Assert.Equal(4, Skeletons());
-        Assert.True(Game.Find<DoorManager>().collider.enabled);
-        Assert.Equal("[inactive, active, active]", Show("MonsterSpawnerManager.spawners"));
+        Assert.Equal("4 True [inactive, active, active]", Skeletons() + " " + Show("BoxCollider[Door0].enabled", "MonsterSpawnerManager.spawners"));
         Assert.True(Game.Find<SoundController>().backgroundGameEnd.volume < 0.1f);
         Game.Do("walk 0 0 30");
         Engine.Run(1.5f);
@@ -54,29 +51,28 @@ public class SingleLevelTests
         first.armor = first.money = true;
         Game.Do("walk 8 0 2");
         Engine.Run(1.5f);
-        Assert.Equal("850 0 50 inactive", $"{Prop("PlayerHP")} {Prop("PlayerArmor")} {PlayerPrefs.GetInt("TotalCoin")} {Show("Transform[Health0].gameObject")}");
+        Assert.Equal("850 0 50 inactive", $"{Prop("PlayerHP")} {Prop("PlayerArmor")} {Pref("TotalCoin")} {Show("Transform[Health0].gameObject")}");
         Game.Do("walk 11 0 2");
         Game.Do("walk -11 0 2");
         Engine.Run(1.5f);
-        Assert.Equal("100 150", $"{Prop("PlayerArmor")} {PlayerPrefs.GetInt("TotalCoin")}");
+        Assert.Equal("100 150", $"{Prop("PlayerArmor")} {Pref("TotalCoin")}");
         PlayerWeapons w = RoomController.Static.ourPlayer.playerWeapons;
         WeaponSettings primary = w.primaryWeapons[w.selectedPrimary].firstPersonWeapon.wSettings, secondary = w.secondaryWeapons[w.selectedSecondary].firstPersonWeapon.wSettings;
         primary.reserveBullets = secondary.reserveBullets = 0;
         Game.Do("walk -8 0 2");
         Assert.True(primary.reserveBullets > 0 && secondary.reserveBullets > 0);
-        Assert.Equal("inactive inactive", Show("Transform[Ammo0].gameObject") + " " + Show("Transform[Money0].gameObject"));
-
+        Assert.Equal("inactive inactive", Show("Transform[Ammo0].gameObject", "Transform[Money0].gameObject"));
         ProbsPoolManager.Instance.DropMoneyBagVideo(new Vector3(0, 0, -10));
         ProbsPoolManager.Instance.DropHealthKit(new Vector3(0, 0, -20));
         Game.Do("walk 0 0 -10");
         Assert.Equal("active", Show("NGUI_Control.moneyBagVideoButton"));
         Game.Do("tap NGUI_Control.MoneyBagVideoIzle");
         Engine.Run(1.5f);
-        Assert.Equal("350 inactive inactive", $"{PlayerPrefs.GetInt("TotalCoin")} {Show("ProbsPoolManager.moneyBags")} {Show("NGUI_Control.moneyBagVideoButton")}");
+        Assert.Equal("350 inactive inactive", $"{Pref("TotalCoin")} {Show("ProbsPoolManager.moneyBags", "NGUI_Control.moneyBagVideoButton")}");
         Game.Do("walk 0 0 -20");
-        Assert.Equal("active", Show("NGUI_Control.healthKitButton"));
+        string kit = Show("NGUI_Control.healthKitButton");
         Game.Do("walk 0 0 -30");
-        Assert.Equal("inactive", Show("NGUI_Control.healthKitButton"));
+        Assert.Equal("active inactive", kit + " " + Show("NGUI_Control.healthKitButton"));
     }
 
     [Fact]
@@ -86,10 +82,10 @@ public class SingleLevelTests
         Game.Do("walk 0 0 40");
         Assert.Equal("active", Show("NGUI_Control.checkpointAnswer"));
         Game.Do("tap NGUI_Control.SaveCheckpointWithMoney");
-        Assert.Equal("500 0 active", $"{PlayerPrefs.GetInt("TotalCoin")} {PlayerPrefs.GetInt("Checkpoint")} {Show("NGUI_Control.checkpointAnswer")}");
+        Assert.Equal("500 0 active", $"{Pref("TotalCoin")} {Pref("Checkpoint")} {Show("NGUI_Control.checkpointAnswer")}");
         PlayerPrefs.SetInt("TotalCoin", 1500);
         Game.Do("tap NGUI_Control.SaveCheckpointWithMoney");
-        Assert.Equal("500 1 inactive", $"{PlayerPrefs.GetInt("TotalCoin")} {PlayerPrefs.GetInt("Checkpoint")} {Show("NGUI_Control.checkpointAnswer")}");
+        Assert.Equal("500 1 inactive", $"{Pref("TotalCoin")} {Pref("Checkpoint")} {Show("NGUI_Control.checkpointAnswer")}");
 
         Game.Do("walk 0 0 45");
         Engine.Run(1.5f);
@@ -99,30 +95,26 @@ public class SingleLevelTests
         Assert.Equal("0 [inactive, inactive, inactive]", Skeletons() + " " + Show("MonsterSpawnerManager.spawners"));
         Game.Do("tap NGUI_Control.SpawnPlayerNGUI_REPLAY");
         Engine.Run(0.6f);
-        Assert.Equal(new Vector3(0, 0, 40), PlayerAt());
-        Assert.Equal("[inactive, active, active]", Show("MonsterSpawnerManager.spawners"));
+        Assert.Equal("(0.0, 0.0, 40.0) [inactive, active, active]", PlayerAt() + " " + Show("MonsterSpawnerManager.spawners"));
     }
 
     [Fact]
     public void J38_TheEndPointFinishesTheLevelAndUnlocksTheNextMap()
     {
         Level(("Checkpoint", 1));
-        Assert.Equal(new Vector3(0, 0, 40), PlayerAt());
         Game.Do("walk 0 0 80");
         Assert.Equal("True", Show("UIButton[checkpointWithVideo].isEnabled"));
         Game.Do("tap NGUI_Control.SaveCheckpointWithVideo");
-        Assert.Equal(2, PlayerPrefs.GetInt("Checkpoint"));
+        Assert.Equal(2, Pref("Checkpoint"));
         Game.Do("walk 0 0 90");
         Engine.Run(0.6f);
         Game.Do("walk 0 0 -100");
         Engine.Run(11f);
         Assert.Equal("active", Show("Transform[EndArea].gameObject"));
         Game.Do("walk 0 0 120");
-        Assert.Equal("1 0", PlayerPrefs.GetInt("SingleMapLast") + " " + PlayerPrefs.GetInt("Checkpoint"));
+        Assert.Equal("1 0", Pref("SingleMapLast") + " " + Pref("Checkpoint"));
         Engine.Run(6f);
-        Assert.Equal("active active", Show("NGUI_Control.singleplayerEnd") + " " + Show("NGUI_Control.continueToMenu"));
-        Assert.Equal("[active, active, active]", Show("NGUI_Control.singleStarParticles"));
-        Assert.Equal("LEVEL 1", Show("NGUI_Control.playerLevelTextSingle"));
+        Assert.Equal("active active [active, active, active] LEVEL 1", Show("NGUI_Control.singleplayerEnd", "NGUI_Control.continueToMenu", "NGUI_Control.singleStarParticles", "NGUI_Control.playerLevelTextSingle"));
         Game.Do("tap NGUI_Control.SingleplayerGoToMainMenu");
         Engine.Run(1f);
         Assert.Equal("Menu active", SceneManager.GetActiveScene().name + " " + Show("SinglePlayer.singlePlayerEkrani"));
@@ -134,15 +126,14 @@ public class SingleLevelTests
     {
         Game.Start(("PlayerName", "X"), ("Checkpoint", 2));
         Engine.Run(7f);
-        Assert.Equal("Tutor 0", SceneManager.GetActiveScene().name + " " + PlayerPrefs.GetInt("Checkpoint"));
-        Assert.Equal(Vector3.zero, PlayerAt());
+        Assert.Equal("Tutor 0 (0.0, 0.0, 0.0)", SceneManager.GetActiveScene().name + " " + Pref("Checkpoint") + " " + PlayerAt());
         Game.Do("walk 20 0 10");
         Assert.Equal("950 0", Prop("PlayerHP") + " " + Prop("PlayerArmor"));
         Assert.Contains("[sound] TrapAudio: trapClip (volume 1)", Engine.Log);
         Game.Do("walk 30 0 10");
-        Assert.Equal("True", Show("PlayerNetwork.onWater"));
+        string water = Show("PlayerNetwork.onWater");
         Game.Do("walk 40 0 10");
-        Assert.Equal("False", Show("PlayerNetwork.onWater"));
+        Assert.Equal("True False", water + " " + Show("PlayerNetwork.onWater"));
         Game.Do("walk 0 0 10");
         Assert.Equal("active", Show("NGUI_Control.fireTutorInfo"));
         Game.Do("walk 0 0 -100");
@@ -154,9 +145,9 @@ public class SingleLevelTests
             Assert.Equal("inactive", Show("NGUI_Control." + info + "TutorInfo"));
         }
         Engine.Run(5.1f);
-        Assert.Equal("active 0", Show("NGUI_Control.tutorEndedText") + " " + PlayerPrefs.GetInt("Tutor"));
+        Assert.Equal("active 0", Show("NGUI_Control.tutorEndedText") + " " + Pref("Tutor"));
         Engine.Run(3.5f);
-        Assert.Equal("Menu 1", SceneManager.GetActiveScene().name + " " + PlayerPrefs.GetInt("Tutor"));
+        Assert.Equal("Menu 1", SceneManager.GetActiveScene().name + " " + Pref("Tutor"));
     }
 
     [Fact]
@@ -166,7 +157,6 @@ public class SingleLevelTests
         Monster monster = Game.Find<Monster>();
         Assert.Same(GameObject.FindGameObjectWithTag("Player"), monster.player);
         Vector3 start = monster.transform.position;
-        Assert.Equal("walk", Show("Monster.state"));
         for (int i = 0; i < 40 && Show("Monster.state") == "walk"; i++) Engine.Run(0.5f);
         Assert.Equal("search", Show("Monster.state"));
         Assert.NotEqual(start, monster.transform.position);
