@@ -77,7 +77,7 @@ public static partial class Scenes
 
         Fill(new Dictionary<string, int>
         {
-            ["weaponIconsForRent"] = 21, ["kaliteToggles"] = 3, ["rankStars"] = 5, ["rankStarsParticles"] = 5, ["rankIconlari"] = 7,
+            ["weaponIconsForRent"] = 12, ["kaliteToggles"] = 3, ["rankStars"] = 5, ["rankStarsParticles"] = 5, ["rankIconlari"] = 7,
             ["crosshairs"] = 4, ["playerFlags_A"] = 10, ["playerFlags_B"] = 10, ["toDo"] = 6, ["singleStarParticles"] = 3,
             ["chatMessages"] = 5, ["killCamGuns"] = 21, ["hudTexts"] = 5, ["hudTextTweenPos"] = 5,
             ["hudTextTweenAlpha"] = 5, ["hudTextTweenScale"] = 5, ["actionReportsNGUI"] = 3, ["vuranNGUI"] = 3,
@@ -93,6 +93,11 @@ public static partial class Scenes
         NGUI_Control hud = ui.GetComponent<NGUI_Control>();
         foreach (GameObject go in new[] { hud.gidenStar, hud.rankUP, hud.rankDOWN }) Add<TweenPosition>(go, t => t.enabled = false);
         foreach (UIToggle t in ui.GetComponent<GraphicManager>().kaliteToggles) t.group = 9;
+        // The result screen's coins and XP fly to their counters by a TweenPosition.
+        foreach (GameObject go in new[] { hud.coinGidenGo, hud.doubleCoinGidenGo, hud.doubleXpGidenGo }.Concat(single ? new GameObject[0] : new[] { hud.xpGidenGo }))
+            Add<TweenPosition>(go, t => { t.duration = 0.5f; t.enabled = false; });
+        // The chat input shows what is typed in its label, which SendChat reads.
+        hud.uiInputChat.label = hud.inputTextChat;
     }
 
     static Transform[] Points(Transform parent, string name, Vector3 at)

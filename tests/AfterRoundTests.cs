@@ -3,47 +3,151 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
-using Xunit.Abstractions;
 
-/// <summary>J31-J34: after the round, chat, in-game settings, scoreboard and leaving.</summary>
+/// <summary>Issue 13: after the round (J31), chat (J32), in-game settings (J33), scoreboard and leaving (J34).</summary>
 public class AfterRoundTests : IDisposable
 {
-    readonly ITestOutputHelper output;
-    public AfterRoundTests(ITestOutputHelper o) { output = o; }
     public void Dispose() => Environment.SetEnvironmentVariable("PHOTON_OPEN_ROOMS", null);
 
     static string Hud(string field) => Game.Do("show NGUI_Control." + field);
+    static string Pref(string key) => Game.Do("prefs " + key);
+    static RoomController Rc => RoomController.Static;
 
-    static void Join(string room, params (string, object)[] prefs)
+    /// <summary>Quick TDM into the open room "R" on Harbor lasting the seconds given, until our player has spawned.</summary>
+    static void Join(int seconds, params (string, object)[] prefs)
     {
-        Environment.SetEnvironmentVariable("PHOTON_OPEN_ROOMS", room);
+        Environment.SetEnvironmentVariable("PHOTON_OPEN_ROOMS", "R|Harbor|TDM|0/8|" + seconds);
         Game.Menu(prefs.Prepend(("PlayerName", (object)"X")).ToArray());
+        Enter();
+    }
+
+    static void Enter()
+    {
         Game.Do("tap ConnectMenu.GameSelectEkraniAc");
         Game.Do("set ConnectMenu.quickMapsTM[3] true");
         Engine.Run(0.3f);
         Game.Do("tap ConnectMenu.QuickJoinTDM");
         while (SceneManager.GetActiveScene().buildIndex < 2 && Time.time < 20) Engine.Run(0.02f);
         Engine.Run(4.5f);
-        Assert.True(RoomController.Static.ourPlayer);
+        Assert.True(Rc.ourPlayer);
     }
 
     [Fact]
-    public void Scratch()
+    public void J31_WonRoundPaysTheTableOnceDoublesByVideoThenRentOfferAndReplay()
     {
-        Join("R|Harbor|TDM|0/8|60", ("TotalCoin", 500));
-        Engine.Log.Clear();
-        Game.Do("tap NGUI_Control.ScoreboardShow");
-        Engine.Run(0.7f);
-        foreach (var p in new[] { "PolicePanel", "RebelPanel" })
-            foreach (PlayerInfo r in GameObject.Find("GameManager/UI Root/TDM/Scoreboard/" + p + "/Tablo").GetComponentsInChildren<PlayerInfo>(true))
-                output.WriteLine(p + " " + r.name.text + " " + r.name.color + " " + r.kill.text + " " + r.deaths.text + " " + r.flag.spriteName);
-        foreach (var f in new[] { "PanelTDMscoreboard", "inGamePanel", "canvasObje", "scoreboardBack_Ingame", "PanelTDM" }) output.WriteLine(f + " " + Hud(f));
-        output.WriteLine(Game.Do("show Scoreboard.policeScore") + " " + Game.Do("show Scoreboard.rebelScore"));
-        Game.Do("tap NGUI_Control.ScoreboardClose");
-        Game.Do("tap NGUI_Control.Options");
+        Join(12, ("TotalCoin", 500), ("AnaSilah", 5), ("SilahKiralandi5", 2), ("PlayerXP", 20f));
+        Game.Do("tap RoomController.AddTeamScoreAI " + Rc.ourTeam);
+        Game.Do("set RewardSystem.killSayisi 3");
+        Game.Do("set RewardSystem.headshotSayisi 1");
+        Game.Do("set PlayerPrefs.ToplananEXP 30");
+        Engine.Run(9f);
+        Assert.Equal("active", Hud("victoryGO"));
+        Assert.False(Rc.ourPlayer);
+
+        Game.Do("tap NGUI_Control.SkipScoreBoard");
+        Engine.Run(0.5f);
+        string[] table = { "kill_sayisi", "kill_reward", "headshot_sayisi", "headshot_reward", "victory_reward", "random_reward", "toplamRewardText", "toplamXPText" };
+        // Shown: 3 x 4 and 1 x 5; paid: 3 x 3 + 1 x 5 + 100 for the victory.
+        Assert.Equal("3 12 1 5 100 - 114 +30 EXP.", string.Join(" ", table.Select(Hud)));
+        Assert.Equal("TotalCoin = 614 SilahKiralandi5 = 1", Pref("TotalCoin") + " " + Pref("SilahKiralandi5"));
+        Assert.Equal("0 0", RewardSystem.Static.killSayisi + " " + RewardSystem.Static.headshotSayisi);
+        Game.Do("tap NGUI_Control.RewardTabloHazirla");
+        Assert.Equal("TotalCoin = 614 SilahKiralandi5 = 1", Pref("TotalCoin") + " " + Pref("SilahKiralandi5"));
+        Assert.Equal("LEVEL 2", Hud("playerLevelText"));
+
+        Game.Do("tap NGUI_Control.GetDoubleVideo");
+        Engine.Run(2f);
+        Assert.Equal("TotalCoin = 728 inactive", Pref("TotalCoin") + " " + Hud("doubleButton"));
+
+        Engine.Run(8f);
+        Assert.Equal("active active inactive", Hud("nativeEkrani") + " " + Hud("rentOfferGo") + " " + Hud("PanelTDMresualt"));
+        Assert.Contains("[admob] native YOUR_NATIVE_AD_UNIT_ID shown", Engine.Log);
+        Assert.NotEqual("", Hud("weaponNameToRent"));
+        Game.Do("tap NGUI_Control.RentWeapon");
+        Engine.Run(1f);
+        int rented = PlayerPrefs.GetInt("AnaSilah");
+        Assert.NotEqual(5, rented);
+        Assert.InRange(PlayerPrefs.GetInt("SilahKiralandi" + rented), 2, 3);
+        Assert.Equal("inactive", Hud("rentOfferGo"));
+
+        Engine.Run(14f);
+        Assert.Equal("inactive 0", Hud("nativeEkrani") + " " + Rc.currentGameStatus);
+        Assert.True(Rc.ourPlayer);
+    }
+
+    [Fact]
+    public void J32_SentChatShowsWithTheNameInTheTeamColourUntilItsTimeIsUp()
+    {
+        Join(60);
+        Game.Do("tap NGUI_Control.Chat");
+        Assert.Equal("active", Hud("chatInputGO"));
+        Game.Do("tap NGUI_Control.SendChat");
+        Engine.Run(0.3f);
+        Assert.Empty(Rc.mc.messages);
+        Game.Do("tap NGUI_Control.TeamChat");
+        Game.Do("set NGUI_Control.uiInputChat hello");
+        Game.Do("tap NGUI_Control.SendChat");
+        Engine.Run(0.3f);
+        Assert.Equal("X: hello inactive", Hud("chatMessages[0]") + " " + Hud("chatInputGO"));
+        Assert.Equal(Color.green, NGUI_Control.Static.chatMessages[0].color);
+        Engine.Run(10f);
+        Assert.Equal("", Hud("chatMessages[0]"));
+    }
+
+    [Fact]
+    public void J33_SettingsSavedInOneMatchAreLoadedInTheNextAndSensitivityHasAFloor()
+    {
+        Join(60);
+        Game.Do("tap NGUI_Control.Setting_Open");
+        Assert.Equal("active inactive", Hud("settingsEkrani") + " " + Hud("inGamePanel"));
+        Game.Do("set NGUI_Control.sensitivitySlader 0.02");
+        Game.Do("tap NGUI_Control.SettingSave");
+        Assert.Equal(0.3f, PlayerPrefs.GetFloat("sensitivity_value"));
+        Game.Do("set NGUI_Control.sensitivitySlader 0.5");
+        Game.Do("set NGUI_Control.musicSlader 0.4");
+        Game.Do("tap NGUI_Control.Red_Crosshair");
+        Game.Do("tap NGUI_Control.SettingSave");
+        Game.Do("tap NGUI_Control.Setting_Close");
+        Assert.Equal("inactive active", Hud("settingsEkrani") + " " + Hud("inGamePanel"));
+        Assert.Equal("sensitivity_value = 1.5 crossColor = 4", Pref("sensitivity_value") + " " + Pref("crossColor"));
+
         Game.Do("tap NGUI_Control.LeaveRoom");
         Engine.Run(1f);
-        output.WriteLine(Game.Do("scene"));
-        foreach (var l in Engine.Log) output.WriteLine(l);
+        Assert.Equal("1 Menu", Game.Do("scene"));
+        Enter();
+        Assert.Equal(1.5f, GameSettings.mouseSensitivity);
+        Assert.Equal("0.5 0.4", Hud("sensitivitySlader") + " " + NGUI_Control.Static.musicSource.volume);
+        Assert.All(NGUI_Control.Static.crosshairs, c => Assert.Equal(Color.red, c.color));
+    }
+
+    [Fact]
+    public void J34_ScoreboardListsBothTeamsThenLeavingReturnsToTheMenu()
+    {
+        Join(240, ("TotalCoin", 321));
+        for (int i = 0; i < 60 && Engine.Objects().Count(g => g.GetComponent<Mob>() != null) < 4; i++) Engine.Run(1);
+        Game.Do("tap RoomController.AddTeamScoreAI 2");
+        Game.Do("tap NGUI_Control.ScoreboardShow");
+        Engine.Run(0.7f);
+        Assert.Equal("active inactive", Hud("PanelTDMscoreboard") + " " + Hud("inGamePanel"));
+        Assert.Equal(Rc.teamAScore + " " + Rc.teamBScore, Game.Do("show Scoreboard.policeScore") + " " + Game.Do("show Scoreboard.rebelScore"));
+        PlayerInfo[] rows = Engine.Objects().SelectMany(g => g.GetComponents<PlayerInfo>()).Where(r => r.name.text != "").ToArray();
+        Assert.Equal(5, rows.Length);
+        PlayerInfo me = rows.Single(r => r.name.text == "X");
+        Assert.Equal(Color.green, me.name.color);
+        Assert.Equal((Rc.ourTeam == 1 ? "PolicePanel" : "RebelPanel"), me.transform.parent.parent.name);
+        foreach (PlayerNetworkInfo bot in Engine.Objects().Where(g => g.GetComponent<Mob>() != null).Select(g => g.GetComponent<PlayerNetworkInfo>()))
+        {
+            PlayerInfo row = rows.Single(r => r.name.text == bot.playerName);
+            Assert.Equal(Rc.GetAIKillCount(bot.playerID) + " " + Rc.GetAIDeathCount(bot.playerID) + " " + (bot.teamID == 1 ? "PolicePanel" : "RebelPanel"), row.kill.text + " " + row.deaths.text + " " + row.transform.parent.parent.name);
+        }
+        Assert.All(rows, r => Assert.NotEqual("", r.flag.spriteName));
+
+        Game.Do("tap NGUI_Control.ScoreboardClose");
+        Assert.Equal("active False", Hud("inGamePanel") + " " + Rc.showScoreBoard);
+        Game.Do("tap NGUI_Control.Options");
+        Assert.True(Rc.showOptions);
+        Game.Do("tap NGUI_Control.LeaveRoom");
+        Engine.Run(1f);
+        Assert.Equal("1 Menu 321", Game.Do("scene") + " " + Game.Do("show CoinController.coinText"));
     }
 }

@@ -325,6 +325,10 @@ namespace UnityEngine
 
         internal static void QueueDestroy(Object obj, float time) => destroyQueue.Add((obj, time));
 
+        /// <summary>An object destroyed as it wakes (Destroy in Awake) never gets its Start.</summary>
+        static bool DestroyDue(MonoBehaviour mb) =>
+            destroyQueue.Any(e => e.time <= Time.time + 1e-5f && (e.obj == (object)mb || e.obj == (object)mb.gameObject));
+
         internal static void DestroyNow(Object obj)
         {
             if (obj.destroyed) return;
@@ -376,7 +380,7 @@ namespace UnityEngine
             Time.Advance(FrameStep);
             ProcessLoad();
             foreach (MonoBehaviour mb in behaviours.ToArray())
-                if (!mb.destroyed && mb.awoken && !mb.started && mb.isActiveAndEnabled)
+                if (!mb.destroyed && mb.awoken && !mb.started && mb.isActiveAndEnabled && !DestroyDue(mb))
                 {
                     mb.started = true;
                     Send(mb, "Start", null, false);
