@@ -81,8 +81,8 @@ public static partial class Scenes
             ["crosshairs"] = 4, ["playerFlags_A"] = 10, ["playerFlags_B"] = 10, ["toDo"] = 6, ["singleStarParticles"] = 3,
             ["chatMessages"] = 5, ["killCamGuns"] = 21, ["hudTexts"] = 5, ["hudTextTweenPos"] = 5,
             ["hudTextTweenAlpha"] = 5, ["hudTextTweenScale"] = 5, ["actionReportsNGUI"] = 3, ["vuranNGUI"] = 3,
-            ["vurulanNGUI"] = 3, ["kullanilanSilahNGUI0"] = 21, ["kullanilanSilahNGUI1"] = 21,
-            ["kullanilanSilahNGUI2"] = 21, ["kullanilanSilahNGUI3"] = 21, ["kullanilanSilahNGUI4"] = 21,
+            ["vurulanNGUI"] = 3, ["kullanilanSilahNGUI0"] = 22, ["kullanilanSilahNGUI1"] = 22,
+            ["kullanilanSilahNGUI2"] = 22, ["kullanilanSilahNGUI3"] = 22, ["kullanilanSilahNGUI4"] = 22,
             ["reportBG"] = 3, ["bloodParticles"] = 3,
             ["ammoBoxs"] = 3, ["healtBoxs"] = 3, ["armorBoxs"] = 3, ["moneyBoxs"] = 3, ["checkpoints"] = 0,
         }, new[] { "inGamePanel", "canvasObje" }, RunTime.Concat(new[] { "playerTransform", "nextToActive", "Monster.player", "playersCurrent", "teamAplayersCurrent", "teamBplayersCurrent" }).ToArray());
