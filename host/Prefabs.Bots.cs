@@ -60,8 +60,8 @@ public static partial class Scenes
         });
         Add<Enemy_Detection>(go, d =>
         {
-            d.playerLayer = LayerMask.GetMask("Ignore Raycast");
-            d.sightLayer = LayerMask.GetMask("Default", "Ignore Raycast");
+            d.playerLayer = LayerMask.GetMask("Ignore Raycast", "Player");
+            d.sightLayer = LayerMask.GetMask("Default", "Ignore Raycast", "Player");
             d.enabled = !networked;
         });
         Add<Enemy_NavWander>(go, n => n.enabled = !networked);

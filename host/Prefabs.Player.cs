@@ -9,13 +9,15 @@ using static Build;
 public static partial class Scenes
 {
     /// <summary>The player: tagged and named "Player", moved by a CharacterController, with a gun
-    /// for every weapon of the data (primaries 5-20, secondaries 0-4) and body and head hit boxes.</summary>
+    /// for every weapon of the data (primaries 5-20, secondaries 0-4) and body and head hit boxes.
+    /// The root is on the "Player" layer, so the monster's sight line (to his feet) hits it; its
+    /// controller is narrower than the hit boxes, so shots at the body hit those first.</summary>
     static GameObject Player()
     {
         GameObject go = Make("Player", null, "Player");
-        go.layer = LayerMask.NameToLayer("Ignore Raycast");
+        go.layer = LayerMask.NameToLayer("Player");
         Add<PhotonView>(go);
-        Add<CharacterController>(go, c => c.center = new Vector3(0, 1, 0));
+        Add<CharacterController>(go, c => { c.center = new Vector3(0, 1, 0); c.radius = 0.25f; });
         Add<PlayerNetworkInfo>(go);
         Add<PlayerForAI>(go);
         Add<PlayerNetwork>(go, p => p.recoveryParticle = Child<ParticleSystem>(go.transform, "Recovery"));

@@ -382,6 +382,7 @@ public class RoomController : Photon.MonoBehaviour
             spawnPoint = teamASpawnPoints[Random.Range(0, teamASpawnPoints.Length)];
         }
         GameObject go = PhotonNetwork.Instantiate("Player", spawnPoint.position, spawnPoint.rotation, 0);
+        go.name = "Player";
         ourPlayer = go.GetComponent<PlayerNetwork>();
         if (singleMode)
         {

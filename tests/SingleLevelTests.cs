@@ -151,7 +151,7 @@ public class SingleLevelTests
     }
 
     [Fact]
-    public void J40_TheMonsterTakesTheSpawnedPlayerAndWanders()
+    public void J40_TheMonsterWandersAndChasesThePlayerInItsEyesAndSight()
     {
         Level();
         Monster monster = Game.Find<Monster>();
@@ -162,5 +162,19 @@ public class SingleLevelTests
         Assert.NotEqual(start, monster.transform.position);
         Engine.Run(2.1f);
         Assert.Equal("walk", Show("Monster.state"));
+        // Behind it, out of its eyes' trigger, the player goes unseen; 6 ahead, in the trigger and in
+        // sight (the line ends at the player's feet, on his CharacterController), it growls and runs.
+        Vector3 Ahead(float d) => monster.transform.position + monster.transform.forward * d;
+        Game.Do($"walk {Ahead(-3).x} 0 {Ahead(-3).z}");
+        Assert.Equal("walk", Show("Monster.state"));
+        Game.Do($"walk {Ahead(6).x} 0 {Ahead(6).z}");
+        Assert.Equal("chase 5", Show("Monster.state", "NavMeshAgent[Monster].speed"));
+        Assert.Contains("[sound] Growl: growl (volume 1)", Engine.Log);
+        Engine.Run(2f);
+        Assert.True(Vector3.Distance(PlayerAt(), monster.transform.position) < 1f);
+        // Out of reach it keeps chasing: takipteKal (stay on the chase) is never cleared, so no hunt.
+        Game.Do("walk 0 0 -60");
+        Engine.Run(1f);
+        Assert.Equal("chase (0.0, 0.0, -60.0)", Show("Monster.state", "NavMeshAgent[Monster].destination"));
     }
 }
