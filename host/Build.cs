@@ -127,11 +127,9 @@ public static class Build
         if (type == typeof(Material)) return new Material { name = name };
         if (type == typeof(GameObject))
         {
-            GameObject go = Make(name, owner.transform);
-            Add<TweenScale>(go, t => { t.from = Vector3.zero; t.to = Vector3.one; t.duration = 0.3f; t.enabled = false; });
+            GameObject go = Screen(name, owner.transform, active);
             if (name.IndexOf("button", StringComparison.OrdinalIgnoreCase) >= 0) Add<UIButton>(go);
             if (name.IndexOf("sprite", StringComparison.OrdinalIgnoreCase) >= 0) Add<UISprite>(go);
-            go.SetActive(active);
             return go;
         }
         if (type == typeof(Transform)) return Make(name, owner.transform).transform;

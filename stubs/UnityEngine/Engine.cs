@@ -342,16 +342,22 @@ namespace UnityEngine
             {
                 if (c is MonoBehaviour mb)
                 {
-                    StopCoroutines(mb, x => true);
                     if (mb.awoken && mb.isActiveAndEnabled) Send(mb, "OnDisable", null, false);
-                    if (mb.awoken) Send(mb, "OnDestroy", null, false);
-                    behaviours.Remove(mb);
-                    invokes.RemoveAll(i => i.owner == (object)mb);
+                    Forget(mb);
                 }
                 c.destroyed = true;
                 c.gameObject.components.Remove(c);
             }
             else obj.destroyed = true;
+        }
+
+        /// <summary>A script's end: its coroutines stop, OnDestroy runs, it leaves the frame and its invokes.</summary>
+        static void Forget(MonoBehaviour mb)
+        {
+            StopCoroutines(mb, x => true);
+            if (mb.awoken) Send(mb, "OnDestroy", null, false);
+            behaviours.Remove(mb);
+            invokes.RemoveAll(i => i.owner == (object)mb);
         }
 
         static void DestroyTree(GameObject go)
@@ -360,12 +366,7 @@ namespace UnityEngine
             foreach (Component c in go.components.ToArray())
             {
                 if (c is MonoBehaviour mb)
-                {
-                    StopCoroutines(mb, x => true);
-                    if (mb.awoken) Send(mb, "OnDestroy", null, false);
-                    behaviours.Remove(mb);
-                    invokes.RemoveAll(i => i.owner == (object)mb);
-                }
+                    Forget(mb);
                 c.destroyed = true;
             }
             go.destroyed = true;
