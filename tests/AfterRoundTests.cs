@@ -35,7 +35,7 @@ public class AfterRoundTests : IDisposable
     [Fact]
     public void J31_WonRoundPaysTheTableOnceDoublesByVideoThenRentOfferAndReplay()
     {
-        Join(12, ("TotalCoin", 500), ("AnaSilah", 5), ("SilahKiralandi5", 2), ("PlayerXP", 20f));
+        Join(12, ("TotalCoin", 500), ("AnaSilah", 12), ("SilahKiralandi12", 2), ("PlayerXP", 20f));
         Game.Do("tap RoomController.AddTeamScoreAI " + Rc.ourTeam);
         Game.Do("set RewardSystem.killSayisi 3");
         Game.Do("set RewardSystem.headshotSayisi 1");
@@ -49,10 +49,10 @@ public class AfterRoundTests : IDisposable
         string[] table = { "kill_sayisi", "kill_reward", "headshot_sayisi", "headshot_reward", "victory_reward", "random_reward", "toplamRewardText", "toplamXPText" };
         // Shown: 3 x 4 and 1 x 5; paid: 3 x 3 + 1 x 5 + 100 for the victory.
         Assert.Equal("3 12 1 5 100 - 114 +30 EXP.", string.Join(" ", table.Select(Hud)));
-        Assert.Equal("TotalCoin = 614 SilahKiralandi5 = 1", Pref("TotalCoin") + " " + Pref("SilahKiralandi5"));
+        Assert.Equal("TotalCoin = 614 SilahKiralandi12 = 1", Pref("TotalCoin") + " " + Pref("SilahKiralandi12"));
         Assert.Equal("0 0", RewardSystem.Static.killSayisi + " " + RewardSystem.Static.headshotSayisi);
         Game.Do("tap NGUI_Control.RewardTabloHazirla");
-        Assert.Equal("TotalCoin = 614 SilahKiralandi5 = 1", Pref("TotalCoin") + " " + Pref("SilahKiralandi5"));
+        Assert.Equal("TotalCoin = 614 SilahKiralandi12 = 1", Pref("TotalCoin") + " " + Pref("SilahKiralandi12"));
         Assert.Equal("LEVEL 2", Hud("playerLevelText"));
 
         Game.Do("tap NGUI_Control.GetDoubleVideo");
@@ -66,7 +66,7 @@ public class AfterRoundTests : IDisposable
         Game.Do("tap NGUI_Control.RentWeapon");
         Engine.Run(1f);
         int rented = PlayerPrefs.GetInt("AnaSilah");
-        Assert.NotEqual(5, rented);
+        Assert.NotEqual(12, rented);
         Assert.InRange(PlayerPrefs.GetInt("SilahKiralandi" + rented), 2, 3);
         Assert.Equal("inactive", Hud("rentOfferGo"));
 

@@ -153,6 +153,7 @@ public class SingleLevelTests
     [Fact]
     public void J40_TheMonsterWandersAndChasesThePlayerInItsEyesAndSight()
     {
+        Random.InitState(3);    // a wander that leads out of the stopping distance
         Level();
         Monster monster = Game.Find<Monster>();
         Assert.Same(GameObject.FindGameObjectWithTag("Player"), monster.player);
