@@ -17,6 +17,9 @@ namespace UnityEngine.Advertisements
     {
         static int initFrame = -1;
 
+        /// <summary>The engine was restarted: its frames count from 0 again.</summary>
+        internal static void Reset() => initFrame = -1;
+
         public static bool isSupported => true;
         public static bool isInitialized { get; private set; }
 
@@ -30,7 +33,6 @@ namespace UnityEngine.Advertisements
         public static bool IsReady(string placementId)
         {
             if (!isInitialized || Environment.GetEnvironmentVariable("ADS_NOT_READY") == "1") return false;
-            if (Time.frameCount < initFrame) initFrame = -1;   // the engine was restarted
             return Time.frameCount > initFrame;
         }
 

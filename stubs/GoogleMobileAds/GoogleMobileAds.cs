@@ -122,31 +122,15 @@ namespace GoogleMobileAds.Api
         }
     }
 
-    /// <summary>A hidden object kept across loads that runs the queued steps one frame later.</summary>
-    sealed class AdFrames : MonoBehaviour
+    /// <summary>Runs the ads' steps one frame later.</summary>
+    static class AdFrames
     {
-        static AdFrames driver;
-        readonly List<(int frame, Action step)> queue = new List<(int, Action)>();
+        static FrameQueue driver;
 
         internal static void Next(Action step)
         {
-            if (driver == null)
-            {
-                var go = new GameObject("[GoogleMobileAds]");
-                DontDestroyOnLoad(go);
-                driver = go.AddComponent<AdFrames>();
-            }
-            driver.queue.Add((Time.frameCount, step));
-        }
-
-        void Update()
-        {
-            foreach (var entry in queue.ToArray())
-            {
-                if (entry.frame >= Time.frameCount) continue;
-                queue.Remove(entry);
-                entry.step();
-            }
+            if (driver == null) driver = FrameQueue.Create("[GoogleMobileAds]");
+            driver.Later(1, step);
         }
     }
 }

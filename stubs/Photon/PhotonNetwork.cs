@@ -15,20 +15,12 @@ public static class PhotonNetwork
     /// <summary>Frames from ConnectUsingSettings to connected (or to the failure).</summary>
     const int ConnectFrames = 3;
 
-    sealed class Pending { public int frame; public int epoch; public Action action; }
-
-    /// <summary>Runs the server's replies and callbacks when they are due.</summary>
-    sealed class PhotonHandler : UnityEngine.MonoBehaviour
-    {
-        void Update() => RunPending();
-    }
-
-    static readonly List<Pending> pending = new List<Pending>();
     static List<Room> serverRooms;
-    static PhotonHandler handler;
+    /// <summary>Runs the server's replies and callbacks when they are due.</summary>
+    static FrameQueue handler;
     static ConnectionState state;
     static bool offline, lobby, joining;
-    static int epoch, viewCounter;
+    static int viewCounter;
 
     public static ServerSettings PhotonServerSettings;
     public static bool isMessageQueueRunning;
@@ -41,9 +33,7 @@ public static class PhotonNetwork
     /// <summary>Forgets every room, player property, pending reply and connection: a fresh start.</summary>
     public static void Reset()
     {
-        epoch++;
         joining = false;
-        pending.Clear();
         serverRooms = null;
         if (handler != null) UnityEngine.Object.DestroyImmediate(handler.gameObject);
         handler = null;
@@ -71,7 +61,7 @@ public static class PhotonNetwork
     /// <summary>The server's time in seconds.</summary>
     public static double time => Time.unscaledTime;
     public static CloudRegionCode CloudRegion => state == ConnectionState.Connected ? PhotonServerSettings.PreferredRegion : CloudRegionCode.none;
-    public static int countOfPlayersInRooms => Rooms.Sum(r => r.PlayerCount + r.reportedPlayers);
+    public static int countOfPlayersInRooms => Rooms.Sum(r => r.Occupants);
     public static int countOfPlayers => countOfPlayersInRooms + (state == ConnectionState.Connected && room == null ? 1 : 0);
 
     /// <summary>The round trip time in ms while connected, from PHOTON_PING (default 50).</summary>
@@ -85,8 +75,7 @@ public static class PhotonNetwork
         {
             if (value == offline) return;
             if (value && state == ConnectionState.Connected) { Debug.LogError("Can't start OFFLINE mode while connected!"); return; }
-            epoch++;
-            joining = false;
+            DropReplies();
             offline = value;
             room = null;
             player.ID = -1;
@@ -136,8 +125,7 @@ public static class PhotonNetwork
         if (state == ConnectionState.Disconnected) return;
         bool wasInRoom = room != null;
         if (wasInRoom) LeaveServerRoom();
-        epoch++;
-        joining = false;
+        DropReplies();
         state = ConnectionState.Disconnected;
         lobby = false;
         Later(0, () =>
@@ -153,7 +141,7 @@ public static class PhotonNetwork
     public static RoomInfo[] GetRoomList()
     {
         if (offline || state != ConnectionState.Connected) return new RoomInfo[0];
-        return Rooms.Where(r => r != room && r.IsVisible && r.IsOpen && (r.MaxPlayers == 0 || r.PlayerCount + r.reportedPlayers < r.MaxPlayers))
+        return Rooms.Where(r => r != room && r.IsVisible && r.IsOpen && !r.IsFull)
             .Select(r => new RoomInfo(r)).ToArray();
     }
 
@@ -194,7 +182,7 @@ public static class PhotonNetwork
             Room target = FindServerRoom(roomName);
             if (target == null) JoinFailed(32758, "Game does not exist");
             else if (!target.IsOpen) JoinFailed(32764, "Game closed");
-            else if (target.MaxPlayers > 0 && target.PlayerCount + target.reportedPlayers >= target.MaxPlayers) JoinFailed(32765, "Game full");
+            else if (target.IsFull) JoinFailed(32765, "Game full");
             else Enter(target, false);
         });
         return true;
@@ -275,8 +263,6 @@ public static class PhotonNetwork
 
     static Room AddServerRoom(string roomName, RoomOptions roomOptions)
     {
-        Room existing = FindServerRoom(roomName);
-        if (existing != null) return existing;
         var created = new Room(roomName, roomOptions, false);
         Rooms.Add(created);
         return created;
@@ -378,22 +364,14 @@ public static class PhotonNetwork
     /// <summary>Runs an action after the given frames, unless the connection changes before.</summary>
     internal static void Later(int frames, Action action)
     {
-        if (handler == null)
-        {
-            var go = new GameObject("PhotonMono");
-            handler = go.AddComponent<PhotonHandler>();
-            UnityEngine.Object.DontDestroyOnLoad(go);
-        }
-        pending.Add(new Pending { frame = Time.frameCount + Math.Max(1, frames), epoch = epoch, action = action });
+        if (handler == null) handler = FrameQueue.Create("PhotonMono");
+        handler.Later(frames, action);
     }
 
-    static void RunPending()
+    /// <summary>The connection changed: the replies on their way are dropped.</summary>
+    static void DropReplies()
     {
-        foreach (Pending p in pending.ToArray())
-        {
-            if (p.frame > Time.frameCount || !pending.Contains(p)) continue;
-            pending.Remove(p);
-            if (p.epoch == epoch) p.action();
-        }
+        if (handler != null) handler.Clear();
+        joining = false;
     }
 }

@@ -73,7 +73,7 @@ public class RoomInfo
     {
         name = room.Name;
         maxPlayers = room.MaxPlayers;
-        playerCount = room.PlayerCount + room.reportedPlayers;
+        playerCount = room.Occupants;
         isOpen = room.IsOpen;
         isVisible = room.IsVisible;
         // The lobby sees only the properties the room lists for it.
@@ -91,6 +91,10 @@ public class Room : RoomInfo
     internal string[] lobbyKeys;
     internal int masterId, nextActorId = 1, reportedPlayers;
     internal bool offline;
+
+    /// <summary>Those in the room and those the lobby reports for it.</summary>
+    internal int Occupants => PlayerCount + reportedPlayers;
+    internal bool IsFull => MaxPlayers > 0 && Occupants >= MaxPlayers;
 
     internal Room(string roomName, RoomOptions options, bool offlineRoom)
     {

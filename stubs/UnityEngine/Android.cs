@@ -1,8 +1,7 @@
 // Stand-in for the engine's Java bridge, AndroidJavaClass / AndroidJavaObject: there is no Android
-// device here, so every call (class, method, arguments) is recorded in AndroidJavaObject.Calls and
-// written to Engine.Log as "[android] ...". Calls that return a Java object hand back a recording
-// AndroidJavaObject; a string field answers with its own name ("Class.FIELD"); anything else
-// answers default.
+// device here, so every call (class, method, arguments) is written to Engine.Log as "[android] ...".
+// Calls that return a Java object hand back a recording AndroidJavaObject; a string field answers
+// with its own name ("Class.FIELD"); anything else answers default.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -20,7 +19,6 @@ namespace UnityEngine
                 : (Method == "<new>" ? "new " + ClassName : ClassName + "." + Method) + "(" + string.Join(", ", Args.Select(Show)) + ")";
         }
 
-        public static readonly List<Record> Calls = new List<Record>();
         static int next;
         readonly string className, label;
 
@@ -42,7 +40,6 @@ namespace UnityEngine
         static Record Add(string owner, string method, object[] args, bool field = false)
         {
             var record = new Record { ClassName = owner, Method = method, Args = args ?? new object[0], IsField = field };
-            Calls.Add(record);
             Engine.Log.Add("[android] " + record);
             return record;
         }

@@ -44,7 +44,7 @@ namespace UnityEngine
             objects.Clear(); behaviours.Clear(); pendingAwake.Clear(); coroutines.Clear(); invokes.Clear();
             destroyQueue.Clear(); scenes.Clear(); prefabs.Clear(); Log.Clear(); Exceptions.Clear();
             pendingLoad = null; activeScene = null; templateDepth = suspendAwake = building = 0;
-            Time.Reset(); Input.Reset(); PlayerPrefs.Reload(); Physics.Reset(); PhotonNetwork.Reset(); Facebook.Unity.FB.Reset();
+            Time.Reset(); Input.Reset(); PlayerPrefs.Reload(); Physics.Reset(); PhotonNetwork.Reset(); Facebook.Unity.FB.Reset(); Advertisements.Advertisement.Reset();
         }
 
         // ---- scenes and prefabs ----------------------------------------------------------------
@@ -113,14 +113,13 @@ namespace UnityEngine
             load.op.progress = 1f;
             load.op.isDone = true;
             foreach (MonoBehaviour mb in behaviours.ToArray())
-                if (mb.awoken && mb.isActiveAndEnabled) Send(mb, "OnLevelWasLoaded", load.scene.index, false);
+                if (mb.awoken && mb.isActiveAndEnabled) Send(mb, "OnLevelWasLoaded", load.scene.index);
         }
 
         // ---- objects and their messages --------------------------------------------------------
 
         /// <summary>The live objects of the scene and those kept across loads.</summary>
-        public static IEnumerable<GameObject> Objects() => LiveObjects();
-        internal static IEnumerable<GameObject> LiveObjects() => objects.Where(o => !o.destroyed).ToArray();
+        public static GameObject[] Objects() => objects.Where(o => !o.destroyed).ToArray();
 
         internal static void Register(GameObject go)
         {
@@ -160,8 +159,8 @@ namespace UnityEngine
         static void Wake(MonoBehaviour mb)
         {
             mb.awoken = true;
-            Send(mb, "Awake", null, false);
-            if (mb.enabled && !mb.destroyed && mb.gameObject.activeInHierarchy) Send(mb, "OnEnable", null, false);
+            Send(mb, "Awake");
+            if (mb.enabled && !mb.destroyed && mb.gameObject.activeInHierarchy) Send(mb, "OnEnable");
         }
 
         internal static void ActivationChanged(GameObject go, bool nowActive)
@@ -175,12 +174,12 @@ namespace UnityEngine
                     if (nowActive)
                     {
                         if (!mb.awoken) Wake(mb);
-                        else if (mb.enabled) Send(mb, "OnEnable", null, false);
+                        else if (mb.enabled) Send(mb, "OnEnable");
                     }
                     else
                     {
                         StopCoroutines(mb, c => true);
-                        if (mb.awoken && mb.enabled) Send(mb, "OnDisable", null, false);
+                        if (mb.awoken && mb.enabled) Send(mb, "OnDisable");
                     }
                 }
             }
@@ -197,7 +196,7 @@ namespace UnityEngine
         internal static void EnabledChanged(Behaviour b)
         {
             if (!(b is MonoBehaviour mb) || !mb.awoken || Suspended || !mb.gameObject.activeInHierarchy) return;
-            Send(mb, mb.enabled ? "OnEnable" : "OnDisable", null, false);
+            Send(mb, mb.enabled ? "OnEnable" : "OnDisable");
         }
 
         internal static MethodInfo FindMethod(Type type, string name)
@@ -213,7 +212,7 @@ namespace UnityEngine
 
         /// <summary>Calls a message on a script as the engine does: any visibility, no or one argument,
         /// an IEnumerator result runs as a coroutine. False when the script has no such method.</summary>
-        internal static bool Send(MonoBehaviour mb, string name, object arg, bool passArg)
+        internal static bool Send(MonoBehaviour mb, string name, object arg = null)
         {
             MethodInfo m = FindMethod(mb.GetType(), name);
             if (m == null) return false;
@@ -316,7 +315,7 @@ namespace UnityEngine
                 if (!invokes.Contains(entry) || Time.time < entry.time - 1e-5f) continue;
                 if (entry.owner.destroyed) { invokes.Remove(entry); continue; }
                 if (entry.rate > 0) entry.time += entry.rate; else invokes.Remove(entry);
-                if (!Send(entry.owner, entry.method, null, false))
+                if (!Send(entry.owner, entry.method))
                     Debug.LogError("Trying to Invoke method: " + entry.owner.GetType().Name + "." + entry.method + " couldn't be called.");
             }
         }
@@ -342,7 +341,7 @@ namespace UnityEngine
             {
                 if (c is MonoBehaviour mb)
                 {
-                    if (mb.awoken && mb.isActiveAndEnabled) Send(mb, "OnDisable", null, false);
+                    if (mb.awoken && mb.isActiveAndEnabled) Send(mb, "OnDisable");
                     Forget(mb);
                 }
                 c.destroyed = true;
@@ -355,7 +354,7 @@ namespace UnityEngine
         static void Forget(MonoBehaviour mb)
         {
             StopCoroutines(mb, x => true);
-            if (mb.awoken) Send(mb, "OnDestroy", null, false);
+            if (mb.awoken) Send(mb, "OnDestroy");
             behaviours.Remove(mb);
             invokes.RemoveAll(i => i.owner == (object)mb);
         }
@@ -384,9 +383,9 @@ namespace UnityEngine
                 if (!mb.destroyed && mb.awoken && !mb.started && mb.isActiveAndEnabled && !DestroyDue(mb))
                 {
                     mb.started = true;
-                    Send(mb, "Start", null, false);
+                    Send(mb, "Start");
                 }
-            foreach (AI.NavMeshAgent agent in LiveObjects().SelectMany(g => g.GetComponents<AI.NavMeshAgent>())) agent.Move(Time.deltaTime);
+            foreach (AI.NavMeshAgent agent in Objects().SelectMany(g => g.GetComponents<AI.NavMeshAgent>())) agent.Move(Time.deltaTime);
             Physics.Simulate();
             RunInvokes();
             Broadcast("Update");
@@ -405,13 +404,13 @@ namespace UnityEngine
         public static void SendToAll(string message, object arg = null)
         {
             foreach (MonoBehaviour mb in behaviours.ToArray())
-                if (!mb.destroyed && mb.awoken && mb.isActiveAndEnabled) Send(mb, message, arg, true);
+                if (!mb.destroyed && mb.awoken && mb.isActiveAndEnabled) Send(mb, message, arg);
         }
 
         internal static void Broadcast(string message)
         {
             foreach (MonoBehaviour mb in behaviours.ToArray())
-                if (!mb.destroyed && mb.started && mb.isActiveAndEnabled) Send(mb, message, null, false);
+                if (!mb.destroyed && mb.started && mb.isActiveAndEnabled) Send(mb, message);
         }
 
         /// <summary>Runs frames for the given simulated seconds (at least one frame).</summary>

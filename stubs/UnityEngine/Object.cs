@@ -59,7 +59,7 @@ namespace UnityEngine
         public static Object[] FindObjectsOfType(Type type)
         {
             var found = new List<Object>();
-            foreach (GameObject go in Engine.LiveObjects())
+            foreach (GameObject go in Engine.Objects())
             {
                 if (!go.activeInHierarchy) continue;
                 if (type.IsInstanceOfType(go)) found.Add(go);
@@ -164,7 +164,7 @@ namespace UnityEngine
         {
             bool any = false;
             foreach (Component c in components.ToArray())
-                if (c is MonoBehaviour mb && !mb.destroyed) any |= Engine.Send(mb, methodName, value, true);
+                if (c is MonoBehaviour mb && !mb.destroyed) any |= Engine.Send(mb, methodName, value);
             if (!any && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
@@ -179,7 +179,7 @@ namespace UnityEngine
         public static GameObject Find(string name)
         {
             string[] parts = name.TrimStart('/').Split('/');
-            foreach (GameObject go in Engine.LiveObjects())
+            foreach (GameObject go in Engine.Objects())
             {
                 if (go.name != parts[0] || !go.activeInHierarchy) continue;
                 if (parts.Length == 1) return go;
@@ -192,7 +192,7 @@ namespace UnityEngine
         public static GameObject FindGameObjectWithTag(string tag) => FindGameObjectsWithTag(tag).FirstOrDefault();
         public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
         public static GameObject[] FindGameObjectsWithTag(string tag) =>
-            Engine.LiveObjects().Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
+            Engine.Objects().Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
     }
 
     public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }

@@ -145,7 +145,7 @@ namespace UnityEngine
 
         internal static void Reset() => touching.Clear();
 
-        static Collider[] All() => Engine.LiveObjects().Where(g => g.activeInHierarchy)
+        static Collider[] All() => Engine.Objects().Where(g => g.activeInHierarchy)
             .SelectMany(g => g.GetComponents<Collider>()).Where(c => c.Usable).ToArray();
 
         static bool Moves(Collider c) => c.attachedRigidbody != null || c is CharacterController || c.GetComponentInParent<CharacterController>() != null;
@@ -154,14 +154,17 @@ namespace UnityEngine
         internal static void Simulate()
         {
             Collider[] all = All();
+            // No script runs in this loop: each collider's bounds and motion are read once.
+            Dictionary<Collider, Bounds> box = all.ToDictionary(c => c, c => c.bounds);
+            var moving = new HashSet<Collider>(all.Where(Moves));
             var now = new HashSet<(Collider, Collider)>();
             foreach (Collider trigger in all.Where(c => c.isTrigger))
                 foreach (Collider other in all)
                 {
                     if (other == trigger || other.gameObject == trigger.gameObject) continue;
-                    if (!Moves(other) && !Moves(trigger)) continue;
+                    if (!moving.Contains(other) && !moving.Contains(trigger)) continue;
                     if (other.isTrigger && now.Contains((other, trigger))) continue;
-                    if (trigger.bounds.Intersects(other.bounds)) now.Add((trigger, other));
+                    if (box[trigger].Intersects(box[other])) now.Add((trigger, other));
                 }
             foreach (var pair in now)
                 if (!touching.Contains(pair)) Notify(pair, "OnTriggerEnter");
@@ -181,7 +184,7 @@ namespace UnityEngine
         {
             GameObject target = self.attachedRigidbody != null ? self.attachedRigidbody.gameObject : self.gameObject;
             foreach (MonoBehaviour mb in target.GetComponents<MonoBehaviour>())
-                if (mb.isActiveAndEnabled) Engine.Send(mb, message, other, true);
+                if (mb.isActiveAndEnabled) Engine.Send(mb, message, other);
         }
 
         static bool InMask(Collider c, int mask, QueryTriggerInteraction q) =>
