@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text.Json;
@@ -12,8 +13,11 @@ public static class GameData
 {
     const int WeaponLevels = 30;
 
-    static JsonElement Read(string file) =>
-        JsonDocument.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Data", file))).RootElement;
+    static readonly Dictionary<string, JsonElement> files = new Dictionary<string, JsonElement>();
+
+    /// <summary>A data file, read and parsed once.</summary>
+    static JsonElement Read(string file) => files.TryGetValue(file, out JsonElement root) ? root
+        : files[file] = JsonDocument.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Data", file))).RootElement;
 
     /// <summary>SilahSecim.weaopanStats / NGUI_Control.weaopanStats, in gunIndex order.</summary>
     public static WeaponStats[] Weapons() =>

@@ -15,12 +15,10 @@ public static partial class Scenes
     /// skeletons), whose last wave unlocks door i at z = 40i + 30; the last area's spawner instead
     /// activates the end area with the end point at z = 120. The end point carries ID 0, so the
     /// next map starts at its first checkpoint.</summary>
-    static void SinglePlayerLevel(Transform manager, int map)
+    static void SinglePlayerLevel(Transform manager, NGUI_Control hud, ProbsPoolManager probs, int map)
     {
         Add<Enemy_Pooling>(Make("EnemyPooling", manager), pool =>
         {
-            foreach (var f in typeof(Enemy_Pooling).GetFields())
-                if (f.FieldType == typeof(GameObject[])) f.SetValue(pool, new GameObject[0]);
             pool.skeleton0 = Enumerable.Range(0, 8).Select(i =>
             {
                 GameObject skeleton = Object.Instantiate(Engine.Prefab("Skeleton"));
@@ -29,13 +27,11 @@ public static partial class Scenes
             }).ToArray();
         });
         // The save question's video button is an NGUI button inside its popup.
-        NGUI_Control hud = manager.Find("UI Root").GetComponent<NGUI_Control>();
         hud.checkpointAnswer = Screen("checkpointAnswer", hud.transform);
         hud.checkpointWithVideo = Make("checkpointWithVideo", hud.checkpointAnswer.transform);
         Add<UIButton>(hud.checkpointWithVideo);
-        // The finish screen's XP bar flies its "+XP" sprite in with a TweenPosition.
+        // The finish screen's XP bar flies its "+XP" sprite in (a plain object, not a screen).
         hud.xpGidenGo = Hidden(Make("xpGidenGo", hud.transform));
-        Add<TweenPosition>(hud.xpGidenGo, t => { t.duration = 0.5f; t.enabled = false; });
         const int areas = 3;
         MonsterSpawnerManager spawners = Add<MonsterSpawnerManager>(Make("MonsterSpawnerManager", manager), m => m.spawners = new GameObject[areas]);
         CheckpointManager checkpoints = Add<CheckpointManager>(Make("CheckpointManager", manager), c => c.checkpoints = new Transform[areas]);
@@ -84,7 +80,7 @@ public static partial class Scenes
             Pickup(level, "Ammo" + i, new Vector3(-8, 0, i * 40 + 2), c => c.ammo = true);
             Pickup(level, "Money" + i, new Vector3(-11, 0, i * 40 + 2), c => { c.money = true; c.count = 100; });
         }
-        Drops(manager.GetComponentInChildren<ProbsPoolManager>(), level);
+        Drops(probs, level);
 
         if (map < 0)
         {

@@ -39,7 +39,7 @@ public static partial class Scenes
 
         Transform manager = Make("GameManager").transform;
         Transform ui = Make("UI Root", manager).transform;
-        Add<NGUI_Control>(ui.gameObject, n =>
+        NGUI_Control hud = Add<NGUI_Control>(ui.gameObject, n =>
         {
             n.weaopanStats = GameData.Weapons();
             n.ulkeInfo = GameData.Countries();
@@ -49,7 +49,7 @@ public static partial class Scenes
         });
         Add<RewardSystem>(ui.gameObject);
         Add<QuestController>(ui.gameObject);
-        Add<GraphicManager>(ui.gameObject);
+        GraphicManager graphics = Add<GraphicManager>(ui.gameObject);
         Add<RankCounter>(ui.gameObject);
         Transform tdm = Make("TDM", ui).transform;
         Transform board = Make("Scoreboard", tdm).transform;
@@ -71,9 +71,9 @@ public static partial class Scenes
         });
         Add<Networked_Spawner>(Make("NetworkedSpawner", bots));
         Add<ParticleManager>(Make("ParticleManager", manager));
-        Add<ProbsPoolManager>(Make("ProbsPool", manager));
+        ProbsPoolManager probs = Add<ProbsPoolManager>(Make("ProbsPool", manager));
 
-        if (single) SinglePlayerLevel(manager, singleMap);
+        if (single) SinglePlayerLevel(manager, hud, probs, singleMap);
 
         Fill(new Dictionary<string, int>
         {
@@ -86,15 +86,14 @@ public static partial class Scenes
             ["reportBG"] = 3, ["bloodParticles"] = 3,
             ["ammoBoxs"] = 3, ["healtBoxs"] = 3, ["armorBoxs"] = 3, ["moneyBoxs"] = 3, ["checkpoints"] = 0,
         }, new[] { "inGamePanel", "canvasObje" }, RunTime.Concat(new[] { "playerTransform", "nextToActive", "Monster.player", "playersCurrent", "teamAplayersCurrent", "teamBplayersCurrent" }).ToArray());
-        CombatHud(ui.GetComponent<NGUI_Control>());
+        CombatHud(hud);
 
         // The rank panel's flying star and up/down badges move by a TweenPosition; the quality
         // toggles are one radio group, as the settings screen lays them out.
-        NGUI_Control hud = ui.GetComponent<NGUI_Control>();
         foreach (GameObject go in new[] { hud.gidenStar, hud.rankUP, hud.rankDOWN }) Add<TweenPosition>(go, t => t.enabled = false);
-        foreach (UIToggle t in ui.GetComponent<GraphicManager>().kaliteToggles) t.group = 9;
+        foreach (UIToggle t in graphics.kaliteToggles) t.group = 9;
         // The result screen's coins and XP fly to their counters by a TweenPosition.
-        foreach (GameObject go in new[] { hud.coinGidenGo, hud.doubleCoinGidenGo, hud.doubleXpGidenGo }.Concat(single ? new GameObject[0] : new[] { hud.xpGidenGo }))
+        foreach (GameObject go in new[] { hud.coinGidenGo, hud.doubleCoinGidenGo, hud.doubleXpGidenGo, hud.xpGidenGo })
             Add<TweenPosition>(go, t => { t.duration = 0.5f; t.enabled = false; });
         // The chat input shows what is typed in its label, which SendChat reads.
         hud.uiInputChat.label = hud.inputTextChat;

@@ -70,15 +70,14 @@ public static partial class Scenes
         Add<Enemy_NavPause>(go);
         Add<AttackClipEvent>(go);
         var hitBoxes = new List<Collider>();
-        foreach (var (part, y, multiplier) in new[] { ("Body", 1f, 1), ("Head", 1.7f, 2) })
+        foreach (var (box, collider, multiplier) in HitBoxes(go.transform))
         {
-            GameObject box = Make(part, go.transform, new Vector3(0, y, 0));
-            box.layer = LayerMask.NameToLayer("HitBox");
-            hitBoxes.Add(Add<BoxCollider>(box, b => b.size = new Vector3(0.6f, part == "Head" ? 0.3f : 1.4f, 0.6f)));
+            hitBoxes.Add(collider);
             Add<Enemy_TakeDamage>(box, t => t.damageMultiplier = multiplier);
             if (networked) Add<HitBox>(box, h => h.damageMultiplier = multiplier);
         }
         Add<Enemy_Reset>(go, r => r.hitBox = hitBoxes.ToArray());
+        go.GetComponent<Enemy_Detection>().head = go.transform.Find("Head");
         Add<Enemy_Dismemberment>(go, d =>
         {
             if (ranged) return;
@@ -95,7 +94,6 @@ public static partial class Scenes
         }
         Fill(go, new Dictionary<string, int> { ["dostFlagMaterial"] = 4, ["bayrakTextures"] = 16 },
             new[] { "nameLabelTransform" }, RunTime);
-        go.GetComponent<Enemy_Detection>().head = go.transform.Find("Head");
         return go;
     }
 }

@@ -39,12 +39,9 @@ public static partial class Scenes
             w.secondaryWeapons = Enumerable.Range(0, 5).Select(Gun).ToArray();
             w.hitLayers = LayerMask.GetMask("Default", "Enemy", "HitBox");
         });
-        foreach (var (part, y, multiplier) in new[] { ("Body", 1f, 1), ("Head", 1.7f, 2) })
+        foreach (var (box, _, multiplier) in HitBoxes(go.transform))
         {
-            GameObject box = Make(part, go.transform, new Vector3(0, y, 0));
             box.tag = "Body";
-            box.layer = LayerMask.NameToLayer("HitBox");
-            Add<BoxCollider>(box, b => b.size = new Vector3(0.6f, part == "Head" ? 0.3f : 1.4f, 0.6f));
             Add<HitBox>(box, h => h.damageMultiplier = multiplier);
         }
         Fill(go, null, null, RunTime);
@@ -59,7 +56,7 @@ public static partial class Scenes
         foreach (GameObject banner in new[] { hud.comboKillGO, hud.comboKill_Headshot })
             Add<TweenAlpha>(banner, t => { t.from = 1f; t.to = 0f; t.duration = 1.5f; t.enabled = false; });
         hud.comboKillGO.GetComponent<TweenAlpha>().onFinished.Add(new EventDelegate(hud, "ComboLabelKapa"));
-        hud.gunNames = GameData.Weapons().Select(w => w.name).ToArray();
+        hud.gunNames = hud.weaopanStats.Select(w => w.name).ToArray();
         // The fight buttons show (the tutorial hides them at its start); two health kits a match.
         foreach (GameObject button in new[] { hud.fireButtonGO, hud.reloadButtonGO, hud.aimButtonGO, hud.changeButtonGO, hud.healthButtonGO })
             button.SetActive(true);

@@ -11,6 +11,16 @@ public static partial class Scenes
     /// <summary>Fields the scripts set at run time: the prefab leaves them empty.</summary>
     static readonly string[] RunTime = { "myTarget", "pv", "tMin", "ourPlayer", "currentSelectedWeapon", "target" };
 
+    /// <summary>A soldier's body and head hit boxes on the "HitBox" layer, with their damage multipliers.</summary>
+    static (GameObject box, BoxCollider collider, int multiplier)[] HitBoxes(Transform owner) =>
+        new[] { ("Body", 1f, 1), ("Head", 1.7f, 2) }.Select(p =>
+        {
+            GameObject box = Make(p.Item1, owner, new Vector3(0, p.Item2, 0));
+            box.layer = LayerMask.NameToLayer("HitBox");
+            BoxCollider collider = Add<BoxCollider>(box, b => b.size = new Vector3(0.6f, p.Item1 == "Head" ? 0.3f : 1.4f, 0.6f));
+            return (box, collider, p.Item3);
+        }).ToArray();
+
     static void Prefabs()
     {
         Engine.RegisterPrefab("_RoomController", () =>
