@@ -185,7 +185,7 @@ public class PlayerNetwork : Photon.MonoBehaviour
         ExitGames.Client.Photon.Hashtable setPlayerProperties = new ExitGames.Client.Photon.Hashtable();
         setPlayerProperties.Add("Deaths", PropInt(PhotonNetwork.player, "Deaths") + 1);
         PhotonNetwork.player.SetCustomProperties(setPlayerProperties);
-        PlayerPrefs.SetInt("Deaths_Stat", PlayerPrefs.GetInt("Deaths_Stat", 0) + 1);
+        Arttir("Deaths_Stat", 1);
         if (Spawner.Static != null && Spawner.Static.ghostMode)
             Spawner.Static.ghostKill++;
         if (killerID != 0)
@@ -419,9 +419,5 @@ public class PlayerNetwork : Photon.MonoBehaviour
         PlayerPrefs.SetInt(key, PlayerPrefs.GetInt(key, 0) + miktar);
     }
 
-    static int PropInt(PhotonPlayer player, string key)
-    {
-        object value = player.CustomProperties[key];
-        return value != null ? System.Convert.ToInt32(value) : 0;
-    }
+    static int PropInt(PhotonPlayer player, string key) => RoomController.PropInt(player.CustomProperties, key);
 }

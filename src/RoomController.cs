@@ -161,7 +161,6 @@ public class RoomController : Photon.MonoBehaviour
         if (PhotonNetwork.isMasterClient && !singleMode)
         {
             RoundKontrol();
-            RoundOku();
         }
 
         if (sonGameStatus == 0 && currentGameStatus != 0)
@@ -244,6 +243,7 @@ public class RoomController : Photon.MonoBehaviour
                 roomProperties.Add("GameStatus", sonuc);
                 roomProperties.Add("RoundStart", PhotonNetwork.time);
                 PhotonNetwork.room.SetCustomProperties(roomProperties);
+                RoundOku();
             }
         }
         else if (currentRoundTime <= 0)
@@ -555,7 +555,7 @@ public class RoomController : Photon.MonoBehaviour
 
     #endregion
 
-    static int PropInt(ExitGames.Client.Photon.Hashtable props, string key)
+    internal static int PropInt(ExitGames.Client.Photon.Hashtable props, string key)
     {
         object value = props[key];
         return value != null ? System.Convert.ToInt32(value) : 0;

@@ -4,8 +4,8 @@ using UnityEngine.AI;
 namespace DranoVel
 {
 	/// <summary>
-	/// Watches the route Enemy_NavWander or Enemy_NavPursue started and raises ReachedNavTarget once
-	/// the agent is within its stopping distance, which ends the route.
+	/// Watches the route Enemy_NavWander or Enemy_NavPursue started and ends it once the agent is
+	/// within its stopping distance.
 	/// </summary>
 	public class Enemy_DestinationReached : MonoBehaviour
 	{
@@ -48,7 +48,7 @@ namespace DranoVel
 			{
 				if (myNavMeshAgent.remainingDistance <= myNavMeshAgent.stoppingDistance)
 				{
-					enemyMaster.CallEventEnemyReachedNavTarget();
+					enemyMaster.isOnRoute = false;
 				}
 			}
 		}

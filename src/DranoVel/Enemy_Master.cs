@@ -20,7 +20,6 @@ namespace DranoVel
 		public event GeneralEventHandler EventEnemyAttack;
 		public event GeneralEventHandler EventEnemyStopMove;
 		public event GeneralEventHandler EventEnemyReload;
-		public event GeneralEventHandler EventEnemyReachedNavTarget;
 		public event NavTargetEventHandler EventEnemySetNavTarget;
 		public event HealthEventHandler EventEnemyDeductHealth;
 
@@ -104,13 +103,6 @@ namespace DranoVel
 		{
 			if (EventEnemyReload != null)
 				EventEnemyReload();
-		}
-
-		public void CallEventEnemyReachedNavTarget ()
-		{
-			isOnRoute = false;
-			if (EventEnemyReachedNavTarget != null)
-				EventEnemyReachedNavTarget();
 		}
 		#endregion
 	}
