@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 /// <summary>Issue 13: after the round (J31), chat (J32), in-game settings (J33), scoreboard and leaving (J34).</summary>
@@ -23,11 +22,8 @@ public class AfterRoundTests : IDisposable
 
     static void Enter()
     {
-        Game.Do("tap ConnectMenu.GameSelectEkraniAc");
-        Game.Do("set ConnectMenu.quickMapsTM[3] true");
-        Engine.Run(0.3f);
-        Game.Do("tap ConnectMenu.QuickJoinTDM");
-        while (SceneManager.GetActiveScene().buildIndex < 2 && Time.time < 20) Engine.Run(0.02f);
+        Game.Quick();
+        Game.UntilMap();
         Engine.Run(4.5f);
         Assert.True(Rc.ourPlayer);
     }

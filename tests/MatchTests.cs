@@ -18,12 +18,17 @@ public class MatchTests : IDisposable
     {
         Environment.SetEnvironmentVariable("PHOTON_OPEN_ROOMS", room);
         Game.Menu(("PlayerName", "X"), ("ArmorValue", 200));
-        Game.Do("tap ConnectMenu.GameSelectEkraniAc");
-        if (mode == "FFA") { Game.Do("tap ConnectMenu.QuickDeathMacth"); Game.Do("tap ConnectMenu.QuickPlayHazirlik"); Engine.Run(2f); }
-        else Game.Do("set ConnectMenu.quickMapsTM[" + toggle + "] true");
-        Engine.Run(0.3f);
-        Game.Do(mode == "FFA" ? "tap ConnectMenu.QuickJoinDM" : "tap ConnectMenu.QuickJoinTDM");
-        while (SceneManager.GetActiveScene().buildIndex < 2 && Time.time < 20) Engine.Run(0.02f);
+        if (mode == "FFA")
+        {
+            Game.Do("tap ConnectMenu.GameSelectEkraniAc");
+            Game.Do("tap ConnectMenu.QuickDeathMacth");
+            Game.Do("tap ConnectMenu.QuickPlayHazirlik");
+            Engine.Run(2f);
+            Engine.Run(0.3f);
+            Game.Do("tap ConnectMenu.QuickJoinDM");
+        }
+        else Game.Quick(toggle);
+        Game.UntilMap();
         Assert.Equal(room.Split('|')[1], SceneManager.GetActiveScene().name);
     }
 

@@ -28,10 +28,9 @@ public class MatchmakingTests : IDisposable
     /// <summary>Quick play on the map toggle given (0: any map).</summary>
     static void Quick(string openRooms, int mapToggle, string button = "QuickJoinTDM")
     {
-        GameSelect(openRooms);
-        Game.Do("set ConnectMenu.quickMapsTM[" + mapToggle + "] true");
-        Engine.Run(0.3f);
-        Game.Do("tap ConnectMenu." + button);
+        Environment.SetEnvironmentVariable("PHOTON_OPEN_ROOMS", openRooms);
+        Game.Menu();
+        Game.Quick(mapToggle, button);
     }
 
     [Fact]

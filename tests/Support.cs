@@ -29,6 +29,21 @@ static class Game
 
     public static string Do(string line) => Commands.Execute(line);
 
+    /// <summary>In the menu: quick play on the map toggle given (0: any map) by the button given.</summary>
+    public static void Quick(int mapToggle = 3, string button = "QuickJoinTDM")
+    {
+        Do("tap ConnectMenu.GameSelectEkraniAc");
+        Do("set ConnectMenu.quickMapsTM[" + mapToggle + "] true");
+        Engine.Run(0.3f);
+        Do("tap ConnectMenu." + button);
+    }
+
+    /// <summary>Runs until a map (build index 2 on) has loaded, for 20 s at the most.</summary>
+    public static void UntilMap()
+    {
+        while (UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex < 2 && Time.time < 20) Engine.Run(0.02f);
+    }
+
     public static T Find<T>() where T : Component => Engine.Objects().SelectMany(g => g.GetComponents<T>()).First();
 
     public static string[] Sounds() => Engine.Log.Where(l => l.StartsWith("[sound]")).ToArray();
