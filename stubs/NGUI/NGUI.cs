@@ -10,27 +10,17 @@ using UnityEngine;
 public class EventDelegate
 {
     readonly Action callback;
-    public bool oneShot;
-    public EventDelegate(Action callback) { this.callback = callback; }
     public EventDelegate(MonoBehaviour target, string methodName)
     {
         callback = () => target.SendMessage(methodName, SendMessageOptions.DontRequireReceiver);
     }
-    public delegate void Callback();
     public void Execute() => callback?.Invoke();
 
     public static void Execute(List<EventDelegate> list)
     {
         if (list == null) return;
-        foreach (EventDelegate d in list.ToArray())
-        {
-            d.Execute();
-            if (d.oneShot) list.Remove(d);
-        }
+        foreach (EventDelegate d in list.ToArray()) d.Execute();
     }
-    public static EventDelegate Add(List<EventDelegate> list, Callback callback) => Add(list, new EventDelegate(() => callback()));
-    public static EventDelegate Add(List<EventDelegate> list, EventDelegate d) { list.Add(d); return d; }
-    public static void Set(List<EventDelegate> list, Callback callback) { list.Clear(); Add(list, callback); }
 }
 
 public class UIWidget : MonoBehaviour
@@ -73,7 +63,6 @@ public class UIToggle : MonoBehaviour
     [SerializeField] bool mValue;
     public int group;
     public List<EventDelegate> onChange = new List<EventDelegate>();
-    public static UIToggle current;
     /// <summary>Setting the value fires onChange; turning on a toggle of a group turns its group's others off.</summary>
     public bool value
     {
@@ -85,10 +74,7 @@ public class UIToggle : MonoBehaviour
             if (value && group != 0)
                 foreach (UIToggle t in FindObjectsOfType<UIToggle>())
                     if (t != this && t.group == group) t.value = false;
-            UIToggle previous = current;
-            current = this;
             EventDelegate.Execute(onChange);
-            current = previous;
         }
     }
 }
@@ -97,7 +83,6 @@ public class UISlider : MonoBehaviour
 {
     [SerializeField] float mValue;
     public List<EventDelegate> onChange = new List<EventDelegate>();
-    public static UISlider current;
     public float value
     {
         get => mValue;
@@ -106,10 +91,7 @@ public class UISlider : MonoBehaviour
             float v = Mathf.Clamp01(value);
             if (mValue == v) return;
             mValue = v;
-            UISlider previous = current;
-            current = this;
             EventDelegate.Execute(onChange);
-            current = previous;
         }
     }
 }
@@ -143,13 +125,11 @@ public class UIGrid : MonoBehaviour
     public Arrangement arrangement = Arrangement.Vertical;
     public float cellWidth = 200f, cellHeight = 200f;
     public bool hideInactive = true;
-    public bool sorting;
 
     public List<Transform> GetChildList()
     {
         IEnumerable<Transform> list = Enumerable.Range(0, transform.childCount).Select(transform.GetChild);
         if (hideInactive) list = list.Where(t => t.gameObject.activeSelf);
-        if (sorting) list = list.OrderBy(t => t.name, StringComparer.Ordinal);
         return list.ToList();
     }
 
@@ -159,27 +139,18 @@ public class UIGrid : MonoBehaviour
         for (int i = 0; i < list.Count; i++)
             list[i].localPosition = arrangement == Arrangement.Horizontal ? new Vector3(i * cellWidth, 0, 0) : new Vector3(0, -i * cellHeight, 0);
     }
-    public void repositionNow() => Reposition();
 }
 
 /// <summary>The base of NGUI's tweens: while enabled the factor runs from 0 to 1 over duration
-/// (unscaled time) after delay; at the end a one-shot tween disables itself and calls onFinished.</summary>
+/// (unscaled time) after delay; at the end the tween disables itself and calls onFinished.</summary>
 public abstract class UITweener : MonoBehaviour
 {
-    public enum Style { Once, Loop, PingPong }
-    public Style style = Style.Once;
     public float duration = 1f;
     public float delay;
     public bool ignoreTimeScale = true;
-    public int tweenGroup;
     public List<EventDelegate> onFinished = new List<EventDelegate>();
-    public static UITweener current;
     float factor;
     float started = -1f;
-    int direction = 1;
-
-    public float tweenFactor { get => factor; set => Sample(factor = Mathf.Clamp01(value)); }
-    public int amountPerDelta => direction;
 
     void OnEnable() { started = -1f; }
 
@@ -189,41 +160,25 @@ public abstract class UITweener : MonoBehaviour
         if (started < 0) started = now;
         if (now < started + delay) return;
         float dt = ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime;
-        factor += (duration > 0 ? dt / duration : 1f) * direction;
-        if (style == Style.Loop && factor > 1f) factor -= Mathf.Floor(factor);
-        else if (style == Style.PingPong && factor > 1f) { factor = 2f - factor; direction = -1; }
-        else if (style == Style.PingPong && factor < 0f) { factor = -factor; direction = 1; }
-        bool finished = style == Style.Once && (direction > 0 ? factor >= 1f : factor <= 0f);
+        factor += duration > 0 ? dt / duration : 1f;
+        bool finished = factor >= 1f;
         factor = Mathf.Clamp01(factor);
         Sample(factor);
         if (finished)
         {
             enabled = false;
-            UITweener previous = current;
-            current = this;
             EventDelegate.Execute(onFinished);
-            current = previous;
         }
     }
 
     public void ResetToBeginning()
     {
-        factor = direction < 0 ? 1f : 0f;
+        factor = 0f;
         started = -1f;
         Sample(factor);
     }
-    public void PlayForward() => Play(true);
-    public void PlayReverse() => Play(false);
-    public void Play(bool forward)
-    {
-        direction = forward ? 1 : -1;
-        enabled = true;
-        Update();
-    }
     public void Sample(float f) => OnUpdate(f);
     protected abstract void OnUpdate(float f);
-    public void SetOnFinished(EventDelegate.Callback callback) => EventDelegate.Set(onFinished, callback);
-    public void AddOnFinished(EventDelegate.Callback callback) => EventDelegate.Add(onFinished, callback);
 }
 
 public class TweenScale : UITweener
@@ -251,12 +206,6 @@ public class TweenAlpha : UITweener
     protected override void OnUpdate(float f) => value = Mathf.Lerp(from, to, f);
 }
 
-public class TweenRotation : UITweener
-{
-    public Vector3 from, to;
-    protected override void OnUpdate(float f) => transform.localRotation = Quaternion.Euler(Vector3.Lerp(from, to, f));
-}
-
 public static class NGUITools
 {
     public static void DestroyChildren(Transform t)
@@ -269,10 +218,4 @@ public static class NGUITools
         }
     }
     public static void SetActive(GameObject go, bool state) { if (go != null) go.SetActive(state); }
-    public static GameObject AddChild(GameObject parent, GameObject prefab)
-    {
-        GameObject go = UnityEngine.Object.Instantiate(prefab, parent.transform);
-        go.layer = parent.layer;
-        return go;
-    }
 }

@@ -54,8 +54,6 @@ public class PhotonView : Photon.MonoBehaviour
 
     public static PhotonView Get(Component component) => component == null ? null : component.GetComponent<PhotonView>();
     public static PhotonView Get(GameObject gameObj) => gameObj == null ? null : gameObj.GetComponent<PhotonView>();
-    public static PhotonView Find(int viewID) =>
-        Engine.Objects().SelectMany(g => g.GetComponents<PhotonView>()).FirstOrDefault(v => v.viewID == viewID);
 
     public void RPC(string methodName, PhotonTargets target, params object[] parameters)
     {

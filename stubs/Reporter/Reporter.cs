@@ -21,9 +21,6 @@ public class Reporter : MonoBehaviour
             if (!Engine.Log[read].StartsWith("[sound]")) lines.Add(Engine.Log[read]);
     }
 
-    /// <summary>The kept lines, newest last.</summary>
-    public IReadOnlyList<string> Lines { get { Collect(); return lines; } }
-
     public void OnGUIDraw()
     {
         if (!show) return;
