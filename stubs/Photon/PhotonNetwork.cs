@@ -320,27 +320,27 @@ public static class PhotonNetwork
         PhotonView[] views = prefab.GetComponentsInChildren<PhotonView>(true);
         if (views.Length == 0) { Debug.LogError("Failed to " + call + " prefab:" + prefabName + ". Prefab must have a PhotonView component."); return null; }
 
-        // The views' ids, owner and data are set on the template so that the copy has them in Awake.
+        // The copy's views get their ids, owner and data before its Awake.
         int ownerId = sceneObject ? 0 : player.ID;
-        var saved = views.Select(v => (v.viewID, v.ownerId, v.instantiationData, v.instantiated)).ToArray();
         var used = new HashSet<int>(Engine.Objects().SelectMany(g => g.GetComponents<PhotonView>()).Select(v => v.viewID));
-        foreach (PhotonView v in views)
-        {
-            int id;
-            do id = ownerId * 1000 + 1 + viewCounter++ % 999; while (used.Contains(id));
-            used.Add(id);
-            v.viewID = id;
-            v.ownerId = ownerId;
-            v.instantiationData = data;
-            v.instantiated = true;
-        }
         GameObject clone;
-        try { clone = (GameObject)UnityEngine.Object.Instantiate(prefab, position, rotation); }
-        finally
+        Engine.suspendAwake++;
+        try
         {
-            for (int i = 0; i < views.Length; i++)
-                (views[i].viewID, views[i].ownerId, views[i].instantiationData, views[i].instantiated) = saved[i];
+            clone = (GameObject)UnityEngine.Object.Instantiate(prefab, position, rotation);
+            foreach (PhotonView v in clone.GetComponentsInChildren<PhotonView>(true))
+            {
+                int id;
+                do id = ownerId * 1000 + 1 + viewCounter++ % 999; while (used.Contains(id));
+                used.Add(id);
+                v.viewID = id;
+                v.ownerId = ownerId;
+                v.instantiationData = data;
+                v.instantiated = true;
+            }
         }
+        finally { Engine.suspendAwake--; }
+        Engine.Awaken(new List<GameObject>());
         clone.SendMessage("OnPhotonInstantiate", new PhotonMessageInfo(player, time, clone.GetComponent<PhotonView>()), SendMessageOptions.DontRequireReceiver);
         return clone;
     }
