@@ -14,7 +14,7 @@ public static partial class Scenes
         // the last slot, the one SpinReward awards, stops there; its end pays the prize.
         GameObject spin = Make("Spin", ui);
         Add<IntegrationTimedRewards>(spin);
-        Add<NiobiumStudios.TimedRewardsInterface>(spin);
+        NiobiumStudios.TimedRewardsInterface timed = Add<NiobiumStudios.TimedRewardsInterface>(spin);
         Transform wheel = ui.Find("SpinWheel");
         Vector3 pointer = ui.Find("Pointer").localPosition;
         Add<SpinReward>(spin, r =>
@@ -22,7 +22,8 @@ public static partial class Scenes
             r.internetDurum = true;
             r.bildirimGO = Make("SpinBildirim", ui);
             r.spinButtonGO = Make("SpinButton", spin.transform);
-            Add<UIButton>(r.spinButtonGO, b => b.onClick.Add(new EventDelegate(r, "Spin")));
+            // The spin button turns the wheel and takes the free spin.
+            Add<UIButton>(r.spinButtonGO, b => { b.onClick.Add(new EventDelegate(r, "Spin")); b.onClick.Add(new EventDelegate(timed, "SpinAl")); });
             r.odulTexts = new UILabel[29];
             for (int i = 0; i < r.odulTexts.Length; i++)
             {

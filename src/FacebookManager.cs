@@ -66,8 +66,7 @@ public class FacebookManager : MonoBehaviour {
         }
         else
         {
-            FB.ActivateApp();
-            IsLoggedIn = FB.IsLoggedIn;
+            SetInit();
         }
     }
 

@@ -39,6 +39,11 @@ public class SinglePlayer : Photon.MonoBehaviour {
     void MapToggleDuzenle()
     {
         lastMap = PlayerPrefs.GetInt("SingleMapLast", 0);
+        if (lastMap >= singleMaps.Length)
+        {
+            PlayerPrefs.SetInt("OyunBitti", 1);
+            lastMap = singleMaps.Length - 1;
+        }
 
         singleMaps[lastMap].value = true;
         Debug.Log("lastMap : " + lastMap);

@@ -24,7 +24,7 @@ public class CoinsAdsTests
         Assert.Equal("active", Game.Do("show SpinReward.bildirimGO"));
 
         Engine.Log.Clear();
-        Game.Do("tap SpinReward.Spin");
+        Game.Do("tap UIButton[SpinButton].OnClick");
         int awarded = int.Parse(Game.Do("show SpinReward.odulTexts[28]"));
         Engine.Run(3.9f);
         Assert.Equal(40, PlayerPrefs.GetInt("TotalCoin"));
@@ -32,12 +32,14 @@ public class CoinsAdsTests
         Assert.Equal(40 + awarded, PlayerPrefs.GetInt("TotalCoin"));
         Assert.Equal("You Won " + awarded + " Coins !", Game.Do("show SpinReward.odulText"));
         Assert.True(Game.Sounds().Count(s => s.Contains(": spin ")) >= 29);
-
-        Game.Do("tap SpinReward.OduluVerNGUI 25");
-        Engine.Run(0.2f);
-        Assert.Equal(65 + awarded, PlayerPrefs.GetInt("TotalCoin"));
         Assert.False(spin.spinButtonGO.GetComponent<UIButton>().isEnabled);
         Assert.Matches(@"^(03:59:\d\d|04:00:00)$", Game.Do("show SpinReward.spinBilgilendirmeText"));
+        Game.Do("tap UIButton[SpinButton].OnClick");
+        Engine.Run(4.2f);
+        Assert.Equal(40 + awarded, PlayerPrefs.GetInt("TotalCoin"));
+
+        Game.Do("tap SpinReward.OduluVerNGUI 25");
+        Assert.Equal(65 + awarded, PlayerPrefs.GetInt("TotalCoin"));
         Assert.Empty(Engine.Exceptions);
     }
 

@@ -120,4 +120,30 @@ public class FacebookTests
         Engine.Run(1.2f);
         Assert.Equal("active", Game.Do("show FBscript.facebookOffer"));
     }
+
+    [Fact]
+    public void J15_ALoginIsKeptAcrossStartsUntilLogOut()
+    {
+        string prefs = System.IO.Path.GetTempFileName();
+        Environment.SetEnvironmentVariable("UNITY_PREFS_FILE", prefs);
+        try
+        {
+            Game.Menu();
+            Game.Do("tap FBscript.FBlogin");
+            PlayerPrefs.Save();
+            Game.Menu();
+            Engine.Run(0.5f);
+            Assert.Equal(new[] { "inactive", "Local Player", "Name: Local Player" },
+                new[] { "FBscript.menuLogOn", "FBscript.DialogUsername", "FB_Manager.fbStatu" }.Select(f => Game.Do("show " + f)));
+            Game.Do("tap FBscript.LogOut");
+            Game.Menu();
+            Assert.False(FB.IsLoggedIn);
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("UNITY_PREFS_FILE", null);
+            System.IO.File.Delete(prefs);
+            System.IO.File.Delete(prefs + ".facebook");
+        }
+    }
 }

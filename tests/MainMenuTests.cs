@@ -104,9 +104,12 @@ public class MainMenuTests
         Game.Do("tap ConnectMenu.JpServer");
         Assert.Equal(("Server : jp", 4), (Game.Do("show ConnectMenu.serverName"), PlayerPrefs.GetInt("Server")));
 
+        Environment.SetEnvironmentVariable("SOCIAL_REFUSE", "1");
         Game.Do("tap ConnectMenu.ShowLeaderboard");
-        Assert.Contains("[social] sign-in refused: no social platform", Engine.Log);
-        Assert.Contains("[log] Leaderboard: sign-in failed, leaderboard not shown", Engine.Log);
+        Environment.SetEnvironmentVariable("SOCIAL_REFUSE", null);
+        Assert.Equal("[log] Leaderboard: sign-in failed, leaderboard not shown", Engine.Log.Last());
+        Game.Do("tap ConnectMenu.ShowLeaderboard");
+        Assert.Equal("[social] leaderboard shown", Engine.Log.Last());
 
         Game.Do("tap ConnectMenu.GraphicSettingAc");
         Game.Do("set GraphicManager.kaliteToggles[0] true");

@@ -34,18 +34,30 @@ public class MatchmakingTests : IDisposable
     }
 
     [Fact]
-    public void J19_SinglePlayerUnlocksMapsGivesThePrizeAndLoadsTheLastMap()
+    public void J19_FinishingTheLastMapUnlocksEveryMapAndGivesThePrizeThenTheLastMapLoadsAgain()
     {
-        Game.Menu(("SingleMapLast", 1), ("OyunBitti", 1), ("OyunAldi", 0));
+        Game.Menu(("PlayerName", "X"), ("SingleMapLast", 4), ("Checkpoint", 2));
+        Assert.Equal("inactive", Game.Do("show SinglePlayer.odulAlEkrani"));
+        Game.Do("tap SinglePlayer.StartSinglePlayer");
+        Engine.Run(6f);
+        Game.Do("walk 0 0 90");
+        Engine.Run(0.6f);
+        Game.Do("walk 0 0 -100");
+        Engine.Run(11f);
+        Game.Do("walk 0 0 120");
+        Engine.Run(6f);
+        Game.Do("tap NGUI_Control.SingleplayerGoToMainMenu");
+        Engine.Run(1f);
         SinglePlayer single = Game.Find<SinglePlayer>();
-        Assert.Equal(new[] { true, true, false, false, false }, single.singleMaps.Select(t => t.enabled));
+        Assert.All(single.singleMaps, t => Assert.True(t.enabled));
         Assert.Equal("active", Game.Do("show SinglePlayer.odulAlEkrani"));
         Game.Do("tap SinglePlayer.OduluAl");
         Assert.Equal(1, PlayerPrefs.GetInt("SilahAlindi" + single.gunIndex));
         Game.Do("tap SinglePlayer.StartSinglePlayer");
         Engine.Run(1.5f);
         Assert.True(PhotonNetwork.offlineMode);
-        Assert.Equal("Single1 Offline 1", string.Join(" ", Scene(), Prop("GameMode"), PlayerPrefs.GetInt("SingleMap")));
+        Assert.Equal("Single4 Offline 4", string.Join(" ", Scene(), Prop("GameMode"), PlayerPrefs.GetInt("SingleMap")));
+        Assert.Empty(Engine.Exceptions);
     }
 
     [Fact]

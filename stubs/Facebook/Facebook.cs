@@ -1,13 +1,16 @@
 // Stand-in for the Facebook SDK for Unity (Facebook.Unity): a sign-in service, so plain and local.
-// Init calls back at once. Login signs in a local user: id FB_USER_ID (default "1000"), name
-// FB_USER_NAME (default "Local Player"), friends FB_FRIENDS (comma-separated names, default none);
-// with FB_CANCEL=1 every login comes back cancelled. FB.API answers "/me", "/me/picture" and
-// "/me/friends" from that user (JSON in RawResult, parsed in ResultDictionary); posts, shares and
-// app requests are recorded in FB.Calls and in Engine.Log as "[facebook] ...", and succeed.
+// Init calls back at once, signed in again when a login was kept. Login signs in a local user: id
+// FB_USER_ID (default "1000"), name FB_USER_NAME (default "Local Player"), friends FB_FRIENDS
+// (comma-separated names, default none); with FB_CANCEL=1 every login comes back cancelled. The login
+// is kept across starts in a file beside the prefs file (UNITY_PREFS_FILE + ".facebook"; nothing is
+// kept without one) until LogOut. FB.API answers "/me", "/me/picture" and "/me/friends" from that user
+// (ResultDictionary, and RawResult as JSON); posts, shares and app requests are recorded in FB.Calls
+// and in Engine.Log as "[facebook] ...", and succeed.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
 using System.Linq;
-using Facebook.MiniJSON;
 using UnityEngine;
 
 namespace Facebook.Unity
@@ -38,10 +41,13 @@ namespace Facebook.Unity
         public AccessToken AccessToken { get; private set; }
         public Texture2D Texture { get; private set; }
 
-        static Result Of(object answer) => new Result { RawResult = Json.Serialize(answer) }.Parsed();
-        Result Parsed() { ResultDictionary = Json.Deserialize(RawResult) as Dictionary<string, object>; return this; }
+        static Result Of(Dictionary<string, object> answer) => new Result { ResultDictionary = answer, RawResult = Raw(answer) };
+        static string Raw(object v) =>
+            v is IDictionary<string, object> d ? "{" + string.Join(",", d.Select(kv => "\"" + kv.Key + "\":" + Raw(kv.Value))) + "}"
+            : v is IEnumerable<object> l ? "[" + string.Join(",", l.Select(Raw)) + "]"
+            : v is string t ? "\"" + t + "\"" : v is bool b ? (b ? "true" : "false") : Convert.ToString(v, CultureInfo.InvariantCulture);
 
-        internal static Result Ok(object answer, AccessToken token = null, Texture2D texture = null)
+        internal static Result Ok(Dictionary<string, object> answer, AccessToken token = null, Texture2D texture = null)
         {
             Result r = Of(answer);
             r.AccessToken = token;
@@ -98,9 +104,20 @@ namespace Facebook.Unity
             Engine.Log.Add("[facebook] " + what.Replace("\n", "\\n"));
         }
 
+        /// <summary>The file the login is kept in, beside the prefs file; null without one.</summary>
+        static string Kept
+        {
+            get { string prefs = Environment.GetEnvironmentVariable("UNITY_PREFS_FILE"); return string.IsNullOrEmpty(prefs) ? null : prefs + ".facebook"; }
+        }
+
         public static void Init(InitDelegate onInitComplete, HideUnityDelegate onHideUnity = null)
         {
             IsInitialized = true;
+            if (!IsLoggedIn && Kept != null && File.Exists(Kept))
+            {
+                string[] kept = File.ReadAllLines(Kept);
+                AccessToken.CurrentAccessToken = new AccessToken(kept[0], kept[1], kept.Skip(2));
+            }
             onInitComplete?.Invoke();
         }
 
@@ -123,6 +140,7 @@ namespace Facebook.Unity
             IEnumerable<string> had = IsLoggedIn && AccessToken.CurrentAccessToken.UserId == UserId ? AccessToken.CurrentAccessToken.Permissions : new string[0];
             var token = new AccessToken("local-token-" + UserId, UserId, had.Union(asked));
             AccessToken.CurrentAccessToken = token;
+            if (Kept != null) File.WriteAllLines(Kept, new[] { token.TokenString, token.UserId }.Concat(token.Permissions));
             callback?.Invoke(Result.Ok(new Dictionary<string, object> {
                 { "user_id", token.UserId }, { "access_token", token.TokenString }, { "granted_permissions", token.Permissions.ToList() } }, token));
         }
@@ -131,6 +149,7 @@ namespace Facebook.Unity
         {
             if (IsLoggedIn) Record("logout");
             AccessToken.CurrentAccessToken = null;
+            if (Kept != null) File.Delete(Kept);
         }
 
         public static void API(string query, HttpMethod method, FacebookDelegate<IGraphResult> callback = null, IDictionary<string, string> formData = null) =>

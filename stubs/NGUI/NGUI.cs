@@ -56,6 +56,8 @@ public class UIButton : MonoBehaviour
     public Color defaultColor = Color.white;
     public Color disabledColor = Color.gray;
     public List<EventDelegate> onClick = new List<EventDelegate>();
+    /// <summary>A tap on the button (NGUI sends OnClick): runs onClick while the button is enabled.</summary>
+    public void OnClick() { if (isEnabled) EventDelegate.Execute(onClick); }
 }
 
 public class UIToggle : MonoBehaviour

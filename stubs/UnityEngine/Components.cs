@@ -1,9 +1,12 @@
 // Stand-in for the Unity engine's audio, rendering and animation components. There is no sound
 // card or renderer: AudioSource records what it plays (into the host's log) and stays "playing"
-// for the clip's length; Renderer, Material, Animator and ParticleSystem keep what is set on them.
+// for the clip's length; Renderer, Material, Animator and ParticleSystem keep what is set on them;
+// a texture read from the screen is a blank (black) image of the size read, and encodes as a real PNG.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
+using System.IO.Compression;
 using System.Linq;
 
 namespace UnityEngine
@@ -61,7 +64,33 @@ namespace UnityEngine
         public Texture2D(int width, int height, TextureFormat format, bool mipmap) : this(width, height) { }
         public void ReadPixels(Rect source, int destX, int destY) { }
         public void Apply() { }
-        public byte[] EncodeToPNG() => new byte[0];
+        /// <summary>A PNG of the texture's size: 8-bit RGB, every pixel black (nothing draws here).</summary>
+        public byte[] EncodeToPNG()
+        {
+            var pixels = new MemoryStream();
+            using (var z = new ZLibStream(pixels, CompressionLevel.Fastest, true))
+                for (int y = 0; y < height; y++) z.Write(new byte[1 + width * 3]);
+            var png = new MemoryStream();
+            png.Write(new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 });
+            Chunk(png, "IHDR", BigEndian(width).Concat(BigEndian(height)).Concat(new byte[] { 8, 2, 0, 0, 0 }).ToArray());
+            Chunk(png, "IDAT", pixels.ToArray());
+            Chunk(png, "IEND", new byte[0]);
+            return png.ToArray();
+        }
+        static byte[] BigEndian(int v) => new[] { (byte)(v >> 24), (byte)(v >> 16), (byte)(v >> 8), (byte)v };
+        static void Chunk(Stream png, string type, byte[] data)
+        {
+            byte[] typed = type.Select(c => (byte)c).Concat(data).ToArray();
+            uint crc = 0xFFFFFFFF;
+            foreach (byte b in typed)
+            {
+                crc ^= b;
+                for (int k = 0; k < 8; k++) crc = (crc >> 1) ^ (0xEDB88320 & (uint)-(int)(crc & 1));
+            }
+            png.Write(BigEndian(data.Length));
+            png.Write(typed);
+            png.Write(BigEndian((int)~crc));
+        }
         public bool LoadImage(byte[] data) => true;
     }
     public enum TextureFormat { RGB24, RGBA32, ARGB32 }

@@ -44,7 +44,7 @@ namespace UnityEngine
             objects.Clear(); behaviours.Clear(); pendingAwake.Clear(); coroutines.Clear(); invokes.Clear();
             destroyQueue.Clear(); scenes.Clear(); prefabs.Clear(); Log.Clear(); Exceptions.Clear();
             pendingLoad = null; activeScene = null; templateDepth = suspendAwake = building = 0;
-            Time.Reset(); Input.Reset(); PlayerPrefs.Reload(); Physics.Reset(); PhotonNetwork.Reset(); Facebook.Unity.FB.Reset(); Advertisements.Advertisement.Reset();
+            Time.Reset(); Input.Reset(); PlayerPrefs.Reload(); Physics.Reset(); PhotonNetwork.Reset(); Facebook.Unity.FB.Reset(); Advertisements.Advertisement.Reset(); Social.Reset();
         }
 
         // ---- scenes and prefabs ----------------------------------------------------------------
@@ -169,6 +169,9 @@ namespace UnityEngine
             foreach (GameObject g in Subtree(go))
             {
                 if (g != go && !g.activeSelfFlag) continue;
+                if (nowActive)
+                    foreach (ParticleSystem p in g.components.OfType<ParticleSystem>())
+                        if (p.playOnAwake) p.Play();
                 foreach (MonoBehaviour mb in g.components.OfType<MonoBehaviour>().ToArray())
                 {
                     if (nowActive)
