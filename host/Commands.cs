@@ -39,6 +39,7 @@ public static class Commands
             }
         }
         catch (CommandError e) { return e.Message; }
+        catch (Exception e) { return "error: " + e.GetType().Name + ": " + e.Message; }
     }
 
     sealed class CommandError : Exception { public CommandError(string m) : base(m) { } }

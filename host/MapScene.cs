@@ -43,6 +43,7 @@ public static partial class Scenes
         {
             n.weaopanStats = GameData.Weapons();
             n.ulkeInfo = GameData.Countries();
+            n.xpArtis = 25; // the XP a level adds, as the menu's TestScript
             // The ranks by "RankType" 0-25: tiers of 3, 4, 4, 5, 5 and 5 ranks, as RankCounter counts them.
             n.rankNames = new[] { (3, "Recruit"), (4, "Bronze"), (4, "Silver"), (5, "Gold"), (5, "Platinum"), (5, "Diamond") }
                 .SelectMany(r => Enumerable.Range(1, r.Item1).Select(i => r.Item2 + " " + i)).ToArray();

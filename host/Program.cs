@@ -12,7 +12,7 @@ public static class Program
         while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
         {
             string output = Commands.Execute(line);
-            if (output.Length > 0) Console.WriteLine(output);
+            if (!string.IsNullOrEmpty(output)) Console.WriteLine(output);
         }
         PlayerPrefs.Save();
     }

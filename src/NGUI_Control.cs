@@ -1832,6 +1832,7 @@ public class NGUI_Control : MonoBehaviour {
             gelenXp = PlayerPrefs.GetFloat("PlayerXP", 0);
             baslangic = baslangic = gelenXp;
             bitis = gelenXp + kazanilanXP;
+            PlayerPrefs.SetFloat("PlayerXP", bitis);
             StartCoroutine(StartLevelBarDouble());
 
             doubleXpGidenGo.SetActive(true);
@@ -1875,7 +1876,7 @@ public class NGUI_Control : MonoBehaviour {
             playerLevel = playerLevel + 1;
             PlayerPrefs.SetInt("PlayerLVL", playerLevel);
 
-            gelenXp = ((gelenXp + toplananXp)) % maxlvlEXP;
+            gelenXp = (bitis) % maxlvlEXP;
             PlayerPrefs.SetFloat("PlayerXP", gelenXp);
             playerLevelText.text = "LEVEL " + PlayerPrefs.GetInt("PlayerLVL", 1);
 

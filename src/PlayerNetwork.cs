@@ -20,12 +20,6 @@ public class PlayerNetwork : Photon.MonoBehaviour
     public float jumpSpeed = 5f;
 
     /// <summary>
-    /// Coins a kill pays in game (the reward table's 4 a kill), and a headshot's extra 5.
-    /// </summary>
-    public int killOdulu = 4;
-    public int headshotOdulu = 5;
-
-    /// <summary>
     /// Kills closer together than this many seconds make a double, triple, quadro, penta...
     /// </summary>
     public float comboSuresi = 5f;
@@ -312,15 +306,15 @@ public class PlayerNetwork : Photon.MonoBehaviour
         ExitGames.Client.Photon.Hashtable setPlayerProperties = new ExitGames.Client.Photon.Hashtable();
         setPlayerProperties.Add("Kills", PropInt(PhotonNetwork.player, "Kills") + 1);
         PhotonNetwork.player.SetCustomProperties(setPlayerProperties);
-        KillOdulu(bodyPart == 2, true);
+        KillOdulu(bodyPart == 2);
     }
 
     /// <summary>
     /// One kill of ours: the round's counts, the stats and quest counters, the banner and the
-    /// voice (first blood, kill, headshot or the combo), and the coins when paraVer (an offline
-    /// enemy pays its own prize).
+    /// voice (first blood, kill, headshot or the combo). The coins come with the reward table
+    /// (RewardTabloHazirla) at the round's end; an offline enemy pays its own prize.
     /// </summary>
-    public void KillOdulu(bool head, bool paraVer)
+    public void KillOdulu(bool head)
     {
         combo = Time.time - sonKillZamani <= comboSuresi ? combo + 1 : 1;
         sonKillZamani = Time.time;
@@ -375,8 +369,6 @@ public class PlayerNetwork : Photon.MonoBehaviour
             else
                 SoundController.Static.PlayKill();
         }
-        if (paraVer)
-            NGUI_Control.Static.OdulVerOyunIci(head ? killOdulu + headshotOdulu : killOdulu);
     }
 
     /// <summary>

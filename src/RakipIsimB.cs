@@ -5,8 +5,8 @@ using DranoVel;
 /// <summary>
 /// The name tag of a ghost-mode bot. Spawner fills the team the player plays against (team A when
 /// ghostTeamID is 0, team B otherwise): its names are red, the player's team mates green.
-/// A ghost bot that dies counts as a ghost death (the player's side scores, as the scoreboard
-/// shows ghostDeath) and leaves its Spawner slot once Enemy_Health has put it away, so that
+/// A rival ghost bot that dies counts as a ghost death (the player's side scores, as the scoreboard
+/// shows ghostDeath); a dead ghost leaves its Spawner slot once Enemy_Health has put it away, so that
 /// Spawner.OleniYarat spawns it again.
 /// </summary>
 public class RakipIsimB : MonoBehaviour
@@ -32,14 +32,21 @@ public class RakipIsimB : MonoBehaviour
 
     public void IsimColor()
     {
+        nameText.color = Rakip() ? Color.red : Color.green;
+    }
+
+    bool Rakip()
+    {
         bool takimA = System.Array.IndexOf(Spawner.Static.teamAplayersCurrent, gameObject) >= 0;
-        bool rakip = takimA == (Spawner.Static.ghostTeamID == 0);
-        nameText.color = rakip ? Color.red : Color.green;
+        return takimA == (Spawner.Static.ghostTeamID == 0);
     }
 
     void Oldu()
     {
-        Spawner.Static.ghostDeath++;
+        if (Rakip())
+        {
+            Spawner.Static.ghostDeath++;
+        }
         Destroy(gameObject, 5f);
     }
 }

@@ -59,7 +59,9 @@ public class RoomController : Photon.MonoBehaviour
     public int teamBScore;
     public float roundDuration = 240;
     public int killLimit = -1;
-    public float yeniRoundBekleme = 20; //round bitince yeni rounda kadar gecen sure
+    //round bitince yeni rounda kadar gecen sure: NGUI_Control's result flow arms its announcer again
+    //about 12.9 s after the scoreboard is skipped, so the next round starts before that and a round is counted once
+    public float yeniRoundBekleme = 10;
     public bool resetledi; //round bittikten sonra yeni round baslatildi mi
     public bool leavingRoom;
 
@@ -286,10 +288,12 @@ public class RoomController : Photon.MonoBehaviour
     }
 
     /// <summary>
-    /// The round is over: our player leaves the field until he is spawned again.
+    /// The round is over: the MVP's team is shown and our player leaves the field until he is
+    /// spawned again.
     /// </summary>
     void RoundBitti()
     {
+        NGUI_Control.Static.MVP(MvpTakimi());
         resetledi = false;
         GameSettings.mobileFiring = false;
         currentRespawnTime = -1;
@@ -297,6 +301,32 @@ public class RoomController : Photon.MonoBehaviour
         {
             PhotonNetwork.Destroy(ourPlayer.gameObject);
         }
+    }
+
+    /// <summary>
+    /// The team of the player or bot with the most kills this round (0 when nobody killed).
+    /// </summary>
+    int MvpTakimi()
+    {
+        int enCok = 0, takim = 0;
+        foreach (PhotonPlayer p in PhotonNetwork.playerList)
+        {
+            if (PropInt(p.CustomProperties, "Kills") > enCok)
+            {
+                enCok = PropInt(p.CustomProperties, "Kills");
+                takim = PropInt(p.CustomProperties, "Team");
+            }
+        }
+        foreach (GameObject go in playersAI)
+        {
+            PlayerNetworkInfo info = go.GetComponent<PlayerNetworkInfo>();
+            if (go.GetComponent<PlayerNetwork>() == null && GetAIKillCount(info.playerID) > enCok)
+            {
+                enCok = GetAIKillCount(info.playerID);
+                takim = info.teamID;
+            }
+        }
+        return takim;
     }
 
     void RoundBasladi()
@@ -476,7 +506,7 @@ public class RoomController : Photon.MonoBehaviour
 
     public void AddTeamScoreAI(int teamID)
     {
-        if (teamID != 1 && teamID != 2)
+        if ((teamID != 1 && teamID != 2) || currentGameStatus != 0)
         {
             return;
         }

@@ -152,9 +152,9 @@ public class WeaponScript : MonoBehaviour
             bool offline = !takeDamage.GetComponentInParent<Enemy_Master>().networked;
             takeDamage.ProcessDamage(hasarMessage);
             // A networked bot's kill comes back through AddKillAI; an offline enemy's is counted
-            // here (it pays its own prize).
+            // here.
             if (offline && health != null && health.enemyHealth <= 0)
-                playerWeapons.playerNetwork.KillOdulu(head, false);
+                playerWeapons.playerNetwork.KillOdulu(head);
         }
         else if (!hitBox.DamageFromPlayer(hasarMessage, hit.point))
         {

@@ -35,7 +35,7 @@ public class AfterRoundTests : IDisposable
         Game.Do("tap RoomController.AddTeamScoreAI " + Rc.ourTeam);
         Game.Do("set RewardSystem.killSayisi 3");
         Game.Do("set RewardSystem.headshotSayisi 1");
-        Game.Do("set PlayerPrefs.ToplananEXP 30");
+        Game.Do("set PlayerPrefs.ToplananEXP 60");
         Engine.Run(9f);
         Assert.Equal("active", Hud("victoryGO"));
         Assert.False(Rc.ourPlayer);
@@ -44,7 +44,7 @@ public class AfterRoundTests : IDisposable
         Engine.Run(0.5f);
         string[] table = { "kill_sayisi", "kill_reward", "headshot_sayisi", "headshot_reward", "victory_reward", "random_reward", "toplamRewardText", "toplamXPText" };
         // Shown: 3 x 4 and 1 x 5; paid: 3 x 3 + 1 x 5 + 100 for the victory.
-        Assert.Equal("3 12 1 5 100 - 114 +30 EXP.", string.Join(" ", table.Select(Hud)));
+        Assert.Equal("3 12 1 5 100 - 114 +60 EXP.", string.Join(" ", table.Select(Hud)));
         Assert.Equal("TotalCoin = 614 SilahKiralandi12 = 1", Pref("TotalCoin") + " " + Pref("SilahKiralandi12"));
         Assert.Equal("0 0", RewardSystem.Static.killSayisi + " " + RewardSystem.Static.headshotSayisi);
         Game.Do("tap NGUI_Control.RewardTabloHazirla");
@@ -54,6 +54,8 @@ public class AfterRoundTests : IDisposable
         Game.Do("tap NGUI_Control.GetDoubleVideo");
         Engine.Run(2f);
         Assert.Equal("TotalCoin = 728 inactive", Pref("TotalCoin") + " " + Hud("doubleButton"));
+        // The table saved 65 of level 2's 90; the doubled 60 more makes 125: level 3 with 35 carried.
+        Assert.Equal("PlayerXP = 35 PlayerLVL = 3", Pref("PlayerXP") + " " + Pref("PlayerLVL"));
 
         Engine.Run(8f);
         Assert.Equal("active active inactive", Hud("nativeEkrani") + " " + Hud("rentOfferGo") + " " + Hud("PanelTDMresualt"));
@@ -66,7 +68,10 @@ public class AfterRoundTests : IDisposable
         Assert.InRange(PlayerPrefs.GetInt("SilahKiralandi" + rented), 2, 3);
         Assert.Equal("inactive", Hud("rentOfferGo"));
 
-        Engine.Run(14f);
+        // The result screens arm the announcer again about 12.9 s after the skip: the round is counted once.
+        Engine.Run(2f);
+        Assert.Equal("Win_Stat = 1 Lose_Stat is not set", Pref("Win_Stat") + " " + Pref("Lose_Stat"));
+        Engine.Run(12f);
         Assert.Equal("inactive 0", Hud("nativeEkrani") + " " + Rc.currentGameStatus);
         Assert.True(Rc.ourPlayer);
     }

@@ -53,7 +53,7 @@ public class CombatTests
     }
 
     [Fact]
-    public void J27_ShootingKillsTwoBotsAsADoubleAndPaysThem_ReloadRefills_ChangeWeaponSwitches()
+    public void J27_ShootingKillsTwoBotsAsADoubleCountedForTheRewardTable_ReloadRefills_ChangeWeaponSwitches()
     {
         Enemy_Health[] bots = Match();
         Assert.Equal("30 / 120", Hud("WeaponAndAmmoText"));
@@ -63,8 +63,8 @@ public class CombatTests
         Assert.Equal((0, 0), (bots[0].enemyHealth, bots[1].enemyHealth));
         Assert.Equal("[FF0000]" + bots[1].GetComponent<PlayerNetworkInfo>().playerName + "[-]", Hud("vurulanNGUI[0]"));
         Assert.Equal("[00FF00]X[-]", Hud("vuranNGUI[1]"));
-        Assert.Equal("+4 DOUBLE KILL", Hud("coinPopUpLabel") + " " + Hud("combotext"));
-        Assert.Equal(new[] { 2, 2, 1, 1, 8, 2 * bots[0].unitXp }, new[] { "Kills_Stat", "Kill", "DoubleKillStat", "killDouble_Count", "TotalCoin", "ToplananEXP" }.Select(Pref));
+        Assert.Equal("DOUBLE KILL 2 1", Hud("combotext") + " " + RewardSystem.Static.killSayisi + " " + RewardSystem.Static.doubleSayisi);
+        Assert.Equal(new[] { 2, 2, 1, 1, 0, 2 * bots[0].unitXp }, new[] { "Kills_Stat", "Kill", "DoubleKillStat", "killDouble_Count", "TotalCoin", "ToplananEXP" }.Select(Pref));
         // The clip lost a bullet a shot; a reload fills it from the reserve, bullet for bullet.
         int[] ammo = Hud("WeaponAndAmmoText").Split(" / ").Select(int.Parse).ToArray();
         Assert.InRange(ammo[0], 1, 29);
@@ -84,7 +84,7 @@ public class CombatTests
         Engine.Run(1.2f);
         // MAC-10: 16 a hit, 32 on the head.
         Assert.Equal((0, (bots[0].maxHealth + 31) / 32 * 32), (bots[0].enemyHealth, Pref("damage_Count")));
-        Assert.Equal("32 active +9", Hud("hudTexts[0]") + " " + Hud("comboKill_Headshot") + " " + Hud("coinPopUpLabel"));
+        Assert.Equal("32 active 1", Hud("hudTexts[0]") + " " + Hud("comboKill_Headshot") + " " + RewardSystem.Static.headshotSayisi);
         Assert.Equal(new[] { 1, 1 }, new[] { "HeadShots_Stat", "headshot_Count" }.Select(Pref));
         Assert.Contains(Game.Sounds(), s => s.Contains("headShot"));
         Engine.Run(5f);

@@ -86,7 +86,7 @@ public class MatchTests : IDisposable
     }
 
     [Fact]
-    public void J26_RoundTimerScoresAndRankedVictory()
+    public void J26_RoundTimerScoresRankedVictoryMvpAndNoScoreAfterTheEnd()
     {
         Join("R|Harbor|TDM|0/8|12", toggle: 0);
         Engine.Run(4f);
@@ -96,6 +96,7 @@ public class MatchTests : IDisposable
         Assert.Equal(int.Parse(before.Substring(2)) - 1, int.Parse(Hud("timeLabel").Substring(2)));
         int ours = Rc.ourTeam;
         for (int i = 0; i < 4; i++) Game.Do("tap RoomController.AddTeamScoreAI " + (i < 3 ? ours : 3 - ours));
+        PhotonNetwork.player.SetCustomProperties(new ExitGames.Client.Photon.Hashtable { { "Kills", 2 } });
         Engine.Run(0.2f);
         Assert.Equal(ours == 1 ? "3 1" : "1 3", Hud("scoreLabel_A") + " " + Hud("scoreLabel_B"));
         Assert.Equal("inactive inactive inactive", Result());
@@ -104,6 +105,10 @@ public class MatchTests : IDisposable
         Assert.Equal(ours, Rc.currentGameStatus);
         Assert.Equal("active inactive inactive", Result());
         Assert.Equal("1 0 0 1", Stats());
+        Assert.Equal(ours == 1 ? "active inactive" : "inactive active", Hud("mvp_A") + " " + Hud("mvp_B"));
+        Game.Do("tap RoomController.AddTeamScoreAI " + ours);
+        Engine.Run(0.2f);
+        Assert.Equal(ours == 1 ? "3 1" : "1 3", Hud("scoreLabel_A") + " " + Hud("scoreLabel_B"));
         Engine.Run(3f);
         Assert.Equal("1 0 0 1", Stats());
         Assert.Equal(1, PlayerPrefs.GetInt("RankStar"));
