@@ -137,6 +137,14 @@ public static class Commands
     static string Set(string path, string text)
     {
         if (path.StartsWith("PlayerPrefs.")) return SetPref(path.Substring("PlayerPrefs.".Length), text);
+        if (path.StartsWith("Input."))
+        {
+            // "set Input.<axis> value": the axis (its name may hold a space, "Mouse X") holds the value for the frames that follow.
+            string axis = path.Substring("Input.".Length) + " " + text;
+            int cut = axis.LastIndexOf(' ');
+            Input.Axes[axis.Substring(0, cut)] = Number(axis.Substring(cut + 1));
+            return "";
+        }
         var (c, name, index) = Target(path);
         object current = Get(c, name, index);
         switch (current)
@@ -176,6 +184,7 @@ public static class Commands
 
     static string Show(string path)
     {
+        if (path == "Cursor.visible") return Cursor.visible.ToString();
         var (c, name, index) = Target(path);
         return Describe(Get(c, name, index));
     }

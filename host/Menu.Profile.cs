@@ -10,7 +10,7 @@ public static partial class Scenes
         GameObject menu = Make("ConnectMenu");
         Add<OptionsSettings>(menu, o => o.enabled = false);
         string[] maps = GameData.Maps();
-        Add<ConnectMenu>(menu, c =>
+        ConnectMenu cm = Add<ConnectMenu>(menu, c =>
         {
             c.mapsNames = maps;
             c.availableMaps = System.Array.ConvertAll(maps, m => new ConnectMenu.AvailableMaps { mapName = m });
@@ -25,6 +25,23 @@ public static partial class Scenes
         foreach (var (field, size) in new[] { ("kaliteToggles", 3), ("rankIconlari", 6) }) setup.sizes[field] = size;
         // The quality toggles are one radio group, as the settings screen lays them out.
         setup.after.Add(() => { foreach (UIToggle t in graphics.kaliteToggles) t.group = 9; });
+        // The control-settings screen: the HUD's six buttons where the HUD has them by default.
+        setup.after.Add(() => Add<KontrolAyarlari>(cm.kontrolSettingEkrani, k =>
+        {
+            k.cm = cm;
+            UISprite Button(string name, float x, float y)
+            {
+                UISprite b = Child<UISprite>(k.transform, name);
+                b.transform.localPosition = new Vector3(x, y, 0);
+                return b;
+            }
+            k.fireButton = Button("FireButton", 0.8f, -0.3f);
+            k.aimButton = Button("AimButton", 0.6f, -0.1f);
+            k.reloadButton = Button("ReloadButton", 0.6f, -0.45f);
+            k.weaponButton = Button("WeaponButton", 0.4f, -0.45f);
+            k.jumpButton = Button("JumpButton", 0.8f, 0f);
+            k.healthButton = Button("HealthButton", -0.8f, -0.3f);
+        }));
         setup.active.AddRange(new[] { "girisEkrani", "gold_money_buttons", "playButton", "maskot" });
     }
 }

@@ -30,6 +30,7 @@ public static partial class Scenes
             Add<RoomController>(go);
             Add<MultiplayerChat>(go);
             Add<BuyMenu>(go);
+            Add<OptionsSettings>(go, o => o.enabled = false);
             GameObject board = Make("WindowScoreboard", go.transform);
             Add<Scoreboard>(board);
             Fill(go, null, null, RunTime);

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The menu's options window, drawn while ConnectMenu's current window is Options (ConnectMenu enables
-/// this component only then): sound volume ("Ses", through SoundController) and look sensitivity
+/// The options window, drawn while ConnectMenu's current window is Options in the menu, or while the
+/// room controller's showOptions is set in a match (each enables this component only then): sound volume ("Ses", through SoundController) and look sensitivity
 /// ("sensitivity_value", read by the match's settings), and Close back to the main window.
 /// </summary>
 public class OptionsSettings : MonoBehaviour
@@ -47,7 +47,22 @@ public class OptionsSettings : MonoBehaviour
 
         if (GUI.Button(new Rect(x + 100, y + 180, 100, 25), "Close"))
         {
+            Close();
+        }
+    }
+
+    /// <summary>
+    /// Back to the menu's main window; in a match the room controller stops showing it.
+    /// </summary>
+    public void Close()
+    {
+        if (cm)
+        {
             cm.currentWindow = ConnectMenu.CurrentWindow.Main;
+        }
+        else
+        {
+            RoomController.Static.showOptions = false;
         }
     }
 

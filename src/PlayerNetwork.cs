@@ -97,6 +97,10 @@ public class PlayerNetwork : Photon.MonoBehaviour
     {
         if (!photonView.isMine || playerKilled)
             return;
+        // The look: the "Mouse X"/"Mouse Y" axes times the saved sensitivity turn our player.
+        Vector3 bakis = transform.eulerAngles;
+        transform.eulerAngles = new Vector3(bakis.x - Input.GetAxis("Mouse Y") * GameSettings.mouseSensitivity,
+            bakis.y + Input.GetAxis("Mouse X") * GameSettings.mouseSensitivity, bakis.z);
         if (GameSettings.mobileJumping)
         {
             GameSettings.mobileJumping = false;

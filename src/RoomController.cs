@@ -80,6 +80,7 @@ public class RoomController : Photon.MonoBehaviour
     bool ghostMode;
     int respawnTeam;
     int sonGameStatus;
+    OptionsSettings os;
 
     void Awake()
     {
@@ -94,6 +95,7 @@ public class RoomController : Photon.MonoBehaviour
         GameSettings.mobileReloading = false;
         mc = GetComponent<MultiplayerChat>();
         bm = GetComponent<BuyMenu>();
+        os = GetComponent<OptionsSettings>();
         //WindowScoreboard bu objenin altinda
         scoreboard = GetComponentInChildren<Scoreboard>(true);
         scoreboard.rc = this;
@@ -145,6 +147,7 @@ public class RoomController : Photon.MonoBehaviour
             return;
         }
         RefreshPlayerList_AI();
+        os.enabled = showOptions;
 
         currentHP = PropInt(PhotonNetwork.player.CustomProperties, "PlayerHP");
         currentArmor = PropInt(PhotonNetwork.player.CustomProperties, "PlayerArmor");

@@ -151,4 +151,47 @@ public class AfterRoundTests : IDisposable
         Engine.Run(1f);
         Assert.Equal("1 Menu 321", Game.Do("scene") + " " + Game.Do("show CoinController.coinText"));
     }
+
+    [Fact]
+    public void J33_TheSavedLayoutPlacesTheHudButtonsAndEndsTheFirstStartScreen()
+    {
+        Game.Menu(("Tutor", 1));
+        Game.Do("set ConnectMenu.inputLabel Ayse");
+        Game.Do("tap ConnectMenu.EnterName");
+        Engine.Run(0.5f);
+        Assert.Equal("active", Game.Do("show ConnectMenu.kontrolSettingEkrani"));
+        Game.Do("tap KontrolAyarlari.Tasi 0 0.5 -0.2");
+        Game.Do("tap KontrolAyarlari.Kaydet");
+        Assert.Equal("inactive active Kayitli = 1", Game.Do("show ConnectMenu.kontrolSettingEkrani") + " " + Game.Do("show ConnectMenu.girisEkrani") + " " + Pref("Kayitli"));
+        Environment.SetEnvironmentVariable("PHOTON_OPEN_ROOMS", "R|Harbor|TDM|0/8|60");
+        Enter();
+        Assert.Equal(new Vector3(0.5f, -0.2f, 0), NGUI_Control.Static.fireButton.transform.position);
+        Assert.Equal(new Vector3(-0.8f, -0.3f, 0), NGUI_Control.Static.healthButton.transform.position);
+    }
+
+    [Fact]
+    public void J33_AHigherSensitivityTurnsFurther_J34_OptionsOpensAndClosesItsWindow()
+    {
+        Join(60);
+        float Turn()
+        {
+            float from = Rc.ourPlayer.transform.eulerAngles.y;
+            Input.Axes["Mouse X"] = 1;
+            Engine.Run(0.1f);
+            Input.Axes["Mouse X"] = 0;
+            return Rc.ourPlayer.transform.eulerAngles.y - from;
+        }
+        float low = Turn();
+        Game.Do("set NGUI_Control.sensitivitySlader 1");
+        Game.Do("tap NGUI_Control.SettingSave");
+        Assert.Equal(2 * low, Turn(), 1);
+
+        Game.Do("tap NGUI_Control.Options");
+        Engine.Run(0.1f);
+        Assert.Contains("Options", GUI.Drawn);
+        Game.Do("tap OptionsSettings.Close");
+        Engine.Run(0.1f);
+        Assert.DoesNotContain("Options", GUI.Drawn);
+        Assert.False(Rc.showOptions);
+    }
 }
