@@ -9,7 +9,7 @@ using UnityEngine;
 
 namespace GoogleMobileAds.Api
 {
-    public enum AdPosition { Top, Bottom, TopLeft, TopRight, BottomLeft, BottomRight, Center }
+    public enum AdPosition { Top, Center }
 
     public class AdSize
     {
@@ -27,8 +27,6 @@ namespace GoogleMobileAds.Api
         }
     }
 
-    public class AdFailedToLoadEventArgs : EventArgs { public string Message { get; set; } }
-
     /// <summary>What the three ad kinds share: loading on the next frame and the events.</summary>
     public abstract class AdBase
     {
@@ -39,10 +37,8 @@ namespace GoogleMobileAds.Api
         protected AdBase(string kind, string adUnitId) { this.kind = kind; this.adUnitId = adUnitId; }
 
         public event EventHandler<EventArgs> OnAdLoaded;
-        public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
         public event EventHandler<EventArgs> OnAdOpening;
         public event EventHandler<EventArgs> OnAdClosed;
-        public event EventHandler<EventArgs> OnAdLeavingApplication;
 
         public void LoadAd(AdRequest request)
         {

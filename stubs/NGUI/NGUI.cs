@@ -1,6 +1,6 @@
 // Stand-in for NGUI, the UI toolkit the scenes are built with: widgets keep what is set on them
 // (there is no renderer), buttons, toggles, sliders and inputs hold their state and fire their
-// onClick/onChange/onSubmit lists, grids line up their children, and tweens play over their
+// onClick/onChange lists, grids line up their children, and tweens play over their
 // duration while enabled and call their onFinished list when they end.
 using System;
 using System.Collections.Generic;
@@ -27,22 +27,18 @@ public class UIWidget : MonoBehaviour
 {
     public int depth;
     public Color color = Color.white;
-    public int width = 100, height = 100;
     public float alpha { get => color.a; set => color.a = value; }
 }
 
 public class UILabel : UIWidget
 {
     [SerializeField] string mText = "";
-    public int fontSize = 20;
-    public Color effectColor = Color.black;
     public string text { get => mText; set => mText = value ?? ""; }
 }
 
 public class UISprite : UIWidget
 {
     public string spriteName;
-    public float fillAmount = 1f;
 }
 
 public class UITexture : UIWidget
@@ -53,8 +49,6 @@ public class UITexture : UIWidget
 public class UIButton : MonoBehaviour
 {
     public bool isEnabled = true;
-    public Color defaultColor = Color.white;
-    public Color disabledColor = Color.gray;
     public List<EventDelegate> onClick = new List<EventDelegate>();
 }
 
@@ -100,8 +94,6 @@ public class UIInput : MonoBehaviour
 {
     [SerializeField] string mValue = "";
     public UILabel label;
-    public int characterLimit;
-    public List<EventDelegate> onSubmit = new List<EventDelegate>();
     public List<EventDelegate> onChange = new List<EventDelegate>();
     public string value
     {
@@ -114,7 +106,6 @@ public class UIInput : MonoBehaviour
         }
     }
     public bool isSelected;
-    public void Submit() => EventDelegate.Execute(onSubmit);
     public void RemoveFocus() { isSelected = false; }
 }
 
@@ -217,5 +208,4 @@ public static class NGUITools
             UnityEngine.Object.Destroy(child.gameObject);
         }
     }
-    public static void SetActive(GameObject go, bool state) { if (go != null) go.SetActive(state); }
 }

@@ -41,7 +41,7 @@ public static class PhotonNetwork
         offline = lobby = false;
         room = null;
         viewCounter = 0;
-        player = new PhotonPlayer(true, -1, "");
+        player = new PhotonPlayer(-1, "");
         PhotonServerSettings = new ServerSettings();
         isMessageQueueRunning = true;
         BackgroundTimeout = 60f;
@@ -51,12 +51,9 @@ public static class PhotonNetwork
 
     public static ConnectionState connectionState => offline ? ConnectionState.Connected : state;
     public static bool connected => offline || state == ConnectionState.Connected;
-    public static bool insideLobby => !offline && lobby && room == null;
-    public static bool inRoom => room != null;
     public static bool isMasterClient => offline || (room != null && room.masterId == player.ID);
     public static PhotonPlayer masterClient => offline && room == null ? player : room?.Find(room.masterId);
     public static PhotonPlayer[] playerList => room != null ? room.players.OrderBy(p => p.ID).ToArray() : new[] { player };
-    public static PhotonPlayer[] otherPlayers => room != null ? room.players.Where(p => p != player).OrderBy(p => p.ID).ToArray() : new PhotonPlayer[0];
     public static string playerName { get => player.NickName; set => player.NickName = value ?? ""; }
     /// <summary>The server's time in seconds.</summary>
     public static double time => Time.unscaledTime;
@@ -144,8 +141,6 @@ public static class PhotonNetwork
         return Rooms.Where(r => r != room && r.IsVisible && r.IsOpen && !r.IsFull)
             .Select(r => new RoomInfo(r)).ToArray();
     }
-
-    public static bool CreateRoom(string roomName) => CreateRoom(roomName, null, null);
 
     public static bool CreateRoom(string roomName, RoomOptions roomOptions, TypedLobby typedLobby)
     {

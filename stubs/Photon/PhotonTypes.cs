@@ -11,7 +11,6 @@ namespace ExitGames.Client.Photon
     public class Hashtable : Dictionary<object, object>
     {
         public Hashtable() { }
-        public Hashtable(int capacity) : base(capacity) { }
         public new object this[object key]
         {
             get => key != null && TryGetValue(key, out object value) ? value : null;
@@ -20,13 +19,13 @@ namespace ExitGames.Client.Photon
     }
 }
 
-public enum PhotonTargets { All, Others, MasterClient, AllBuffered, OthersBuffered, AllViaServer, AllBufferedViaServer }
+public enum PhotonTargets { All, Others, MasterClient, AllBuffered, OthersBuffered }
 
 public enum CloudRegionCode { eu, us, asia, jp, au, none }
 
 public enum ConnectionState { Disconnected, Connecting, Connected, Disconnecting, InitializingApplication }
 
-public enum DisconnectCause { ExceptionOnConnect, DisconnectByClientTimeout, DisconnectByServerTimeout }
+public enum DisconnectCause { ExceptionOnConnect }
 
 public class ServerSettings
 {
@@ -39,7 +38,6 @@ public sealed class PunRPC : Attribute { }
 public class TypedLobby
 {
     public static readonly TypedLobby Default = new TypedLobby();
-    public string Name = "";
 }
 
 public class RoomOptions
@@ -64,8 +62,6 @@ public class RoomInfo
     public string Name => name;
     public virtual int PlayerCount => playerCount;
     public int MaxPlayers => maxPlayers;
-    public bool IsOpen => isOpen;
-    public bool IsVisible => isVisible;
     public ExitGames.Client.Photon.Hashtable CustomProperties => customProperties;
 
     internal RoomInfo() { }
@@ -111,8 +107,8 @@ public class Room : RoomInfo
 
     public override int PlayerCount => players.Count;
     public new int MaxPlayers { get => maxPlayers; set => maxPlayers = Math.Max(0, Math.Min(255, value)); }
-    public new bool IsOpen { get => isOpen; set => isOpen = value; }
-    public new bool IsVisible { get => isVisible; set => isVisible = value; }
+    public bool IsOpen { get => isOpen; set => isOpen = value; }
+    public bool IsVisible { get => isVisible; set => isVisible = value; }
 
     /// <summary>Merges the given properties into the room's (a null value removes the key).</summary>
     public void SetCustomProperties(ExitGames.Client.Photon.Hashtable propertiesToSet, ExitGames.Client.Photon.Hashtable expectedValues = null, bool webForward = false)
@@ -127,20 +123,16 @@ public class Room : RoomInfo
 
 public class PhotonPlayer
 {
-    readonly bool isLocal;
     public int ID { get; internal set; }
     public string NickName = "";
     public ExitGames.Client.Photon.Hashtable CustomProperties { get; internal set; } = new ExitGames.Client.Photon.Hashtable();
 
-    internal PhotonPlayer(bool isLocal, int id, string nickName)
+    internal PhotonPlayer(int id, string nickName)
     {
-        this.isLocal = isLocal;
         ID = id;
         NickName = nickName;
     }
 
-    public bool IsLocal => isLocal;
-    public bool IsMasterClient => PhotonNetwork.masterClient == this;
 
     /// <summary>Merges the given properties into the player's (a null value removes the key).</summary>
     public void SetCustomProperties(ExitGames.Client.Photon.Hashtable propertiesToSet, ExitGames.Client.Photon.Hashtable expectedValues = null, bool webForward = false)

@@ -1,6 +1,6 @@
-// Stand-in for Photon PUN classic (v1 API): PhotonView with its RPCs, and the Photon.MonoBehaviour and
-// Photon.PunBehaviour base classes. With a single client, an RPC whose targets include this client
-// calls the view's [PunRPC] methods at once; the others are never reached.
+// Stand-in for Photon PUN classic (v1 API): PhotonView with its RPCs, and the Photon.MonoBehaviour
+// base class. With a single client, an RPC whose targets include this client calls the view's
+// [PunRPC] methods at once; the others are never reached.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -14,26 +14,6 @@ namespace Photon
     public class MonoBehaviour : UnityEngine.MonoBehaviour
     {
         public PhotonView photonView => PhotonView.Get(this);
-    }
-
-    /// <summary>A MonoBehaviour with PUN's callbacks as virtual methods to override.</summary>
-    public class PunBehaviour : MonoBehaviour
-    {
-        public virtual void OnConnectedToPhoton() { }
-        public virtual void OnConnectedToMaster() { }
-        public virtual void OnJoinedLobby() { }
-        public virtual void OnReceivedRoomListUpdate() { }
-        public virtual void OnFailedToConnectToPhoton(DisconnectCause cause) { }
-        public virtual void OnDisconnectedFromPhoton() { }
-        public virtual void OnCreatedRoom() { }
-        public virtual void OnJoinedRoom() { }
-        public virtual void OnLeftRoom() { }
-        public virtual void OnPhotonCreateRoomFailed(object[] codeAndMsg) { }
-        public virtual void OnPhotonJoinRoomFailed(object[] codeAndMsg) { }
-        public virtual void OnMasterClientSwitched(PhotonPlayer newMasterClient) { }
-        public virtual void OnPhotonInstantiate(PhotonMessageInfo info) { }
-        public virtual void OnPhotonPlayerPropertiesChanged(object[] playerAndUpdatedProps) { }
-        public virtual void OnPhotonCustomRoomPropertiesChanged(ExitGames.Client.Photon.Hashtable propertiesThatChanged) { }
     }
 }
 
@@ -53,18 +33,12 @@ public class PhotonView : Photon.MonoBehaviour
     public bool isMine => ownerId == PhotonNetwork.player.ID || (ownerId == 0 && PhotonNetwork.isMasterClient);
 
     public static PhotonView Get(Component component) => component == null ? null : component.GetComponent<PhotonView>();
-    public static PhotonView Get(GameObject gameObj) => gameObj == null ? null : gameObj.GetComponent<PhotonView>();
 
     public void RPC(string methodName, PhotonTargets target, params object[] parameters)
     {
         if (target == PhotonTargets.Others || target == PhotonTargets.OthersBuffered) return;
         if (target == PhotonTargets.MasterClient && !PhotonNetwork.isMasterClient) return;
         ExecuteRpc(methodName, parameters ?? new object[0]);
-    }
-
-    public void RPC(string methodName, PhotonPlayer targetPlayer, params object[] parameters)
-    {
-        if (targetPlayer != null && targetPlayer == PhotonNetwork.player) ExecuteRpc(methodName, parameters ?? new object[0]);
     }
 
     void ExecuteRpc(string methodName, object[] args)

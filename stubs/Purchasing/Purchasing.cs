@@ -7,10 +7,10 @@ using System.Linq;
 
 namespace UnityEngine.Purchasing
 {
-    public enum ProductType { Consumable, NonConsumable, Subscription }
-    public enum InitializationFailureReason { PurchasingUnavailable, NoProductsAvailable, AppNotKnown }
-    public enum PurchaseFailureReason { PurchasingUnavailable, ExistingPurchasePending, ProductUnavailable, SignatureInvalid, UserCancelled, PaymentDeclined, DuplicateTransaction, Unknown }
-    public enum PurchaseProcessingResult { Complete, Pending }
+    public enum ProductType { Consumable }
+    public enum InitializationFailureReason { PurchasingUnavailable }
+    public enum PurchaseFailureReason { UserCancelled }
+    public enum PurchaseProcessingResult { Complete }
 
     public class ProductDefinition
     {
@@ -45,7 +45,6 @@ namespace UnityEngine.Purchasing
     {
         readonly Product[] products;
         public ProductCollection(IEnumerable<Product> products) { this.products = products.ToArray(); }
-        public Product[] all => products;
         public Product WithID(string id) => products.FirstOrDefault(p => p.definition.id == id);
     }
 
