@@ -32,9 +32,6 @@ namespace UnityEngine
 
         public void Call(string methodName, params object[] args) => Add(label, methodName, args);
         public T Call<T>(string methodName, params object[] args) => Answer<T>(Add(label, methodName, args), false);
-        public void CallStatic(string methodName, params object[] args) => Add(className, methodName, args);
-        public T CallStatic<T>(string methodName, params object[] args) => Answer<T>(Add(className, methodName, args), false);
-        public T Get<T>(string fieldName) => Answer<T>(Add(label, fieldName, null, true), true);
         public T GetStatic<T>(string fieldName) => Answer<T>(Add(className, fieldName, null, true), true);
 
         static Record Add(string owner, string method, object[] args, bool field = false)

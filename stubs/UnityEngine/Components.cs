@@ -24,8 +24,6 @@ namespace UnityEngine
         public float volume = 1f;
         public float pitch = 1f;
         public bool loop;
-        public bool mute;
-        public bool playOnAwake = true;
         [SerializeField] float playingUntil = -1f;
 
         public bool isPlaying => enabled && gameObject.activeInHierarchy && (Time.time < playingUntil || (loop && playingUntil >= 0));
@@ -43,16 +41,10 @@ namespace UnityEngine
             playingUntil = Math.Max(playingUntil, Time.time + c.length);
         }
         public void Stop() { playingUntil = -1f; }
-        public void Pause() { playingUntil = -1f; }
-        public static void PlayClipAtPoint(AudioClip c, Vector3 position) { if (c != null) Engine.Log.Add("[sound] " + c.name); }
         void Record(AudioClip c) => Engine.Log.Add("[sound] " + name + ": " + c.name + " (volume " + volume.ToString("0.##", CultureInfo.InvariantCulture) + ")");
     }
 
-    public class AudioListener : Behaviour
-    {
-        public static float volume = 1f;
-        public static bool pause;
-    }
+    public class AudioListener : Behaviour { }
 
     public class Texture : Object { public int width, height; }
     public class Texture2D : Texture
@@ -62,24 +54,13 @@ namespace UnityEngine
         public void ReadPixels(Rect source, int destX, int destY) { }
         public void Apply() { }
         public byte[] EncodeToPNG() => new byte[0];
-        public bool LoadImage(byte[] data) => true;
     }
-    public enum TextureFormat { RGB24, RGBA32, ARGB32 }
-    public class Sprite : Object
-    {
-        public Texture2D texture;
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite { texture = texture };
-    }
-    public class Shader : Object { public static Shader Find(string name) => new Shader { name = name }; }
+    public enum TextureFormat { RGB24 }
 
     public class Material : Object
     {
         readonly Dictionary<string, object> props = new Dictionary<string, object>();
-        public Shader shader;
         public Material() { }
-        public Material(Material source) { foreach (var kv in source.props) props[kv.Key] = kv.Value; shader = source.shader; name = source.name; }
-        public Material(Shader shader) { this.shader = shader; }
-        public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
         public Texture mainTexture { get => GetTexture("_MainTex"); set => SetTexture("_MainTex", value); }
         public void SetColor(string name, Color value) => props[name] = value;
         public Color GetColor(string name) => props.TryGetValue(name, out object v) && v is Color c ? c : Color.white;
@@ -88,8 +69,6 @@ namespace UnityEngine
         public void SetTexture(string name, Texture value) => props[name] = value;
         public Texture GetTexture(string name) => props.TryGetValue(name, out object v) ? v as Texture : null;
         public void SetTextureOffset(string name, Vector2 value) => props[name + "_ST"] = value;
-        public Vector2 GetTextureOffset(string name) => props.TryGetValue(name + "_ST", out object v) && v is Vector2 o ? o : Vector2.zero;
-        public bool HasProperty(string name) => props.ContainsKey(name);
         /// <summary>The properties set on it, for the host's show command.</summary>
         public string Describe() => string.Join(", ", props.Select(kv => kv.Key + "=" + kv.Value));
     }
@@ -99,9 +78,6 @@ namespace UnityEngine
         [SerializeField] bool m_Enabled = true;
         public bool enabled { get => m_Enabled; set => m_Enabled = value; }
         public Material sharedMaterial;
-        public Material[] sharedMaterials;
-        public Material material { get => sharedMaterial ?? (sharedMaterial = new Material()); set => sharedMaterial = value; }
-        public Material[] materials { get => sharedMaterials ?? new[] { material }; set => sharedMaterials = value; }
     }
     public class MeshRenderer : Renderer { }
     public class SkinnedMeshRenderer : Renderer { }
@@ -109,8 +85,6 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public float fieldOfView = 60f;
-        public float depth;
-        public int cullingMask = -1;
         /// <summary>The first enabled camera tagged "MainCamera".</summary>
         public static Camera main
         {
@@ -125,36 +99,13 @@ namespace UnityEngine
             }
         }
     }
-    public class Light : Behaviour { public float intensity = 1f; public Color color = Color.white; }
 
     public class Animator : Behaviour
     {
         readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
         public float speed = 1f;
-        public bool applyRootMotion;
-        public string lastPlayed;
         public void SetFloat(string name, float value) => parameters[name] = value;
         public float GetFloat(string name) => parameters.TryGetValue(name, out object v) && v is float f ? f : 0f;
-        public void SetBool(string name, bool value) => parameters[name] = value;
-        public bool GetBool(string name) => parameters.TryGetValue(name, out object v) && v is bool b && b;
-        public void SetInteger(string name, int value) => parameters[name] = value;
-        public int GetInteger(string name) => parameters.TryGetValue(name, out object v) && v is int i ? i : 0;
-        public void SetTrigger(string name) => parameters[name] = true;
-        public void ResetTrigger(string name) => parameters.Remove(name);
-        public bool GetTrigger(string name) => parameters.ContainsKey(name) && parameters[name] is bool b && b;
-        public void Play(string state) => lastPlayed = state;
-        public void Play(string state, int layer) => lastPlayed = state;
-        public void CrossFade(string state, float duration) => lastPlayed = state;
-        public void Rebind() => parameters.Clear();
-    }
-
-    public class Animation : Behaviour
-    {
-        public string lastPlayed;
-        public bool isPlaying => lastPlayed != null;
-        public bool Play() { lastPlayed = ""; return true; }
-        public bool Play(string name) { lastPlayed = name; return true; }
-        public void Stop() { lastPlayed = null; }
     }
 
     public class ParticleSystem : Component
@@ -182,6 +133,5 @@ namespace UnityEngine
         public void Stop(bool withChildren) => Stop();
         public void Pause() { playing = false; }
         public void Clear() { }
-        public void Emit(int count) { timesPlayed++; }
     }
 }

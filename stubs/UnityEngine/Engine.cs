@@ -51,10 +51,9 @@ namespace UnityEngine
 
         public static void RegisterScene(int buildIndex, string name, Action build) =>
             scenes.Add(new SceneEntry { index = buildIndex, name = name, build = build });
-        public static int SceneCount => scenes.Count;
 
         /// <summary>Builds a prefab: objects made inside <paramref name="build"/> are templates that
-        /// never run; Resources.Load and Instantiate hand out the template and its copies.</summary>
+        /// never run; Prefab and Instantiate hand out the template and its copies.</summary>
         public static GameObject RegisterPrefab(string name, Func<GameObject> build)
         {
             templateDepth++;
@@ -69,7 +68,6 @@ namespace UnityEngine
         public static GameObject Prefab(string name) => prefabs.TryGetValue(name, out GameObject go) ? go : null;
 
         internal static Scene ActiveScene => activeScene == null ? new Scene(-1, "") : new Scene(activeScene.index, activeScene.name);
-        internal static IEnumerable<Scene> Scenes => scenes.Select(e => new Scene(e.index, e.name));
 
         internal static AsyncOperation RequestLoad(int index, string name, int frames)
         {
@@ -104,7 +102,6 @@ namespace UnityEngine
             pendingLoad = null;
             foreach (GameObject go in objects.Where(o => o.transform.parent == null && !o.keepOnLoad).ToArray()) DestroyNow(go);
             activeScene = load.scene;
-            Time.levelLoadTime = Time.time;
             building++;
             try { load.scene.build(); }
             catch (Exception e) { Fail(e); }
@@ -221,7 +218,7 @@ namespace UnityEngine
             try
             {
                 object result = m.Invoke(mb, args);
-                if (result is IEnumerator routine) StartCoroutine(mb, routine, null);
+                if (result is IEnumerator routine) StartCoroutine(mb, routine);
             }
             catch (TargetInvocationException e) { Fail(e.InnerException); }
             catch (ArgumentException e) { Fail(e); }
@@ -236,7 +233,7 @@ namespace UnityEngine
 
         // ---- coroutines and Invoke --------------------------------------------------------------
 
-        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string name)
+        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
             if (routine == null) return null;
             if (!owner.gameObject.activeInHierarchy)
@@ -244,7 +241,7 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
                 return null;
             }
-            var co = new Coroutine { owner = owner, root = routine, methodName = name };
+            var co = new Coroutine { owner = owner, root = routine };
             co.stack.Push(routine);
             coroutines.Add(co);
             Advance(co);
@@ -303,10 +300,6 @@ namespace UnityEngine
 
         internal static void AddInvoke(MonoBehaviour owner, string method, float delay, float rate) =>
             invokes.Add(new InvokeEntry { owner = owner, method = method, time = Time.time + delay, rate = rate });
-        internal static void CancelInvoke(MonoBehaviour owner, string method) =>
-            invokes.RemoveAll(i => i.owner == (object)owner && (method == null || i.method == method));
-        internal static bool IsInvoking(MonoBehaviour owner, string method) =>
-            invokes.Any(i => i.owner == (object)owner && (method == null || i.method == method));
 
         static void RunInvokes()
         {

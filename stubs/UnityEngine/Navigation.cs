@@ -24,14 +24,10 @@ namespace UnityEngine.AI
     public class NavMeshAgent : Behaviour
     {
         public float speed = 3.5f;
-        public float angularSpeed = 120f;
-        public float acceleration = 8f;
         public float stoppingDistance;
         public bool updateRotation = true;
-        public bool autoBraking = true;
         public bool isStopped;
         public bool pathPending => false;
-        public bool isOnNavMesh => enabled && gameObject.activeInHierarchy;
         Vector3? target;
         public Vector3 velocity { get; private set; }
 
@@ -40,7 +36,6 @@ namespace UnityEngine.AI
             get => target ?? transform.position;
             set => SetDestination(value);
         }
-        public bool hasPath => target.HasValue;
         public float remainingDistance => target.HasValue ? Vector3.Distance(transform.position, target.Value) : 0f;
 
         public bool SetDestination(Vector3 point)
@@ -56,8 +51,6 @@ namespace UnityEngine.AI
             velocity = Vector3.zero;
             return true;
         }
-        public void Stop() { isStopped = true; }
-        public void Resume() { isStopped = false; }
 
         /// <summary>Moved by the engine each frame, before the scripts' Update.</summary>
         internal void Move(float dt)

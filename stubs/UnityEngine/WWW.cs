@@ -31,15 +31,6 @@ namespace UnityEngine
         public byte[] bytes => isDone ? request.Result.body : new byte[0];
         public string text => Encoding.UTF8.GetString(bytes);
         public string error => isDone ? request.Result.error : null;
-        public Texture2D texture
-        {
-            get
-            {
-                var tex = new Texture2D(2, 2);
-                tex.LoadImage(bytes);
-                return tex;
-            }
-        }
 
         /// <summary>The address after the first UNITY_WWW_REDIRECT prefix that matches it; null when
         /// none does, as no outside address is fetched.</summary>
