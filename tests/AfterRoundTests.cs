@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Issue 13: after the round (J31), chat (J32), in-game settings (J33), scoreboard and leaving (J34).</summary>
+/// <summary>J31-J34: after the round, chat, in-game settings, scoreboard and leaving.</summary>
 public class AfterRoundTests : IDisposable
 {
     public void Dispose() => Environment.SetEnvironmentVariable("PHOTON_OPEN_ROOMS", null);

@@ -3,7 +3,7 @@ using DranoVel;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Issue 11: team-match bots (J29), ghost-mode bots (J30), single-player enemies (J36), the AI's rules.</summary>
+/// <summary>J29, J30, J36: team-match bots, ghost-mode bots, single-player enemies, the AI's rules.</summary>
 public class BotsTests
 {
     static PlayerNetworkInfo[] Bots() => Engine.Objects().Where(g => g.GetComponent<Mob>() != null).Select(g => g.GetComponent<PlayerNetworkInfo>()).ToArray();
