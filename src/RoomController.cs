@@ -314,18 +314,20 @@ public class RoomController : Photon.MonoBehaviour
         int enCok = 0, takim = 0;
         foreach (PhotonPlayer p in PhotonNetwork.playerList)
         {
-            if (PropInt(p.CustomProperties, "Kills") > enCok)
+            int kills = PropInt(p.CustomProperties, "Kills");
+            if (kills > enCok)
             {
-                enCok = PropInt(p.CustomProperties, "Kills");
+                enCok = kills;
                 takim = PropInt(p.CustomProperties, "Team");
             }
         }
         foreach (GameObject go in playersAI)
         {
             PlayerNetworkInfo info = go.GetComponent<PlayerNetworkInfo>();
-            if (go.GetComponent<PlayerNetwork>() == null && GetAIKillCount(info.playerID) > enCok)
+            int kills = go.GetComponent<PlayerNetwork>() == null ? GetAIKillCount(info.playerID) : 0;
+            if (kills > enCok)
             {
-                enCok = GetAIKillCount(info.playerID);
+                enCok = kills;
                 takim = info.teamID;
             }
         }

@@ -107,7 +107,7 @@ namespace Facebook.Unity
         /// <summary>The file the login is kept in, beside the prefs file; null without one.</summary>
         static string Kept
         {
-            get { string prefs = Environment.GetEnvironmentVariable("UNITY_PREFS_FILE"); return string.IsNullOrEmpty(prefs) ? null : prefs + ".facebook"; }
+            get { return string.IsNullOrEmpty(PlayerPrefs.FilePath) ? null : PlayerPrefs.FilePath + ".facebook"; }
         }
 
         public static void Init(InitDelegate onInitComplete, HideUnityDelegate onHideUnity = null)

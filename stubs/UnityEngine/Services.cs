@@ -48,7 +48,7 @@ namespace UnityEngine
     {
         static readonly Dictionary<string, object> values = new Dictionary<string, object>();
         static bool dirty;
-        static string FilePath => Environment.GetEnvironmentVariable("UNITY_PREFS_FILE");
+        internal static string FilePath => Environment.GetEnvironmentVariable("UNITY_PREFS_FILE");
 
         static PlayerPrefs() { Reload(); }
 
