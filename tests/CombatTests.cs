@@ -19,6 +19,7 @@ public class CombatTests
     static Enemy_Health[] Match(params (string, object)[] prefs)
     {
         Game.Menu(("PlayerName", "X"));
+        Random.InitState(2);
         foreach (var (key, value) in prefs) Game.Do("set PlayerPrefs." + key + " " + value);
         Game.Do("tap ConnectMenu.GameSelectEkraniAc");
         Game.Do("tap ConnectMenu.QuickJoinTDM");
