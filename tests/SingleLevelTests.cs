@@ -39,6 +39,11 @@ public class SingleLevelTests
         Game.Do("walk 0 0 30");
         Engine.Run(1.5f);
         Assert.Equal(4f, GameObject.Find("Level/Door0/Panel").transform.localPosition.y, 2);
+        // Two spawns of one kind within 0.2 s bring two enemies.
+        Enemy_Pooling.Instance.SpawnEnemy(new Vector3(0, 0, 90), 0);
+        Enemy_Pooling.Instance.SpawnEnemy(new Vector3(0, 0, 90), 0);
+        Engine.Run(0.5f);
+        Assert.Equal(6, Skeletons());
     }
 
     [Fact]
