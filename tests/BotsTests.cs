@@ -101,6 +101,10 @@ public class BotsTests
         Place(player, 3);
         Engine.Run(0.6f);
         Assert.Same(player.transform, brain.myTarget);
+        // Only the mate and the dead foe left in reach: the target is lost, not the last one kept.
+        Place(foes[1], 300); Place(player, 300);
+        Engine.Run(0.6f);
+        Assert.Null(brain.myTarget);
 
         // 30 shots at the player: a hit does damage when its draw of 0..99 is below 30; the clip empties, reloads in 2.5 s.
         brain.stopAI = true;

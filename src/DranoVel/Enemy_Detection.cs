@@ -95,7 +95,7 @@ namespace DranoVel
                                                     AddTransformToList(collider.transform);
                                                 }
                                             }else if(collider.transform.GetComponent<PlayerNetwork>() != null){
-                                                if((int)collider.transform.GetComponent<PlayerNetwork>().photonView.owner.CustomProperties["PlayerHP"] > 0){
+                                                if(collider.transform.GetComponent<PlayerNetwork>().photonView.owner.CustomProperties["PlayerHP"] != null && (int)collider.transform.GetComponent<PlayerNetwork>().photonView.owner.CustomProperties["PlayerHP"] > 0){
                                                     AddTransformToList(collider.transform);
                                                 }
                                             }
@@ -122,6 +122,8 @@ namespace DranoVel
                                         }
                                     }
                                 }
+                            }else{
+                                enemyMaster.CallEventEnemyLostTarget();
                             }
                         }else{
                             enemyMaster.CallEventEnemyLostTarget();
@@ -131,11 +133,8 @@ namespace DranoVel
         }
         void AddTransformToList(Transform gelenEnemy){
             if(enemies.Count > 0){
-                     foreach(Transform trans in enemies){
-                        if(gelenEnemy.name != trans.name){
+                     if(!enemies.Contains(gelenEnemy)){
                             enemies.Add(gelenEnemy);
-                            break;
-                        }
                      }
             }else{
                 enemies.Add(gelenEnemy);
@@ -146,6 +145,7 @@ namespace DranoVel
         Transform GetClosestEnemy(List<Transform> enemies){
             float minDist = Mathf.Infinity;
             Vector3 myPos = transform.position;
+            tMin = null;
                         foreach(Transform t in enemies){
                             float dist = Vector3.Distance (t.position, myPos);
                             if(dist < minDist){
