@@ -391,7 +391,7 @@ namespace DranoVel
                 Debug.Log("rangerClass");
                 enemySound.PlayAttack();
 
-                fireDirection_AutoFire = (bulletEmitter.localPosition + bulletEmitter.forward * 100);
+                fireDirection_AutoFire = bulletEmitter.forward * 100;
                 firePoint_AutoFire = bulletEmitter.position + (fireDirection_AutoFire * 0.001f);
 
 
@@ -443,12 +443,12 @@ namespace DranoVel
 							}	
 					}					
 				}
+				 }
 					else
 					{
 						enemySound.PlayAttack();
 					}
 					
-				}
               
             }
         }

@@ -97,6 +97,7 @@ namespace DranoVel
         }
 
         string FindKiller(int killerID, int killerTeamID, int bodyPart){
+            killerName = "";
             if(PhotonNetwork.isMasterClient){
                 foreach(GameObject go in RoomController.Static.playersAI){
                     if(go != null){

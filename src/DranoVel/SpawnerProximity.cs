@@ -314,7 +314,7 @@ namespace DranoVel
 			else if(enemy[i] == EnemyType.Cobra_2)
 				spawnerHealth += Enemy_Pooling.Instance.Cobra_2[0].GetComponent<Enemy_Health>().enemyHealth;
 			else if(enemy[i] == EnemyType.Cobra_Boss)
-				spawnerHealth += Enemy_Pooling.Instance.Cobra_2[0].GetComponent<Enemy_Health>().enemyHealth;
+				spawnerHealth += Enemy_Pooling.Instance.Cobra_Boss[0].GetComponent<Enemy_Health>().enemyHealth;
 			else if(enemy[i] == EnemyType.Manticore_0)
 				spawnerHealth += Enemy_Pooling.Instance.Manticore_0[0].GetComponent<Enemy_Health>().enemyHealth;
 			else if(enemy[i] == EnemyType.Manticore_1)
@@ -326,9 +326,9 @@ namespace DranoVel
 			else if(enemy[i] == EnemyType.Bat_2)
 				spawnerHealth += Enemy_Pooling.Instance.Bat_2[0].GetComponent<Enemy_Health>().enemyHealth;
 			else if(enemy[i] == EnemyType.Bat_Boss)
-				spawnerHealth += Enemy_Pooling.Instance.Bat_2[0].GetComponent<Enemy_Health>().enemyHealth;
-			else if(enemy[i] == EnemyType.BatMelee_0)
 				spawnerHealth += Enemy_Pooling.Instance.Bat_Boss[0].GetComponent<Enemy_Health>().enemyHealth;
+			else if(enemy[i] == EnemyType.BatMelee_0)
+				spawnerHealth += Enemy_Pooling.Instance.BatMelee_0[0].GetComponent<Enemy_Health>().enemyHealth;
 			}
 		}
 
