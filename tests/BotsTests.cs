@@ -194,6 +194,9 @@ public class BotsTests
         Engine.Run(0.5f);
         Assert.Equal("+10", Game.Do("show NGUI_Control.coinPopUpLabel"));
         Assert.True(PlayerPrefs.GetInt("ToplananEXP") >= xp + 20);
+        xp = PlayerPrefs.GetInt("ToplananEXP");
+        skeleton.CallEventEnemyDeductHealth(50, 0, 0, 0, 0); // a hit on the dead skeleton pays nothing more
+        Assert.Equal(xp, PlayerPrefs.GetInt("ToplananEXP"));
         Assert.Null(skeleton.GetComponent<Enemy_Dismemberment>().objectToDismember[0].transform.parent);
         Engine.Run(5);
         Assert.False(skeleton.gameObject.activeSelf);

@@ -55,8 +55,9 @@ namespace DranoVel
         {
             if(!enemyMaster.networked){
                 enemyHealth -= healthChange;
-                if (enemyHealth <= 0)
+                if (enemyHealth <= 0 && isLive)
                 {
+                    isLive = false;
                     NGUI_Control.Static.OdulVerOyunIci(prize);
                     StartCoroutine(DeactiveGameobject());
                     DropItem();
