@@ -91,8 +91,9 @@ public class AdmobManager : MonoBehaviour {
 
     public void ReklamKapatildi_interstitial(object sender, System.EventArgs args)
     {
-        // Requests a new interstitial now, and the coroutine below replaces it again after one
-        // second.
+        // Destroys the closed interstitial and requests a new one now, and the coroutine below
+        // replaces it again after one second.
+        interstitial.Destroy();
         RequestInterstitial();
         StartCoroutine(ReklamYenile_Interstitial());
         Debug.Log("Reklam Kapatildi interstitial");

@@ -277,7 +277,7 @@ public class ConnectMenu : Photon.MonoBehaviour {
         {
             tdmButton.isEnabled = false;
             ffaButton.isEnabled = true;
-            killLimitGO.SetActive(true);
+            killLimitGO.SetActive(false);
         }
         else
         {
@@ -1211,6 +1211,7 @@ public class ConnectMenu : Photon.MonoBehaviour {
         refreshingTextGO.SetActive(false);
         refreshingCustomTextGO.SetActive(false);
         odalariYaratti = false;
+        quickPlayOdaBuldu = false;
         OdaAramaEkraniCalistir();
         SoundController.Static.PlayClickSound();
         if (availableRooms.Length > 0) {
@@ -1230,6 +1231,7 @@ public class ConnectMenu : Photon.MonoBehaviour {
                         }
                     }
                     StartCoroutine(JoinCreateRoom(null, mapsNames[selectedMap + randomMapInt - 1], playerLimits[selectedPlayerLimit], "TDM", roundDurations[0], gameModes[selectedGameMode] == "FFA" ? 50 : -1));
+                    yield break;
                     
                 }else
                 {
@@ -1245,6 +1247,7 @@ public class ConnectMenu : Photon.MonoBehaviour {
                         }
                     }
                     StartCoroutine(JoinCreateRoom(null, mapsNames[selectedMap + randomMapInt - 1], playerLimits[selectedPlayerLimit], "TDM", roundDurations[0], gameModes[selectedGameMode] == "FFA" ? 50 : -1));
+                    yield break;
                     
                 }
               
@@ -1300,6 +1303,7 @@ public class ConnectMenu : Photon.MonoBehaviour {
         
         
             selectedGameMode = 1;
+            quickPlayOdaBuldu = false;
             mapKontrol = false;
             StopCoroutine(MapSecimKontrol());
             quickBattleDM.SetActive(false);
@@ -1362,10 +1366,10 @@ public class ConnectMenu : Photon.MonoBehaviour {
         quickBattleDM.SetActive(false);
         PlayerPrefs.SetInt("ghostMode", 0);
         SoundController.Static.PlayClickSound();
-        StartCoroutine(JoinCreateRoom(null, mapsNames[selectedMap + randomMapInt - 1], playerLimits[selectedPlayerLimit], "FFA", roundDurations[0], gameModes[selectedGameMode] == "FFA" ? 50 : -1));
+        StartCoroutine(JoinCreateRoom(null, mapsNames[selectedMap], playerLimits[selectedPlayerLimit], "FFA", roundDurations[0], gameModes[selectedGameMode] == "FFA" ? 50 : -1));
         PlayerPrefs.SetInt(playerLimitPrefsName, playerLimits[selectedPlayerLimit]);
         PlayerPrefs.SetInt(gameModePrefsName, 0);
-        PlayerPrefs.SetInt(selectedMapPrefsName, selectedMap + randomMapInt - 1);
+        PlayerPrefs.SetInt(selectedMapPrefsName, selectedMap);
     }
 
     

@@ -80,6 +80,10 @@ public class FB_Manager : MonoBehaviour {
 			foreach(string perm in token.Permissions){
 				Debug.Log(perm);
 			}
+			FB.API("/me?friends=name", HttpMethod.GET, DispName);
+			FB.API("me/picture?type=square&height=128&width=128", HttpMethod.GET, GetPicture);
+			logInButton.SetActive(false);
+			logOutButton.SetActive(true);
 
 		}else{
 			Debug.Log("User cancelled login");

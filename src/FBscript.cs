@@ -292,13 +292,12 @@ public class FBscript : MonoBehaviour {
     }
 
     /// <summary>
-    /// Read and publish permissions are requested in two consecutive calls. The coin reward is paid
-    /// only from the publish callback.
+    /// Read permissions are requested first; publish permissions only once the read login has come
+    /// back logged in. The coin reward is paid only from the publish callback.
     /// </summary>
     public void FBlogin()
     {
         FB.LogInWithReadPermissions(new System.Collections.Generic.List<string>() { "public_profile", "user_friends" }, AuthCallBack);
-        FB.LogInWithPublishPermissions(new System.Collections.Generic.List<string>() { "publish_actions" }, PublishActionCallBack);
     }
 
     void PublishActionCallBack(IResult result)
@@ -339,6 +338,7 @@ public class FBscript : MonoBehaviour {
                 FacebookManager.Instance.IsLoggedIn = true;
                 FacebookManager.Instance.GetProfile();
                 Debug.Log("FB is logged in");
+                FB.LogInWithPublishPermissions(new System.Collections.Generic.List<string>() { "publish_actions" }, PublishActionCallBack);
             }
             else
                 Debug.Log("FB is not logged in");

@@ -84,7 +84,7 @@ public class SinglePlayer : Photon.MonoBehaviour {
                 PlayerPrefs.SetInt("SingleMap", i);
             }
         }
-        StartCoroutine(SingleBaslat(lastMap));
+        StartCoroutine(SingleBaslat(PlayerPrefs.GetInt("SingleMap", lastMap)));
     }
 
     IEnumerator SingleBaslat(int lastMap)

@@ -1549,7 +1549,8 @@ public class NGUI_Control : MonoBehaviour {
     private IEnumerator SingleFinish() {
         int lastMap = PlayerPrefs.GetInt("SingleMapLast", 0);
         AnalyticLevelReport(lastMap);
-        lastMap++;
+        if (PlayerPrefs.GetInt("SingleMap", lastMap) == lastMap)
+            lastMap++;
         PlayerPrefs.SetInt("SingleMapLast", lastMap);
         SoundController.Static.PlaySingleplayerEndMusic();
         yield return new WaitForSeconds(3);

@@ -140,7 +140,7 @@ public class CoinsAdsTests
         Engine.Run(0.3f);
         string[] admob = Engine.Log.Where(l => l.StartsWith("[admob]")).Select(l => l.Split(' ')[1] + " " + l.Split(' ')[3]).ToArray();
         Assert.Equal(new[] { "banner shown", "banner hidden", "native shown", "native hidden", "interstitial shown", "interstitial closed",
-            "interstitial loaded", "interstitial destroyed", "banner destroyed", "native destroyed", "banner loaded", "banner hidden", "native loaded", "native hidden" }, admob);
+            "interstitial destroyed", "interstitial loaded", "interstitial destroyed", "banner destroyed", "native destroyed", "banner loaded", "banner hidden", "native loaded", "native hidden" }, admob);
 
         Engine.Run(4.5f);
         Assert.True(ads.gostermeyeHazir);

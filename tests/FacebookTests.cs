@@ -47,6 +47,7 @@ public class FacebookTests
             Game.Do("tap FBscript.LogOut");
             Assert.Equal(new[] { "active", "inactive", "nullPhoto" }, new[] { "menuLogOn", "settingLogOut", "DialogProfilePic" }.Select(f => Game.Do("show FBscript." + f)));
             Game.Do("tap FB_Manager.FB_Login");
+            Assert.Equal("inactive active Local Player", Game.Do("show FB_Manager.logInButton") + " " + Game.Do("show FB_Manager.logOutButton") + " " + Game.Do("show FB_Manager.oyuncuIsmi"));
             Game.Do("tap FB_Manager.FB_Logout");
             Assert.Equal("inactive", Game.Do("show FB_Manager.logOutButton"));
             Assert.False(FB.IsLoggedIn);
@@ -61,6 +62,7 @@ public class FacebookTests
         {
             Game.Menu();
             Game.Do("tap FBscript.FBlogin");
+            Assert.Equal(new[] { "login read public_profile,user_friends" }, FB.Calls);
             Game.Do("tap FB_Manager.FB_Login");
             Assert.Equal("User cancelled login", Game.Do("show FB_Manager.fbStatu"));
             Assert.Equal("active", Game.Do("show FBscript.menuLogOn"));

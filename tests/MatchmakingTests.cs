@@ -61,6 +61,23 @@ public class MatchmakingTests : IDisposable
     }
 
     [Fact]
+    public void J19_AnEarlierMapPlaysTheSelectedMapAndFinishingItUnlocksNoMore()
+    {
+        Game.Menu(("PlayerName", "X"), ("SingleMapLast", 2), ("Checkpoint", 2));
+        Game.Do("set SinglePlayer.singleMaps[0] true");
+        Game.Do("tap SinglePlayer.StartSinglePlayer");
+        Engine.Run(6f);
+        Assert.Equal("Single0", Scene());
+        Game.Do("walk 0 0 90");
+        Engine.Run(0.6f);
+        Game.Do("walk 0 0 -100");
+        Engine.Run(11f);
+        Game.Do("walk 0 0 120");
+        Engine.Run(6f);
+        Assert.Equal(2, PlayerPrefs.GetInt("SingleMapLast"));
+    }
+
+    [Fact]
     public void J20_FirstStartLoadsTheTutorial()
     {
         Game.Start(("PlayerName", "Ali"));
@@ -99,6 +116,7 @@ public class MatchmakingTests : IDisposable
             Assert.Equal("Refreshing...", Show("loadingText"));
             Engine.Run(6f);
             Assert.Matches("^" + (room ?? "Room [0-9]+") + " TDM " + map + "$", string.Join(" ", PhotonNetwork.room.Name, Prop("GameMode"), Scene()));
+            Assert.Single(Engine.Log, l => l.Contains("Begin joining/creating"));
         }
     }
 
@@ -112,6 +130,14 @@ public class MatchmakingTests : IDisposable
         Game.Do("tap ConnectMenu.QuickJoinDM");
         Engine.Run(4f);
         Assert.Equal("Room B Ice Town FFA", string.Join(" ", PhotonNetwork.room.Name, Scene(), Prop("GameMode")));
+
+        GameSelect();  // quick create on the first map toggle
+        Game.Do("tap ConnectMenu.QuickDeathMacth");
+        Game.Do("tap ConnectMenu.QuickPlayHazirlik");
+        Engine.Run(2f);
+        Game.Do("tap ConnectMenu.QuickJoinCreateRoomDM");
+        Engine.Run(4f);
+        Assert.Equal("Ice Town FFA", Scene() + " " + Prop("GameMode"));
 
         GameSelect("Room A|Harbor|TDM|3/8");
         Game.Do("tap ConnectMenu.NationFight");
