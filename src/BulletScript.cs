@@ -6,7 +6,7 @@ public class BulletScript : MonoBehaviour
     public int bulletDamage = 50;
 	void Start()
     {
-        ghostMessage[0] = 50;
+        ghostMessage[0] = bulletDamage;
 	}
 
     float[] ghostMessage = new float[2];

@@ -982,7 +982,7 @@ public class NGUI_Control : MonoBehaviour {
             playerLevel = playerLevel + 1;
             PlayerPrefs.SetInt("PlayerLVL", playerLevel);
 
-            gelenXp = (bitis) % maxlvlEXP;
+            gelenXp = Mathf.Max(bitis - maxlvlEXP, 0);
 
             PlayerPrefs.SetFloat("PlayerXP", gelenXp);
             playerLevelTextSingle.text = "LEVEL " + PlayerPrefs.GetInt("PlayerLVL", 1);
@@ -1044,7 +1044,7 @@ public class NGUI_Control : MonoBehaviour {
             PlayerPrefs.SetInt("PlayerLVL", playerLevel);
 
 
-            gelenXp = (bitis) % maxlvlEXP;
+            gelenXp = Mathf.Max(bitis - maxlvlEXP, 0);
 
             PlayerPrefs.SetFloat("PlayerXP", gelenXp);
             playerLevelText.text = "LEVEL " + PlayerPrefs.GetInt("PlayerLVL", 1);
@@ -1708,8 +1708,8 @@ public class NGUI_Control : MonoBehaviour {
                 victory_reward.text = "-";
             }
 
-            toplananCoin = toplananCoin + RewardSystem.Static.killSayisi * 3 + RewardSystem.Static.doubleSayisi * 4 + RewardSystem.Static.tripleSayisi
-                   * 10 + RewardSystem.Static.quadroSayisi * 15 + RewardSystem.Static.pentaSayisi * 20 + RewardSystem.Static.headshotSayisi * 5;
+            toplananCoin = toplananCoin + RewardSystem.Static.killSayisi * 4 + RewardSystem.Static.doubleSayisi * 5 + RewardSystem.Static.tripleSayisi
+                   * 15 + RewardSystem.Static.quadroSayisi * 20 + RewardSystem.Static.pentaSayisi * 25 + RewardSystem.Static.headshotSayisi * 5;
 
 
             randomMode = PlayerPrefs.GetInt("RandomMode", 0) == 1 ? true : false;
@@ -1790,7 +1790,6 @@ public class NGUI_Control : MonoBehaviour {
         yield return new WaitForSeconds(15);
         coinVerdi = false;
         toplananXp = 0;
-        PlayerPrefs.SetInt("ToplananEXP", 0);
     }
 
     public void GetDoubleVideo() {
@@ -1876,7 +1875,7 @@ public class NGUI_Control : MonoBehaviour {
             playerLevel = playerLevel + 1;
             PlayerPrefs.SetInt("PlayerLVL", playerLevel);
 
-            gelenXp = (bitis) % maxlvlEXP;
+            gelenXp = Mathf.Max(bitis - maxlvlEXP, 0);
             PlayerPrefs.SetFloat("PlayerXP", gelenXp);
             playerLevelText.text = "LEVEL " + PlayerPrefs.GetInt("PlayerLVL", 1);
 
@@ -1931,9 +1930,9 @@ public class NGUI_Control : MonoBehaviour {
             SpawnButtonlariniKapat();
             if (tutorActive) {
                 rc.waitBeforeRespawn = 0;
+            } else {
+                rc.waitBeforeRespawn = 2;
             }
-
-            rc.waitBeforeRespawn = 2;
             if (!ghostMode) {
                 Debug.Log("SpawnPlayerNGUI");
                 rc.SpawnPlayer((int)PhotonNetwork.player.CustomProperties["Team"]);
@@ -1976,9 +1975,9 @@ public class NGUI_Control : MonoBehaviour {
         SpawnButtonlariniKapat();
         if (tutorActive) {
             rc.waitBeforeRespawn = 0;
+        } else {
+            rc.waitBeforeRespawn = 2;
         }
-
-        rc.waitBeforeRespawn = 2;
         if (!ghostMode) {
             rc.SpawnPlayer((int)PhotonNetwork.player.CustomProperties["Team"]);
         } else {

@@ -140,6 +140,7 @@ public class QuestManager : MonoBehaviour
 		
 		} else {
 			bildirimGO.SetActive (false);
+			QuestIconKapa ();
 		
 		}
 

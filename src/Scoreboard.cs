@@ -435,7 +435,7 @@ public class Scoreboard : MonoBehaviour {
                         policeTablo.transform.GetChild(b).GetComponent<PlayerInfo>().name.text = string.Empty;
                         policeTablo.transform.GetChild(b).GetComponent<PlayerInfo>().kill.text = string.Empty;
                         policeTablo.transform.GetChild(b).GetComponent<PlayerInfo>().deaths.text = string.Empty;
-                        NGUI_Control.Static.playerFlags_A[i].SetActive(false);
+                        NGUI_Control.Static.playerFlags_A[b].SetActive(false);
                     }
                     scoreboardTemizleA = false;
                 }
@@ -446,8 +446,8 @@ public class Scoreboard : MonoBehaviour {
                     policeTablo.transform.GetChild(b).GetComponent<PlayerInfo>().kill.text = string.Empty + Spawner.Static.ghostKill;
                     policeTablo.transform.GetChild(b).GetComponent<PlayerInfo>().deaths.text = string.Empty + Spawner.Static.ghostDeath;
 
-                    policeTablo.transform.GetChild(i).GetComponent<PlayerInfo>().flag.spriteName = string.Empty + PlayerPrefs.GetInt("GelenUlke", 0); 
-                    NGUI_Control.Static.playerFlags_A[i].SetActive(true);
+                    policeTablo.transform.GetChild(b).GetComponent<PlayerInfo>().flag.spriteName = string.Empty + PlayerPrefs.GetInt("GelenUlke", 0); 
+                    NGUI_Control.Static.playerFlags_A[b].SetActive(true);
                 }
 
                 if (rc.teamAPlayers.Count != 0 && i == players.Length)
@@ -493,7 +493,7 @@ public class Scoreboard : MonoBehaviour {
                         rebelTablo.transform.GetChild(b).GetComponent<PlayerInfo>().name.text = string.Empty;
                         rebelTablo.transform.GetChild(b).GetComponent<PlayerInfo>().kill.text = string.Empty;
                         rebelTablo.transform.GetChild(b).GetComponent<PlayerInfo>().deaths.text = string.Empty;
-                        NGUI_Control.Static.playerFlags_B[i].SetActive(false);
+                        NGUI_Control.Static.playerFlags_B[b].SetActive(false);
                     }
                     scoreboardTemizleB = false;
                 }
@@ -504,8 +504,8 @@ public class Scoreboard : MonoBehaviour {
                     rebelTablo.transform.GetChild(b).GetComponent<PlayerInfo>().kill.text = string.Empty + Spawner.Static.ghostKill;
                     rebelTablo.transform.GetChild(b).GetComponent<PlayerInfo>().deaths.text = string.Empty + Spawner.Static.ghostDeath;
 
-                    rebelTablo.transform.GetChild(i).GetComponent<PlayerInfo>().flag.spriteName = string.Empty + PlayerPrefs.GetInt("GelenUlke", 0);
-                    NGUI_Control.Static.playerFlags_B[i].SetActive(true);
+                    rebelTablo.transform.GetChild(b).GetComponent<PlayerInfo>().flag.spriteName = string.Empty + PlayerPrefs.GetInt("GelenUlke", 0);
+                    NGUI_Control.Static.playerFlags_B[b].SetActive(true);
                 }
 
                 if (rc.teamBPlayers.Count != 0 && i == players.Length)

@@ -1134,7 +1134,7 @@ public class SilahSecim : MonoBehaviour
 
         totalUpgradeChance = upgradeChance + upgradeChance_extra;
 
-        if (totalUpgradeChance >= randomUpgrade)
+        if (totalUpgradeChance > randomUpgrade)
         {
             upgradeChance_extra = 0;
             Debug.Log("Upgrade Basarili");
@@ -1172,6 +1172,10 @@ public class SilahSecim : MonoBehaviour
                 armorSeviye = armorSeviye + 1;
                 PlayerPrefs.SetInt("ArmorSeviye", armorSeviye);
 
+                PlayerPrefs.SetInt("IncreaseChance0", 0);
+                PlayerPrefs.SetInt("IncreaseChance1", 0);
+                PlayerPrefs.SetInt("IncreaseChance2", 0);
+
                 ArmorUpgradeCheck();
             }
 
@@ -1179,6 +1183,9 @@ public class SilahSecim : MonoBehaviour
         else
         {
             upgradeChance_extra = 0;
+            PlayerPrefs.SetInt("IncreaseChance0", 0);
+            PlayerPrefs.SetInt("IncreaseChance1", 0);
+            PlayerPrefs.SetInt("IncreaseChance2", 0);
             SoundController.Static.PlayUpgradeFailed();
             upgradeFailedEkrani.SetActive(true);
             upgradeFailedEkrani.GetComponent<TweenScale>().ResetToBeginning();

@@ -189,6 +189,8 @@ public class SkinSistemi : MonoBehaviour {
 
         skinIndexCurrent = -1;
         gunMaterials[SilahSecim.gunIndex].SetTexture("_DecalTex", null);
+        applyButtonGo.SetActive(true);
+        openBoxButton.SetActive(false);
         SoundController.Static.PlaySpray();
     }
 

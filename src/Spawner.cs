@@ -74,6 +74,11 @@ public class Spawner : MonoBehaviour {
     {
             if (ghostMode && !singleMode)
             {
+                // The name arrays are sized to the prefab count, so index i lines up with prefab i
+                // and with the current-player slot i. Drawn once, so a respawn shows the same name.
+                olusanNamesA = new string[teamAplayers.Length];
+                olusanNamesB = new string[teamBplayers.Length];
+                IsimVer();
                 if (teamID == 0)
                 {
                     ghostTeamID = 0;
@@ -81,10 +86,6 @@ public class Spawner : MonoBehaviour {
                     for (int i = 0; i < teamAplayers.Length; i++)
                     {
                         Debug.Log("Team A Bot");
-                        // The name arrays are sized to the prefab count, so index i lines up with
-                        // prefab i and with the current-player slot i.
-                        olusanNamesA = new string[teamAplayers.Length];
-                        IsimVer();
                         gelenPos = Random.Range(0, teamApos.Length);
                         // The spawn point is picked independently for each bot, so two bots can
                         // land on the same point.
@@ -105,8 +106,6 @@ public class Spawner : MonoBehaviour {
                     {
 
                         Debug.Log("Team B Bot");
-                        olusanNamesB = new string[teamBplayers.Length];
-                        IsimVer();
                         gelenPos = Random.Range(0, teamBpos.Length);
                         teamBplayersCurrent[i] = Instantiate(teamBplayers[i], teamBpos[gelenPos].position, teamBpos[gelenPos].rotation);
                         teamBplayersCurrent[i].GetComponent<RakipIsimB>().nameText.text = olusanNamesB[i];
@@ -124,8 +123,6 @@ public class Spawner : MonoBehaviour {
                     {
 
                         Debug.Log("Team B Bot");
-                        olusanNamesB = new string[teamBplayers.Length];
-                        IsimVer();
                         gelenPos = Random.Range(0, teamBpos.Length);
                         teamBplayersCurrent[i] = Instantiate(teamBplayers[i], teamBpos[gelenPos].position, teamBpos[gelenPos].rotation);
                         teamBplayersCurrent[i].GetComponent<RakipIsimB>().nameText.text = olusanNamesB[i];
@@ -136,8 +133,6 @@ public class Spawner : MonoBehaviour {
                     for (int i = 0; i < teamAplayers.Length - 1; i++)
                     {
                         Debug.Log("Team A Bot");
-                        olusanNamesA = new string[teamAplayers.Length];
-                        IsimVer();
                         gelenPos = Random.Range(0, teamApos.Length);
                         teamAplayersCurrent[i] = Instantiate(teamAplayers[i], teamApos[gelenPos].position, teamApos[gelenPos].rotation);
 

@@ -181,6 +181,7 @@ public class SpinReward : MonoBehaviour {
     {
         
         Load();
+        MaxDayCount = _MaxDaysCount;
         this.dayNames = dayNames;
         this.giftInfos = giftInfos;
         if (callback != null)
@@ -235,8 +236,8 @@ public class SpinReward : MonoBehaviour {
     }
 
 	 /// <summary>
-	 /// The callback gets the index before the increment. DaysCount runs 0 to 4 and wraps to 0 at
-	 /// MaxDayCount.
+	 /// The callback gets the index before the increment. DaysCount wraps to 0 at MaxDayCount (5
+	 /// unless StartSayac is given another count).
 	 /// </summary>
 	 internal void GetGift()
     {

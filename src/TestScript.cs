@@ -89,9 +89,9 @@ public class TestScript : MonoBehaviour {
 			playerLevel = playerLevel + 1;
 			PlayerPrefs.SetInt("PlayerLVL",playerLevel);
 
-			// The remainder carries into the next level, using the old cap. For example, (10 + 20)
-			// % 25 = 5.
-			gelenXp = (gelenXp + toplananXp) % maxlvlEXP;
+			// The rest carries into the next level, less the old cap. For example, 10 + 20 - 25 = 5;
+			// a rest past the next cap fills that level too on the next pass.
+			gelenXp = Mathf.Max(bitis - maxlvlEXP, 0);
 			PlayerPrefs.SetFloat("PlayerXP",gelenXp);
 
 			playerLevelText.text = string.Empty + PlayerPrefs.GetInt("PlayerLVL",1);

@@ -35,7 +35,7 @@ public class AfterRoundTests : IDisposable
         Game.Do("tap RoomController.AddTeamScoreAI " + Rc.ourTeam);
         Game.Do("set RewardSystem.killSayisi 3");
         Game.Do("set RewardSystem.headshotSayisi 1");
-        Game.Do("set PlayerPrefs.ToplananEXP 60");
+        Game.Do("set PlayerPrefs.ToplananEXP 160");
         Engine.Run(9f);
         Assert.Equal("active", Hud("victoryGO"));
         Assert.False(Rc.ourPlayer);
@@ -43,19 +43,19 @@ public class AfterRoundTests : IDisposable
         Game.Do("tap NGUI_Control.SkipScoreBoard");
         Engine.Run(0.5f);
         string[] table = { "kill_sayisi", "kill_reward", "headshot_sayisi", "headshot_reward", "victory_reward", "random_reward", "toplamRewardText", "toplamXPText" };
-        // Shown: 3 x 4 and 1 x 5; paid: 3 x 3 + 1 x 5 + 100 for the victory.
-        Assert.Equal("3 12 1 5 100 - 114 +60 EXP.", string.Join(" ", table.Select(Hud)));
-        Assert.Equal("TotalCoin = 614 SilahKiralandi12 = 1", Pref("TotalCoin") + " " + Pref("SilahKiralandi12"));
+        // Paid as shown: 3 x 4 + 1 x 5 + 100 for the victory.
+        Assert.Equal("3 12 1 5 100 - 117 +160 EXP.", string.Join(" ", table.Select(Hud)));
+        Assert.Equal("TotalCoin = 617 SilahKiralandi12 = 1", Pref("TotalCoin") + " " + Pref("SilahKiralandi12"));
         Assert.Equal("0 0", RewardSystem.Static.killSayisi + " " + RewardSystem.Static.headshotSayisi);
         Game.Do("tap NGUI_Control.RewardTabloHazirla");
-        Assert.Equal("TotalCoin = 614 SilahKiralandi12 = 1", Pref("TotalCoin") + " " + Pref("SilahKiralandi12"));
+        Assert.Equal("TotalCoin = 617 SilahKiralandi12 = 1", Pref("TotalCoin") + " " + Pref("SilahKiralandi12"));
         Assert.Equal("LEVEL 2", Hud("playerLevelText"));
 
         Game.Do("tap NGUI_Control.GetDoubleVideo");
         Engine.Run(2f);
-        Assert.Equal("TotalCoin = 728 inactive", Pref("TotalCoin") + " " + Hud("doubleButton"));
-        // The table saved 65 of level 2's 90; the doubled 60 more makes 125: level 3 with 35 carried.
-        Assert.Equal("PlayerXP = 35 PlayerLVL = 3", Pref("PlayerXP") + " " + Pref("PlayerLVL"));
+        Assert.Equal("TotalCoin = 734 inactive", Pref("TotalCoin") + " " + Hud("doubleButton"));
+        // The table saved 165 at level 2; the doubled 160 more makes 325: levels 2 (90) and 3 (115) filled, 120 carried.
+        Assert.Equal("PlayerXP = 120 PlayerLVL = 4", Pref("PlayerXP") + " " + Pref("PlayerLVL"));
 
         Engine.Run(8f);
         Assert.Equal("active active inactive", Hud("nativeEkrani") + " " + Hud("rentOfferGo") + " " + Hud("PanelTDMresualt"));

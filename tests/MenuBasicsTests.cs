@@ -52,6 +52,16 @@ public class MenuBasicsTests
     }
 
     [Fact]
+    public void J18_XpBarCarriesXpPastTwoCapsAcrossBothLevels()
+    {
+        Game.Menu(("PlayerLVL", 2));    // the scene's bar: 10 + 20 of 50, no level
+        TestScript bar = Object.Instantiate(Game.Find<TestScript>());
+        bar.toplananXp = 200;           // 210: levels 2 (50) and 3 (75) filled, 85 of level 4's 100
+        Engine.Run(5f);
+        Assert.Equal((4, 85f, "85/100"), (PlayerPrefs.GetInt("PlayerLVL"), PlayerPrefs.GetFloat("PlayerXP"), bar.expLevel.text));
+    }
+
+    [Fact]
     public void J18_XpBarBelowTheCapFillsWithoutLevelUp()
     {
         Game.Menu(("PlayerLVL", 3));
