@@ -1791,6 +1791,7 @@ public class NGUI_Control : MonoBehaviour {
         yield return new WaitForSeconds(15);
         coinVerdi = false;
         toplananXp = 0;
+        PlayerPrefs.SetInt("ToplananEXP", 0);
     }
 
     public void GetDoubleVideo() {
