@@ -33,19 +33,25 @@ public class MatchmakingTests : IDisposable
         Game.Quick(mapToggle, button);
     }
 
-    [Fact]
-    public void J19_FinishingTheLastMapUnlocksEveryMapAndGivesThePrizeThenTheLastMapLoadsAgain()
+    /// <summary>Past the waves (a checkpoint at 2 saved) to the end point of the single map started.</summary>
+    static void FinishTheMap(float loading = 6f)
     {
-        Game.Menu(("PlayerName", "X"), ("SingleMapLast", 4), ("Checkpoint", 2));
-        Assert.Equal("inactive", Game.Do("show SinglePlayer.odulAlEkrani"));
-        Game.Do("tap SinglePlayer.StartSinglePlayer");
-        Engine.Run(6f);
+        Engine.Run(loading);
         Game.Do("walk 0 0 90");
         Engine.Run(0.6f);
         Game.Do("walk 0 0 -100");
         Engine.Run(11f);
         Game.Do("walk 0 0 120");
         Engine.Run(6f);
+    }
+
+    [Fact]
+    public void J19_FinishingTheLastMapUnlocksEveryMapAndGivesThePrizeThenTheLastMapLoadsAgain()
+    {
+        Game.Menu(("PlayerName", "X"), ("SingleMapLast", 4), ("Checkpoint", 2));
+        Assert.Equal("inactive", Game.Do("show SinglePlayer.odulAlEkrani"));
+        Game.Do("tap SinglePlayer.StartSinglePlayer");
+        FinishTheMap();
         Game.Do("tap NGUI_Control.SingleplayerGoToMainMenu");
         Engine.Run(1f);
         SinglePlayer single = Game.Find<SinglePlayer>();
@@ -68,12 +74,7 @@ public class MatchmakingTests : IDisposable
         Game.Do("tap SinglePlayer.StartSinglePlayer");
         Engine.Run(6f);
         Assert.Equal("Single0", Scene());
-        Game.Do("walk 0 0 90");
-        Engine.Run(0.6f);
-        Game.Do("walk 0 0 -100");
-        Engine.Run(11f);
-        Game.Do("walk 0 0 120");
-        Engine.Run(6f);
+        FinishTheMap(0);
         Assert.Equal(2, PlayerPrefs.GetInt("SingleMapLast"));
     }
 
