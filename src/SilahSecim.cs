@@ -1133,6 +1133,10 @@ public class SilahSecim : MonoBehaviour
         Debug.Log("upgradeChance: " + upgradeChance);
 
         totalUpgradeChance = upgradeChance + upgradeChance_extra;
+        // The bought bonuses are spent by this attempt, whether it succeeds or fails.
+        PlayerPrefs.SetInt("IncreaseChance0", 0);
+        PlayerPrefs.SetInt("IncreaseChance1", 0);
+        PlayerPrefs.SetInt("IncreaseChance2", 0);
 
         if (totalUpgradeChance > randomUpgrade)
         {
@@ -1172,10 +1176,6 @@ public class SilahSecim : MonoBehaviour
                 armorSeviye = armorSeviye + 1;
                 PlayerPrefs.SetInt("ArmorSeviye", armorSeviye);
 
-                PlayerPrefs.SetInt("IncreaseChance0", 0);
-                PlayerPrefs.SetInt("IncreaseChance1", 0);
-                PlayerPrefs.SetInt("IncreaseChance2", 0);
-
                 ArmorUpgradeCheck();
             }
 
@@ -1183,9 +1183,6 @@ public class SilahSecim : MonoBehaviour
         else
         {
             upgradeChance_extra = 0;
-            PlayerPrefs.SetInt("IncreaseChance0", 0);
-            PlayerPrefs.SetInt("IncreaseChance1", 0);
-            PlayerPrefs.SetInt("IncreaseChance2", 0);
             SoundController.Static.PlayUpgradeFailed();
             upgradeFailedEkrani.SetActive(true);
             upgradeFailedEkrani.GetComponent<TweenScale>().ResetToBeginning();
