@@ -1,4 +1,3 @@
-using ObnozoNGUI;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
