@@ -1,7 +1,7 @@
 using UnityEngine;
 using static Build;
 
-/// <summary>Coins, the spin wheel, quests and the free-coin videos (J11, J12, J14, J17).</summary>
+/// <summary>Coins, the spin wheel, quests and the free-coin videos.</summary>
 public static partial class Scenes
 {
     static void MenuCoins(Transform ui, MenuSetup setup)

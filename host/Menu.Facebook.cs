@@ -1,7 +1,7 @@
 using UnityEngine;
 using static Build;
 
-/// <summary>Facebook: FB_Manager, FacebookManager and FBscript (J15).</summary>
+/// <summary>Facebook: FB_Manager, FacebookManager and FBscript.</summary>
 public static partial class Scenes
 {
     static void MenuFacebook(Transform ui, MenuSetup setup)

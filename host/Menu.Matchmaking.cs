@@ -2,7 +2,7 @@ using UnityEngine;
 using static Build;
 
 /// <summary>The menu's matchmaking: quick play, custom lobby, bot match, single player and the
-/// tutorial (J19-J24).</summary>
+/// tutorial.</summary>
 public static partial class Scenes
 {
     static void MenuMatchmaking(Transform ui, MenuSetup setup)

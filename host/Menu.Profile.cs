@@ -2,7 +2,7 @@ using UnityEngine;
 using static Build;
 
 /// <summary>The menu's hub (ConnectMenu), profile, statistics, settings, version check and shop
-/// exchange (J02, J03, J13, J16).</summary>
+/// exchange.</summary>
 public static partial class Scenes
 {
     static void MenuProfile(Transform ui, MenuSetup setup)

@@ -1,7 +1,7 @@
 using UnityEngine;
 using static Build;
 
-/// <summary>The weapon shop and the skins (J05-J10).</summary>
+/// <summary>The weapon shop and the skins.</summary>
 public static partial class Scenes
 {
     static void MenuShop(Transform ui, MenuSetup setup)

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>J31-J34: after the round, chat, in-game settings, scoreboard and leaving.</summary>
+/// <summary>After the round, chat, in-game settings, scoreboard and leaving.</summary>
 public class AfterRoundTests : IDisposable
 {
     public void Dispose() => Environment.SetEnvironmentVariable("PHOTON_OPEN_ROOMS", null);
@@ -29,7 +29,7 @@ public class AfterRoundTests : IDisposable
     }
 
     [Fact]
-    public void J31_WonRoundPaysTheTableOnceDoublesByVideoThenRentOfferAndReplay()
+    public void WonRoundPaysTheTableOnceDoublesByVideoThenRentOfferAndReplay()
     {
         Join(12, ("TotalCoin", 500), ("AnaSilah", 12), ("SilahKiralandi12", 2), ("PlayerXP", 20f));
         Game.Do("tap RoomController.AddTeamScoreAI " + Rc.ourTeam);
@@ -77,7 +77,7 @@ public class AfterRoundTests : IDisposable
     }
 
     [Fact]
-    public void J32_SentChatShowsWithTheNameInTheTeamColourUntilItsTimeIsUp()
+    public void SentChatShowsWithTheNameInTheTeamColourUntilItsTimeIsUp()
     {
         Join(60);
         Game.Do("tap NGUI_Control.Chat");
@@ -96,7 +96,7 @@ public class AfterRoundTests : IDisposable
     }
 
     [Fact]
-    public void J33_SettingsSavedInOneMatchAreLoadedInTheNextAndSensitivityHasAFloor()
+    public void SettingsSavedInOneMatchAreLoadedInTheNextAndSensitivityHasAFloor()
     {
         Join(60);
         Game.Do("tap NGUI_Control.Setting_Open");
@@ -122,7 +122,7 @@ public class AfterRoundTests : IDisposable
     }
 
     [Fact]
-    public void J34_ScoreboardListsBothTeamsThenLeavingReturnsToTheMenu()
+    public void ScoreboardListsBothTeamsThenLeavingReturnsToTheMenu()
     {
         Join(240, ("TotalCoin", 321));
         for (int i = 0; i < 60 && Engine.Objects().Count(g => g.GetComponent<Mob>() != null) < 4; i++) Engine.Run(1);
@@ -153,7 +153,7 @@ public class AfterRoundTests : IDisposable
     }
 
     [Fact]
-    public void J33_TheSavedLayoutPlacesTheHudButtonsAndEndsTheFirstStartScreen()
+    public void TheSavedLayoutPlacesTheHudButtonsAndEndsTheFirstStartScreen()
     {
         Game.Menu(("Tutor", 1));
         Game.Do("set ConnectMenu.inputLabel Ayse");
@@ -170,7 +170,7 @@ public class AfterRoundTests : IDisposable
     }
 
     [Fact]
-    public void J33_AHigherSensitivityTurnsFurther_J34_OptionsOpensAndClosesItsWindow()
+    public void AHigherSensitivityTurnsFurther_OptionsOpensAndClosesItsWindow()
     {
         Join(60);
         float Turn()

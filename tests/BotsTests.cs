@@ -3,7 +3,7 @@ using DranoVel;
 using UnityEngine;
 using Xunit;
 
-/// <summary>J29, J30, J36: team-match bots, ghost-mode bots, single-player enemies, the AI's rules.</summary>
+/// <summary>Team-match bots, ghost-mode bots, single-player enemies, the AI's rules.</summary>
 public class BotsTests
 {
     static PlayerNetworkInfo[] Bots() => Engine.Objects().Where(g => g.GetComponent<Mob>() != null).Select(g => g.GetComponent<PlayerNetworkInfo>()).ToArray();
@@ -44,7 +44,7 @@ public class BotsTests
     }
 
     [Fact]
-    public void J29_NamedBotsFightAreListedAndReturn()
+    public void NamedBotsFightAreListedAndReturn()
     {
         Start("ConnectMenu.QuickJoinTDM", 11);
         foreach (PlayerNetworkInfo info in Bots())
@@ -138,7 +138,7 @@ public class BotsTests
     }
 
     [Fact]
-    public void J30_GhostBotsTaggedScoredRespawned()
+    public void GhostBotsTaggedScoredRespawned()
     {
         Start("ConnectMenu.VS_Mode", 3);
         for (int i = 0; i < 200 && GameSettings.rc?.ourPlayer == null; i++) Engine.Run(0.1f);
@@ -165,7 +165,7 @@ public class BotsTests
     }
 
     [Fact]
-    public void J36_SkeletonStrikesFromTheFrontAndPays()
+    public void SkeletonStrikesFromTheFrontAndPays()
     {
         Game.Menu(("PlayerName", "X"));
         Random.InitState(5);

@@ -10,7 +10,7 @@ public class CoinsAdsTests
     static bool Enabled(TimedVideo v) => v.videoButton.isEnabled;
 
     [Fact]
-    public void J11_SpinWaitsForItsTimerTurnsTheWheelAndPaysTheAwardedSlot()
+    public void SpinWaitsForItsTimerTurnsTheWheelAndPaysTheAwardedSlot()
     {
         Game.Menu(("SonrakiSpinZamani", DateTime.UtcNow.AddHours(1).Ticks.ToString()), ("TotalCoin", 40));
         SpinReward spin = Game.Find<SpinReward>();
@@ -44,7 +44,7 @@ public class CoinsAdsTests
     }
 
     [Fact]
-    public void J12_QuestsShowProgressAndAClaimedRewardIsGoalTimesReward()
+    public void QuestsShowProgressAndAClaimedRewardIsGoalTimesReward()
     {
         Game.Menu();
         int type = PlayerPrefs.GetInt("QuestType0"), goal = PlayerPrefs.GetInt("QuestGoal0");
@@ -80,7 +80,7 @@ public class CoinsAdsTests
     }
 
     [Fact]
-    public void J14_FirstVideoPays100StartsItsCooldownAndPassesTheTurn()
+    public void FirstVideoPays100StartsItsCooldownAndPassesTheTurn()
     {
         Game.Menu(("TotalGold", 49));
         Game.Do("tap ConnectMenu.FreeMoneyAC");
@@ -105,7 +105,7 @@ public class CoinsAdsTests
     }
 
     [Fact]
-    public void J14_J17_WithAdsNotReadyNothingPlaysAndTheFlagsStayOff()
+    public void WithAdsNotReadyNothingPlaysAndTheFlagsStayOff()
     {
         Environment.SetEnvironmentVariable("ADS_NOT_READY", "1");
         try
@@ -124,7 +124,7 @@ public class CoinsAdsTests
     }
 
     [Fact]
-    public void J17_AdsLoadShowHideAndRefreshAndTheUnityAdsFlagsFollowTheCooldowns()
+    public void AdsLoadShowHideAndRefreshAndTheUnityAdsFlagsFollowTheCooldowns()
     {
         Game.Menu();
         UnityAds ads = Game.Find<UnityAds>();

@@ -4,7 +4,7 @@ using DranoVel;
 using UnityEngine;
 using Xunit;
 
-/// <summary>J27, J28: shooting from the HUD buttons, kills and rewards, taking damage, death and
+/// <summary>Shooting from the HUD buttons, kills and rewards, taking damage, death and
 /// respawn, health kits and regeneration, in a quick-play match against the bots.</summary>
 public class CombatTests
 {
@@ -54,7 +54,7 @@ public class CombatTests
     }
 
     [Fact]
-    public void J27_ShootingKillsTwoBotsAsADoubleCountedForTheRewardTable_ReloadRefills_ChangeWeaponSwitches()
+    public void ShootingKillsTwoBotsAsADoubleCountedForTheRewardTable_ReloadRefills_ChangeWeaponSwitches()
     {
         Enemy_Health[] bots = Match();
         Assert.Equal("30 / 120", Hud("WeaponAndAmmoText"));
@@ -94,7 +94,7 @@ public class CombatTests
     }
 
     [Fact]
-    public void J28_HitsTakeArmorThenHp_KitsHealToTheCap_DeathShowsTheKillCamAndRespawns()
+    public void HitsTakeArmorThenHp_KitsHealToTheCap_DeathShowsTheKillCamAndRespawns()
     {
         Enemy_Health bot = Match()[0];
         HitBox body = Me.GetComponentInChildren<HitBox>();

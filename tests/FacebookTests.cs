@@ -24,7 +24,7 @@ public class FacebookTests
     static string Log() => string.Join("\n", Engine.Log);
 
     [Fact]
-    public void J15_LoginShowsTheProfileSharesReachTheSdkAndLogoutSwitchesBack()
+    public void LoginShowsTheProfileSharesReachTheSdkAndLogoutSwitchesBack()
     {
         With("Ann,Bob,Cem", false, () =>
         {
@@ -56,7 +56,7 @@ public class FacebookTests
     }
 
     [Fact]
-    public void J15_LoginPays25GoldOnceAndACancelledLoginChangesNothing()
+    public void LoginPays25GoldOnceAndACancelledLoginChangesNothing()
     {
         With("", true, () =>
         {
@@ -80,7 +80,7 @@ public class FacebookTests
     }
 
     [Fact]
-    public void J15_ReferralCountsFriendsAgainstTheTargetAndGet150CoinsSetsTheNextTarget()
+    public void ReferralCountsFriendsAgainstTheTargetAndGet150CoinsSetsTheNextTarget()
     {
         With("Ann,Bob,Cem", false, () =>
         {
@@ -104,7 +104,7 @@ public class FacebookTests
     }
 
     [Fact]
-    public void J15_OfferShowsOnlyLoggedOutUnrewardedWithRatePopUp()
+    public void OfferShowsOnlyLoggedOutUnrewardedWithRatePopUp()
     {
         foreach (var (rate, reward, shown) in new[] { (1, 0, true), (0, 0, false), (1, 1, false) })
         {
@@ -124,7 +124,7 @@ public class FacebookTests
     }
 
     [Fact]
-    public void J15_ALoginIsKeptAcrossStartsUntilLogOut()
+    public void ALoginIsKeptAcrossStartsUntilLogOut()
     {
         string prefs = System.IO.Path.GetTempFileName();
         Environment.SetEnvironmentVariable("UNITY_PREFS_FILE", prefs);

@@ -16,7 +16,7 @@ public class MainMenuTests
     static readonly (string, object) Named = ("PlayerName", "Ali");
 
     [Fact]
-    public void J02_FirstStartAsksTheNameEnterNameSavesItOrAPlayerNumberAndStatsShowTheSaves()
+    public void FirstStartAsksTheNameEnterNameSavesItOrAPlayerNumberAndStatsShowTheSaves()
     {
         Game.Menu(("Kills_Stat", 7), ("Deaths_Stat", 4), ("HeadShots_Stat", 2), ("TripleKill_Stat", 1), ("Win_Stat", 3), ("Lose_Stat", 2), ("Draw_Stat", 1));
         string[] labels = { "killsCountLabel", "deathCountLabel", "headshotCountLabel", "tripleKillCountLabel", "winCountLabel", "fightCountLabel" };
@@ -46,7 +46,7 @@ public class MainMenuTests
     }
 
     [Fact]
-    public void J03_EachScreenOpensAndClosesOnlyTheObjectsItNames()
+    public void EachScreenOpensAndClosesOnlyTheObjectsItNames()
     {
         Game.Menu(Named);
         string[] expected =
@@ -73,7 +73,7 @@ public class MainMenuTests
     }
 
     [Fact]
-    public void J03_RatePopUpAfterMoreThanThreeMatchesUntilRatedOrCancelled()
+    public void RatePopUpAfterMoreThanThreeMatchesUntilRatedOrCancelled()
     {
         string PopUpAfter(params (string, object)[] prefs)
         {
@@ -93,7 +93,7 @@ public class MainMenuTests
     }
 
     [Fact]
-    public void J03_LinksServerLeaderboardAndGraphicQuality()
+    public void LinksServerLeaderboardAndGraphicQuality()
     {
         Game.Menu(Named);
         Engine.Log.Clear();
@@ -119,7 +119,7 @@ public class MainMenuTests
     }
 
     [Fact]
-    public void J13_GoldBuysCoinsOnlyWhenThereIsEnoughAndGemsReachTheUnpaidStore()
+    public void GoldBuysCoinsOnlyWhenThereIsEnoughAndGemsReachTheUnpaidStore()
     {
         Game.Menu(Named, ("TotalGold", 60), ("TotalCoin", 100));
         Game.Do("tap ConnectMenu.Buy_50_Money");
@@ -147,7 +147,7 @@ public class MainMenuTests
     }
 
     [Fact]
-    public void J13_PaidStoreShowsPricesAndGrantsGoldOnlyForACompletedPurchase()
+    public void PaidStoreShowsPricesAndGrantsGoldOnlyForACompletedPurchase()
     {
         Game.Menu(Named, ("TotalGold", 5));
         var store = new PaidStore();
@@ -200,7 +200,7 @@ public class MainMenuTests
     }
 
     [Fact]
-    public void J16_AnotherStoreVersionShowsTheUpdatePopUpAndUpdateGameOpensTheStore()
+    public void AnotherStoreVersionShowsTheUpdatePopUpAndUpdateGameOpensTheStore()
     {
         const string Marker = "<div itemprop=\"softwareVersion\">";
         Assert.True(UpdatePopUpFor("<html>" + Marker + " 2.0 </div></html>"));

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-/// <summary>J25, J26: teams and spawning, the HUD, the round and its result.</summary>
+/// <summary>Teams and spawning, the HUD, the round and its result.</summary>
 public class MatchTests : IDisposable
 {
     public void Dispose() => Environment.SetEnvironmentVariable("PHOTON_OPEN_ROOMS", null);
@@ -45,7 +45,7 @@ public class MatchTests : IDisposable
     static string Stats() => string.Join(" ", new[] { "Win_Stat", "Lose_Stat", "Draw_Stat", "win_Count" }.Select(k => PlayerPrefs.GetInt(k)));
 
     [Fact]
-    public void J25_QuickRoomPicksATeamCountsDownSpawnsAndFillsTheHud()
+    public void QuickRoomPicksATeamCountsDownSpawnsAndFillsTheHud()
     {
         Join("R|Harbor|TDM|0/8|60");
         Engine.Run(1.8f);
@@ -86,7 +86,7 @@ public class MatchTests : IDisposable
     }
 
     [Fact]
-    public void J26_RoundTimerScoresRankedVictoryMvpAndNoScoreAfterTheEnd()
+    public void RoundTimerScoresRankedVictoryMvpAndNoScoreAfterTheEnd()
     {
         Join("R|Harbor|TDM|0/8|12", toggle: 0);
         Engine.Run(4f);

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-/// <summary>J19-J24: single player, tutorial, bot match, quick play, custom lobby, map load.</summary>
+/// <summary>Single player, tutorial, bot match, quick play, custom lobby, map load.</summary>
 public class MatchmakingTests : IDisposable
 {
     public void Dispose()
@@ -46,7 +46,7 @@ public class MatchmakingTests : IDisposable
     }
 
     [Fact]
-    public void J19_FinishingTheLastMapUnlocksEveryMapAndGivesThePrizeThenTheLastMapLoadsAgain()
+    public void FinishingTheLastMapUnlocksEveryMapAndGivesThePrizeThenTheLastMapLoadsAgain()
     {
         Game.Menu(("PlayerName", "X"), ("SingleMapLast", 4), ("Checkpoint", 2));
         Assert.Equal("inactive", Game.Do("show SinglePlayer.odulAlEkrani"));
@@ -67,7 +67,7 @@ public class MatchmakingTests : IDisposable
     }
 
     [Fact]
-    public void J19_AnEarlierMapPlaysTheSelectedMapAndFinishingItUnlocksNoMore()
+    public void AnEarlierMapPlaysTheSelectedMapAndFinishingItUnlocksNoMore()
     {
         Game.Menu(("PlayerName", "X"), ("SingleMapLast", 2), ("Checkpoint", 2));
         Game.Do("set SinglePlayer.singleMaps[0] true");
@@ -79,7 +79,7 @@ public class MatchmakingTests : IDisposable
     }
 
     [Fact]
-    public void J20_FirstStartLoadsTheTutorial()
+    public void FirstStartLoadsTheTutorial()
     {
         Game.Start(("PlayerName", "Ali"));
         Engine.Run(1.3f);
@@ -89,7 +89,7 @@ public class MatchmakingTests : IDisposable
     }
 
     [Fact]
-    public void J21_BotMatchSearchesFindsAndLoadsIceTown()
+    public void BotMatchSearchesFindsAndLoadsIceTown()
     {
         GameSelect();
         Game.Do("tap ConnectMenu.VS_Mode");
@@ -104,7 +104,7 @@ public class MatchmakingTests : IDisposable
     }
 
     [Fact]
-    public void J22_QuickPlayJoinsAFittingRoomOrCreatesOne()
+    public void QuickPlayJoinsAFittingRoomOrCreatesOne()
     {
         foreach (var (open, toggle, room, map) in new (string, int, string, string)[] {
             (null, 3, null, "Harbor"),
@@ -122,7 +122,7 @@ public class MatchmakingTests : IDisposable
     }
 
     [Fact]
-    public void J22_QuickDeathMatchAndNationJoinFittingRooms()
+    public void QuickDeathMatchAndNationJoinFittingRooms()
     {
         GameSelect("Room A|Ice Town|TDM|3/8;Room B|Ice Town|FFA|2/8");
         Game.Do("tap ConnectMenu.QuickDeathMacth");
@@ -149,7 +149,7 @@ public class MatchmakingTests : IDisposable
     }
 
     [Fact]
-    public void J22_CancelPlayRestoresTheButtons()
+    public void CancelPlayRestoresTheButtons()
     {
         Quick("Room A|Harbor|TDM|3/8", 3);
         Engine.Run(3f);
@@ -163,7 +163,7 @@ public class MatchmakingTests : IDisposable
     }
 
     [Fact]
-    public void J22_FailuresShowTheTextAndRestoreTheButtons()
+    public void FailuresShowTheTextAndRestoreTheButtons()
     {
         Environment.SetEnvironmentVariable("PHOTON_UNREACHABLE", "1");
         Quick(null, 1);
@@ -183,7 +183,7 @@ public class MatchmakingTests : IDisposable
     }
 
     [Fact]
-    public void J23_CustomLobbyRowsCreateAndJoin()
+    public void CustomLobbyRowsCreateAndJoin()
     {
         const string open = "Room A|Harbor|TDM|3/8;Room B|Canyon|FFA|1/8|300|50";
         GameSelect(open);
@@ -216,7 +216,7 @@ public class MatchmakingTests : IDisposable
     }
 
     [Fact]
-    public void J24_MapLoadMakesTheRoomControllerAndDropsTheMenu()
+    public void MapLoadMakesTheRoomControllerAndDropsTheMenu()
     {
         Quick(null, 2, "QuickJoinCreateRoomTDM");
         Engine.Run(3f);

@@ -6,7 +6,7 @@ using Xunit;
 public class MenuBasicsTests
 {
     [Fact]
-    public void J01_SplashSavesResolutionResetsFromSingleAndLoadsTheMenu()
+    public void SplashSavesResolutionResetsFromSingleAndLoadsTheMenu()
     {
         Game.Start(("FromSingle", 1));
         Assert.Equal("Splash", SceneManager.GetActiveScene().name);
@@ -24,7 +24,7 @@ public class MenuBasicsTests
     }
 
     [Fact]
-    public void J04_SavedVolumeIsLoadedSetAndButtonsAlternateSources()
+    public void SavedVolumeIsLoadedSetAndButtonsAlternateSources()
     {
         Game.Menu(("Ses", 0.5f));
         SoundController sc = Game.Find<SoundController>();
@@ -41,7 +41,7 @@ public class MenuBasicsTests
     }
 
     [Fact]
-    public void J18_XpBarLevelsUpAndCarriesTheRestIntoTheNextLevel()
+    public void XpBarLevelsUpAndCarriesTheRestIntoTheNextLevel()
     {
         Game.Menu();
         Engine.Run(4f);
@@ -52,7 +52,7 @@ public class MenuBasicsTests
     }
 
     [Fact]
-    public void J18_XpBarCarriesXpPastTwoCapsAcrossBothLevels()
+    public void XpBarCarriesXpPastTwoCapsAcrossBothLevels()
     {
         Game.Menu(("PlayerLVL", 2));    // the scene's bar: 10 + 20 of 50, no level
         TestScript bar = Object.Instantiate(Game.Find<TestScript>());
@@ -62,7 +62,7 @@ public class MenuBasicsTests
     }
 
     [Fact]
-    public void J18_XpBarBelowTheCapFillsWithoutLevelUp()
+    public void XpBarBelowTheCapFillsWithoutLevelUp()
     {
         Game.Menu(("PlayerLVL", 3));
         Engine.Run(4f);

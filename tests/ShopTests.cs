@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The weapon shop and the skins (J05-J10), through SilahSecim and SkinSistemi in the menu.</summary>
+/// <summary>The weapon shop and the skins, through SilahSecim and SkinSistemi in the menu.</summary>
 public class ShopTests
 {
     /// <summary>What `show` prints for each field (SilahSecim's unless a type is named).</summary>
@@ -12,7 +12,7 @@ public class ShopTests
     const int FailSeed = 12;   // the first roll is 99
 
     [Fact]
-    public void J05_PanelsAndWeaponsShowStatsLevelLockStarsSkillsAndButtons()
+    public void PanelsAndWeaponsShowStatsLevelLockStarsSkillsAndButtons()
     {
         Game.Menu(("PlayerLVL", 3), ("SilahSeviye0", 2));
         Assert.Equal(new[] { "Glock", "20", "+1", "MAX : 78", "0.17 s", "20/120", "1.6 s", "+2", "active", "inactive" },
@@ -31,7 +31,7 @@ public class ShopTests
     }
 
     [Fact]
-    public void J06_BuyTakesThePriceAndTooFewCoinsSpendNothing()
+    public void BuyTakesThePriceAndTooFewCoinsSpendNothing()
     {
         Game.Menu(("PlayerLVL", 3), ("TotalCoin", 5000));
         Tap("USP", "SatisEkraniAcBuy");
@@ -53,7 +53,7 @@ public class ShopTests
     }
 
     [Fact]
-    public void J07_UpgradeSucceedsByChanceBoostsAreUsedUpAndArmorUpgrades()
+    public void UpgradeSucceedsByChanceBoostsAreUsedUpAndArmorUpgrades()
     {
         Game.Menu(("TotalCoin", 4500), ("TotalGold", 60), ("SilahSeviye0", 3));
         Tap("UpgradeEkraniAc");
@@ -86,7 +86,7 @@ public class ShopTests
     }
 
     [Fact]
-    public void J08_RentByVideoCountsByIndexShowsRentedAndFallsBackWhenUsedUp()
+    public void RentByVideoCountsByIndexShowsRentedAndFallsBackWhenUsedUp()
     {
         Game.Menu(("PlayerLVL", 30), ("SonrakiKiraZamani", System.DateTime.UtcNow.AddSeconds(9030).Ticks.ToString()));
         Engine.Run(5f);
@@ -110,7 +110,7 @@ public class ShopTests
     }
 
     [Fact]
-    public void J09_EquipSavesTheSlotByGunIndexInventoryAndSkills()
+    public void EquipSavesTheSlotByGunIndexInventoryAndSkills()
     {
         Game.Menu(("PlayerLVL", 30), ("SilahAlindi1", 1), ("SilahAlindi12", 1), ("SilahSeviye12", 6));
         Tap("USP", "Equip");
@@ -123,7 +123,7 @@ public class ShopTests
     }
 
     [Fact]
-    public void J10_SkinsApplyAndClearAndCasesUnlockARandomSkin()
+    public void SkinsApplyAndClearAndCasesUnlockARandomSkin()
     {
         Game.Menu(("TotalGold", 60));
         SkinSistemi skins = Game.Find<SkinSistemi>();

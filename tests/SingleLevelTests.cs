@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-/// <summary>J35, J37-J40: the single-player level's waves, pickups, checkpoints and finish,
+/// <summary>The single-player level's waves, pickups, checkpoints and finish,
 /// hazards and tutorial, and the monster.</summary>
 public class SingleLevelTests
 {
@@ -23,7 +23,7 @@ public class SingleLevelTests
     }
 
     [Fact]
-    public void J35_WavesSpawnTheirEnemiesThenUnlockTheDoor()
+    public void WavesSpawnTheirEnemiesThenUnlockTheDoor()
     {
         Level();
         Assert.Equal("[active, active, active] 0", Show("MonsterSpawnerManager.spawners") + " " + Skeletons());
@@ -47,7 +47,7 @@ public class SingleLevelTests
     }
 
     [Fact]
-    public void J37_PickupsHealArmorRefillPayAndHideVideoPickupsShowTheirButtons()
+    public void PickupsHealArmorRefillPayAndHideVideoPickupsShowTheirButtons()
     {
         Level(("TotalCoin", 50));
         Game.Do("tap PlayerNetwork.DamagePlayer 600 0 1");
@@ -81,7 +81,7 @@ public class SingleLevelTests
     }
 
     [Fact]
-    public void J38_ACheckpointSavesFor1000CoinsAndDeathResetsToIt()
+    public void ACheckpointSavesFor1000CoinsAndDeathResetsToIt()
     {
         Level(("TotalCoin", 500));
         Game.Do("walk 0 0 40");
@@ -104,7 +104,7 @@ public class SingleLevelTests
     }
 
     [Fact]
-    public void J38_TheEndPointFinishesTheLevelAndUnlocksTheNextMap()
+    public void TheEndPointFinishesTheLevelAndUnlocksTheNextMap()
     {
         Level(("Checkpoint", 1));
         Game.Do("walk 0 0 80");
@@ -127,7 +127,7 @@ public class SingleLevelTests
     }
 
     [Fact]
-    public void J39_TheTutorialRunsItsStepsAmongTheTrapAndTheWater()
+    public void TheTutorialRunsItsStepsAmongTheTrapAndTheWater()
     {
         Game.Start(("PlayerName", "X"), ("Checkpoint", 2));
         Engine.Run(7f);
@@ -156,7 +156,7 @@ public class SingleLevelTests
     }
 
     [Fact]
-    public void J40_TheMonsterWandersAndChasesThePlayerInItsEyesAndSight()
+    public void TheMonsterWandersAndChasesThePlayerInItsEyesAndSight()
     {
         Random.InitState(3);    // a wander that leads out of the stopping distance
         Level();

@@ -11,7 +11,7 @@ public class SmallComponentsTests
     }
 
     [Fact]
-    public void J41_UpgradeGlowFollowsTheWeaponLevelBands()
+    public void UpgradeGlowFollowsTheWeaponLevelBands()
     {
         Assert.Equal(0f, GunAtLevel(3).GetColor("_RimColor").a);
         Engine.Run(0.5f);
@@ -27,7 +27,7 @@ public class SmallComponentsTests
     }
 
     [Fact]
-    public void J41_SmallComponentsDoTheirWorkInTheMenu()
+    public void SmallComponentsDoTheirWorkInTheMenu()
     {
         Game.Menu();
         Transform log = GameObject.Find("Showroom/Log").transform;
@@ -55,7 +55,7 @@ public class SmallComponentsTests
     }
 
     [Fact]
-    public void J41_ListRowsShowTheirValues()
+    public void ListRowsShowTheirValues()
     {
         Game.Menu();
         var row = Game.Find<TELSALIA.ListItemLeaderboard>();
