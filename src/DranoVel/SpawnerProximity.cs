@@ -171,9 +171,8 @@ namespace DranoVel
 
 
 				
-					// Skeleton_0 is the first enum entry, so its integer value is 0. A value that
-					// matches no branch spawns nothing.
-					if((int)enemy[i] == 0)  // Skeleton_0
+					// A value that matches no branch spawns nothing.
+					if(enemy[i] == EnemyType.Skeleton_0)
 					Enemy_Pooling.Instance.SpawnEnemy(spawnPosition, 0);
 					else if(enemy[i] == EnemyType.Skeleton_1)
 					Enemy_Pooling.Instance.SpawnEnemy(spawnPosition, 1);
@@ -275,7 +274,7 @@ namespace DranoVel
 			for (int i = 0; i < numberToSpawn; i++) {
 			
 			
-			if((int)enemy[i] == 0)  // Skeleton_0
+			if(enemy[i] == EnemyType.Skeleton_0)
 				spawnerHealth += Enemy_Pooling.Instance.skeleton0[0].GetComponent<Enemy_Health>().enemyHealth;
 			else if(enemy[i] == EnemyType.Skeleton_1)
 				spawnerHealth += Enemy_Pooling.Instance.skeleton1[0].GetComponent<Enemy_Health>().enemyHealth;
