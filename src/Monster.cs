@@ -83,10 +83,10 @@ public class Monster : MonoBehaviour {
         if (state == "idle")
         {
             randPos = Random.insideUnitSphere * alertless;
-            NavMesh.SamplePosition(transform.position + randPos, out navHit, maxNavDistance, -1);
+            NavMesh.SamplePosition(transform.position + randPos, out navHit, maxNavDistance, NavMesh.AllAreas);
             if(highAlert == true)
             {
-                NavMesh.SamplePosition(player.transform.position + randPos, out navHit, maxNavDistance, -1);
+                NavMesh.SamplePosition(player.transform.position + randPos, out navHit, maxNavDistance, NavMesh.AllAreas);
                 alertless += 5f;
                 if(alertless > 20f)
                 {
