@@ -76,7 +76,7 @@ public class Monster : MonoBehaviour {
     }
     Debug.DrawLine(eyes.position, player.transform.position, Color.green);
     Vector3 randPos;
-    NavMeshHit navHit = new NavMeshHit();
+    NavMeshHit navHit;
     if(alive == true)
     {
         anim.SetFloat("velocity", nav.velocity.magnitude);
