@@ -139,7 +139,7 @@ namespace DranoVel
         void AddXp()
         {
             toplananXP = PlayerPrefs.GetInt("ToplananEXP", 0);
-            toplananXP = toplananXP + (int)(unitXp);
+            toplananXP = toplananXP + unitXp;
             PlayerPrefs.SetInt("ToplananEXP", toplananXP);
         }
 
