@@ -76,17 +76,17 @@ public class Monster : MonoBehaviour {
     }
     Debug.DrawLine(eyes.position, player.transform.position, Color.green);
     Vector3 randPos;
-    NavMeshHit navHit = new NavMeshHit();
+    NavMeshHit navHit;
     if(alive == true)
     {
         anim.SetFloat("velocity", nav.velocity.magnitude);
         if (state == "idle")
         {
             randPos = Random.insideUnitSphere * alertless;
-            NavMesh.SamplePosition(transform.position + randPos, out navHit, maxNavDistance, -1);
+            NavMesh.SamplePosition(transform.position + randPos, out navHit, maxNavDistance, NavMesh.AllAreas);
             if(highAlert == true)
             {
-                NavMesh.SamplePosition(player.transform.position + randPos, out navHit, maxNavDistance, -1);
+                NavMesh.SamplePosition(player.transform.position + randPos, out navHit, maxNavDistance, NavMesh.AllAreas);
                 alertless += 5f;
                 if(alertless > 20f)
                 {
