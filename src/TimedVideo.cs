@@ -94,7 +94,7 @@ public class TimedVideo : MonoBehaviour {
     ulong diff = ((ulong)System.DateTime.Now.Ticks - lastVideoOpen);
     ulong m = diff / System.TimeSpan.TicksPerMillisecond;
 
-    float timeLeftMS = (msToWait - (float)m) / 1000;
+    float timeLeftMS = (msToWait - m) / 1000;
     if(timeLeftMS<0)
     {
       this.videoTimer.text = "WATCH!";
