@@ -48,7 +48,7 @@ public class UpgradeMaterialEffect : MonoBehaviour
         {
             value -= 0.2f;
             gunMaterial.SetFloat(propertyName, value);
-            yield return new WaitForSeconds(0.05f); ;
+            yield return new WaitForSeconds(0.05f);
         }
         // Forces exactly zero, since repeated float steps of 0.2 can leave a small residue.
         gunMaterial.SetFloat(propertyName,0);
