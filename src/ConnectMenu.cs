@@ -293,12 +293,12 @@ public class ConnectMenu : Photon.MonoBehaviour {
             Screen.SetResolution(maxSide, maxSide, true);
         else if (Screen.width > Screen.height)
         {
-            float ratio = ((float)Screen.height) / ((float)Screen.width);
+            float ratio = (float)Screen.height / Screen.width;
             Screen.SetResolution(maxSide, (int)(maxSide * ratio), true);
         }
         else
         {
-            float ratio = ((float)Screen.width) / ((float)Screen.height);
+            float ratio = (float)Screen.width / Screen.height;
             Screen.SetResolution((int)(maxSide * ratio), maxSide, true);
         }
 
