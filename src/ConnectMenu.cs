@@ -1830,7 +1830,7 @@ public class ConnectMenu : Photon.MonoBehaviour {
                         NGUITools.DestroyChildren(roomObjeParent.transform);
                         for (int a = 0; a < availableRooms.Length; a++) {
                             Debug.Log("availableRooms.Length: " + availableRooms.Length);
-                            rooms[a] = (GameObject)Instantiate(roomObje, new Vector3(0, 0, 0), Quaternion.Euler(0, 0, 0), roomObjeParent.transform);
+                            rooms[a] = Instantiate(roomObje, new Vector3(0, 0, 0), Quaternion.Euler(0, 0, 0), roomObjeParent.transform);
                             rooms[a].transform.Find("RoomNameText").GetComponent<UILabel>().text = availableRooms[a].Name;
                             rooms[a].transform.Find("GameModeText").GetComponent<UILabel>().text = (string)availableRooms[a].CustomProperties["GameMode"];
                             rooms[a].transform.Find("PlayersText").GetComponent<UILabel>().text = (availableRooms[a].PlayerCount + 4) + "/8";
@@ -2259,7 +2259,7 @@ public class ConnectMenu : Photon.MonoBehaviour {
         if (index > 1) {
 
             Transform camera = SpawnManager.Static.WelcomeCamera;
-            GameObject go = (GameObject)Instantiate(roomControllerPrefab, camera.position, camera.rotation);
+            GameObject go = Instantiate(roomControllerPrefab, camera.position, camera.rotation);
 
             // Get access to spawn points inside of room controller
             RoomController roomController = go.GetComponent<RoomController>();
