@@ -2264,9 +2264,6 @@ public class ConnectMenu : Photon.MonoBehaviour {
             // Get access to spawn points inside of room controller
             RoomController roomController = go.GetComponent<RoomController>();
 
-            // Get all available spawn ladders
-            Transform[] ladders = SpawnManager.Static.Ladders;
-
             // Lets go though all spawn points and place them inside of room controller
             for (int i = 0; i < SpawnManager.Static.SpawnPointsA.Length; i++)
                 roomController.teamASpawnPoints[i] = SpawnManager.Static.SpawnPointsA[i];
