@@ -35,8 +35,7 @@ public class VersionControl : MonoBehaviour {
                 // Any difference at all shows the popup, not only a newer store version.
                 sorgu = sorgu.Replace(" ", string.Empty).ToLower();
                 string version = Application.version.Replace(" ", string.Empty).ToLower();
-                string veri = sorgu;
-                if (version == veri || version.Equals(veri))
+                if (version == sorgu || version.Equals(sorgu))
                 {
                    
                 }
