@@ -1320,27 +1320,27 @@ public class NGUI_Control : MonoBehaviour {
             questLabelTitle_2.text = "" + QuestController.instance.questTitle_2;
         }
 
-        questSliderValue_0 = (float)QuestController.instance.currentInt0 / (float)QuestController.instance.goalInt0;
+        questSliderValue_0 = (float)QuestController.instance.currentInt0 / QuestController.instance.goalInt0;
         if (questSliderValue_0 >= 1) {
             questLabelSlider_0.text = "COMPLETED !";
         } else {
-            questSlider_0.value = (float)QuestController.instance.currentInt0 / (float)QuestController.instance.goalInt0;
+            questSlider_0.value = (float)QuestController.instance.currentInt0 / QuestController.instance.goalInt0;
             questLabelSlider_0.text = "" + QuestController.instance.currentInt0 + "/" + QuestController.instance.goalInt0;
         }
 
-        questSliderValue_1 = (float)QuestController.instance.currentInt1 / (float)QuestController.instance.goalInt1;
+        questSliderValue_1 = (float)QuestController.instance.currentInt1 / QuestController.instance.goalInt1;
         if (questSliderValue_1 >= 1) {
             questLabelSlider_1.text = "COMPLETED !";
         } else {
-            questSlider_1.value = (float)QuestController.instance.currentInt1 / (float)QuestController.instance.goalInt1;
+            questSlider_1.value = (float)QuestController.instance.currentInt1 / QuestController.instance.goalInt1;
             questLabelSlider_1.text = "" + QuestController.instance.currentInt1 + "/" + QuestController.instance.goalInt1;
         }
 
-        questSliderValue_2 = (float)QuestController.instance.currentInt2 / (float)QuestController.instance.goalInt2;
+        questSliderValue_2 = (float)QuestController.instance.currentInt2 / QuestController.instance.goalInt2;
         if (questSliderValue_2 >= 1) {
             questLabelSlider_2.text = "COMPLETED !";
         } else {
-            questSlider_2.value = (float)QuestController.instance.currentInt2 / (float)QuestController.instance.goalInt2;
+            questSlider_2.value = (float)QuestController.instance.currentInt2 / QuestController.instance.goalInt2;
             questLabelSlider_2.text = "" + QuestController.instance.currentInt2 + "/" + QuestController.instance.goalInt2;
         }
 
