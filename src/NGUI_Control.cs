@@ -1831,7 +1831,7 @@ public class NGUI_Control : MonoBehaviour {
             resetBar = true;
 
             gelenXp = PlayerPrefs.GetFloat("PlayerXP", 0);
-            baslangic = baslangic = gelenXp;
+            baslangic = gelenXp;
             bitis = gelenXp + kazanilanXP;
             PlayerPrefs.SetFloat("PlayerXP", bitis);
             StartCoroutine(StartLevelBarDouble());
