@@ -223,7 +223,7 @@ public class QuestManager : MonoBehaviour
 			} else {
 				questCompleted.SetActive (false);
 				questNotCompleted.SetActive (true);
-				questSlider0.value = ((float)kill_count) / ((float)goalInt0);
+				questSlider0.value = (float)kill_count / goalInt0;
 				sliderText0.text = "" + kill_count + "/" + goalInt0;
 				getButton0.SetActive (false);
 				questProgress0.SetActive (true);
@@ -257,7 +257,7 @@ public class QuestManager : MonoBehaviour
 			} else {
 				questCompleted.SetActive (false);
 				questNotCompleted.SetActive (true);
-				questSlider0.value = ((float)killDouble_count) / ((float)goalInt0);
+				questSlider0.value = (float)killDouble_count / goalInt0;
 				sliderText0.text = "" + killDouble_count + "/" + goalInt0;
 				getButton0.SetActive (false);
 				questProgress0.SetActive (true);
@@ -289,7 +289,7 @@ public class QuestManager : MonoBehaviour
 				getButton0.SetActive (true);
 				questProgress0.SetActive (false);
 			} else {
-				questSlider0.value = ((float)killTripke_count) / ((float)goalInt0);
+				questSlider0.value = (float)killTripke_count / goalInt0;
 				sliderText0.text = "" + killTripke_count + "/" + goalInt0;
 				getButton0.SetActive (false);
 				questProgress0.SetActive (true);
@@ -321,7 +321,7 @@ public class QuestManager : MonoBehaviour
 				getButton0.SetActive (true);
 				questProgress0.SetActive (false);
 			} else {
-				questSlider0.value = ((float)win_count) / ((float)goalInt0);
+				questSlider0.value = (float)win_count / goalInt0;
 				sliderText0.text = "" + win_count + "/" + goalInt0;
 				getButton0.SetActive (false);
 				questProgress0.SetActive (true);
@@ -353,7 +353,7 @@ public class QuestManager : MonoBehaviour
 				getButton0.SetActive (true);
 				questProgress0.SetActive (false);
 			} else {
-				questSlider0.value = ((float)headshot_count) / ((float)goalInt0);
+				questSlider0.value = (float)headshot_count / goalInt0;
 				sliderText0.text = "" + headshot_count + "/" + goalInt0;
 				getButton0.SetActive (false);
 				questProgress0.SetActive (true);
@@ -385,7 +385,7 @@ public class QuestManager : MonoBehaviour
 				getButton0.SetActive (true);
 				questProgress0.SetActive (false);
 			} else {
-				questSlider0.value = ((float)damage_count) / ((float)goalInt0);
+				questSlider0.value = (float)damage_count / goalInt0;
 				sliderText0.text = "" + damage_count + "/" + goalInt0;
 				getButton0.SetActive (false);
 				questProgress0.SetActive (true);
@@ -420,7 +420,7 @@ public class QuestManager : MonoBehaviour
 				getButton1.SetActive (true);
 				questProgress1.SetActive (false);
 			} else {
-				questSlider1.value = ((float)kill_count) / ((float)goalInt1);
+				questSlider1.value = (float)kill_count / goalInt1;
 				sliderText1.text = "" + kill_count + "/" + goalInt1;
 				getButton1.SetActive (false);
 				questProgress1.SetActive (true);
@@ -452,7 +452,7 @@ public class QuestManager : MonoBehaviour
 				getButton1.SetActive (true);
 				questProgress1.SetActive (false);
 			} else {
-				questSlider1.value = ((float)killDouble_count) / ((float)goalInt1);
+				questSlider1.value = (float)killDouble_count / goalInt1;
 				sliderText1.text = "" + killDouble_count + "/" + goalInt1;
 				getButton1.SetActive (false);
 				questProgress1.SetActive (true);
@@ -484,7 +484,7 @@ public class QuestManager : MonoBehaviour
 				getButton1.SetActive (true);
 				questProgress1.SetActive (false);
 			} else {
-				questSlider1.value = ((float)killTripke_count) / ((float)goalInt1);
+				questSlider1.value = (float)killTripke_count / goalInt1;
 				sliderText1.text = "" + killTripke_count + "/" + goalInt1;
 				questAciklama1.text = " " + goalInt1 + " Triple Kills !";
 				getButton1.SetActive (false);
@@ -517,7 +517,7 @@ public class QuestManager : MonoBehaviour
 				getButton1.SetActive (true);
 				questProgress1.SetActive (false);
 			} else {
-				questSlider1.value = ((float)win_count) / ((float)goalInt1);
+				questSlider1.value = (float)win_count / goalInt1;
 				sliderText1.text = "" + win_count + "/" + goalInt1;
 				getButton1.SetActive (false);
 				questProgress1.SetActive (true);
@@ -549,7 +549,7 @@ public class QuestManager : MonoBehaviour
 				getButton1.SetActive (true);
 				questProgress1.SetActive (false);
 			} else {
-				questSlider1.value = ((float)headshot_count) / ((float)goalInt1);
+				questSlider1.value = (float)headshot_count / goalInt1;
 				sliderText1.text = "" + headshot_count + "/" + goalInt1;
 				getButton1.SetActive (false);
 				questProgress1.SetActive (true);
@@ -581,7 +581,7 @@ public class QuestManager : MonoBehaviour
 				getButton1.SetActive (true);
 				questProgress1.SetActive (false);
 			} else {
-				questSlider1.value = ((float)damage_count) / ((float)goalInt1);
+				questSlider1.value = (float)damage_count / goalInt1;
 				sliderText1.text = "" + damage_count + "/" + goalInt1;
 				getButton1.SetActive (false);
 				questProgress1.SetActive (true);
@@ -617,7 +617,7 @@ public class QuestManager : MonoBehaviour
 				getButton2.SetActive (true);
 				questProgress2.SetActive (false);
 			} else {
-				questSlider2.value = ((float)kill_count) / ((float)goalInt2);
+				questSlider2.value = (float)kill_count / goalInt2;
 				sliderText2.text = "" + kill_count + "/" + goalInt2;
 				getButton2.SetActive (false);
 				questProgress2.SetActive (true);
@@ -649,7 +649,7 @@ public class QuestManager : MonoBehaviour
 				getButton2.SetActive (true);
 				questProgress2.SetActive (false);
 			} else {
-				questSlider2.value = ((float)killDouble_count) / ((float)goalInt2);
+				questSlider2.value = (float)killDouble_count / goalInt2;
 				sliderText2.text = "" + killDouble_count + "/" + goalInt2;
 				getButton2.SetActive (false);
 				questProgress2.SetActive (true);
@@ -681,7 +681,7 @@ public class QuestManager : MonoBehaviour
 				getButton2.SetActive (true);
 				questProgress2.SetActive (false);
 			} else {
-				questSlider2.value = ((float)killTripke_count) / ((float)goalInt2);
+				questSlider2.value = (float)killTripke_count / goalInt2;
 				sliderText2.text = "" + killTripke_count + "/" + goalInt2;
 				getButton2.SetActive (false);
 				questProgress2.SetActive (true);
@@ -713,7 +713,7 @@ public class QuestManager : MonoBehaviour
 				getButton2.SetActive (true);
 				questProgress2.SetActive (false);
 			} else {
-				questSlider2.value = ((float)win_count) / ((float)goalInt2);
+				questSlider2.value = (float)win_count / goalInt2;
 				sliderText2.text = "" + win_count + "/" + goalInt2;
 				getButton2.SetActive (false);
 				questProgress2.SetActive (true);
@@ -745,7 +745,7 @@ public class QuestManager : MonoBehaviour
 				getButton2.SetActive (true);
 				questProgress2.SetActive (false);
 			} else {
-				questSlider2.value = ((float)headshot_count) / ((float)goalInt2);
+				questSlider2.value = (float)headshot_count / goalInt2;
 				sliderText2.text = "" + headshot_count + "/" + goalInt2;
 				getButton2.SetActive (false);
 				questProgress2.SetActive (true);
@@ -777,7 +777,7 @@ public class QuestManager : MonoBehaviour
 				getButton2.SetActive (true);
 				questProgress2.SetActive (false);
 			} else {
-				questSlider2.value = ((float)damage_count) / ((float)goalInt2);
+				questSlider2.value = (float)damage_count / goalInt2;
 				sliderText2.text = "" + damage_count + "/" + goalInt2;
 				getButton2.SetActive (false);
 				questProgress2.SetActive (true);
