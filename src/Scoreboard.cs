@@ -528,7 +528,7 @@ public class Scoreboard : MonoBehaviour {
 
     int FindSpriteID(int gelenID)
     {
-        int sonuc = 0;
+        int sonuc;
         switch (gelenID)
         {
             case 0:
