@@ -2372,11 +2372,11 @@ public class NGUI_Control : MonoBehaviour {
         float hz = PlayerPrefs.GetFloat("HealthZ", 0);
 
 
-        fireButton.transform.transform.position = new Vector3(fx, fy, fz);
-        aimButton.transform.transform.position = new Vector3(ax, ay, az);
-        reloadButton.transform.transform.position = new Vector3(rx, ry, rz);
-        weaponButton.transform.transform.position = new Vector3(wx, wy, wz);
-        jumpButton.transform.transform.position = new Vector3(jx, jy, jz);
+        fireButton.transform.position = new Vector3(fx, fy, fz);
+        aimButton.transform.position = new Vector3(ax, ay, az);
+        reloadButton.transform.position = new Vector3(rx, ry, rz);
+        weaponButton.transform.position = new Vector3(wx, wy, wz);
+        jumpButton.transform.position = new Vector3(jx, jy, jz);
         healthButton.transform.position = new Vector3(hx, hy, hz);
     }
 
