@@ -1310,9 +1310,9 @@ public class SilahSecim : MonoBehaviour
         {
             PlayerPrefs.SetInt("EquipPrimary", gunIndex);
 
-            bool isRentSilah = PlayerPrefs.GetInt("SilahAlindi" + gunIndex, 0) == 0 ? false : true;
+            bool isBoughtSilah = PlayerPrefs.GetInt("SilahAlindi" + gunIndex, 0) == 0 ? false : true;
 
-            if(isRentSilah)
+            if(isBoughtSilah)
             {
                 PlayerPrefs.SetInt("AnaSilahSonsuz", gunIndex - 5);
             }
