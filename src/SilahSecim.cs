@@ -1261,7 +1261,7 @@ public class SilahSecim : MonoBehaviour
             else
             {
                 upgradeOdemeText_Chance.text = "[7AE52CFF]" + upgradeChance + "[-]%";
-                upgradeOdemeText_Cost.text = "" + tempCost.ToString("##,#"); ;
+                upgradeOdemeText_Cost.text = "" + tempCost.ToString("##,#");
             }
             satisEkraniUpgrade.SetActive(true);
             satisEkraniUpgrade.GetComponent<TweenScale>().ResetToBeginning();
