@@ -2,8 +2,9 @@ using UnityEngine;
 
 /// <summary>
 /// The options window, drawn while ConnectMenu's current window is Options in the menu, or while the
-/// room controller's showOptions is set in a match (each enables this component only then): sound volume ("Ses", through SoundController) and look sensitivity
-/// ("sensitivity_value", read by the match's settings), and Close back to the main window.
+/// room controller's showOptions is set in a match (each enables this component only then): sound
+/// volume ("Ses", through SoundController) and look sensitivity ("sensitivity_value", read by the
+/// match's settings), and Close back to the main window.
 /// </summary>
 public class OptionsSettings : MonoBehaviour
 {
